@@ -1,0 +1,92 @@
+using UnityEngine;
+
+/**
+ * 脚本作用：英雄的生命值
+ */
+public class HeroHealth : MonoBehaviour {
+
+	// ** 血量属性 **
+	public float nowHealth;// 当前血量
+	public float maxHealth;// 最大血量
+
+	// ** 脚本绑定属性 **
+	private UIProgressBar bloodBar;// 血条脚本
+	private UILabel bloodLab;// 添加血量的Label
+
+	// ** 系统方法 **
+	void Awake()
+	{
+	}
+	void Start () {
+		bloodBar = GameObject.FindGameObjectWithTag("HeroHealth").GetComponent<UISlider>();
+		bloodLab = bloodBar.transform.FindChild("HeroBloodLabel").GetComponent<UILabel>();
+		ReSet();
+	}
+	void Update () {
+	
+	}
+	void FixedUpdate () {
+
+	}
+
+	// ** 自定义方法 **
+	private int healthChangeNum;// 当前血量和扣减后血量的差值
+
+	/**
+	 *更新血量和血条长短  
+	 * */
+	private void UpdateHealth(){
+		int temp = 0;
+		if(nowHealth <= 0){
+			nowHealth = 0;
+		}
+
+		if(nowHealth > maxHealth){
+			temp =(int)nowHealth +healthChangeNum;
+			nowHealth = maxHealth;
+		}else{
+			temp = (int)nowHealth +healthChangeNum;
+		}
+
+		iTween.ValueTo(gameObject, iTween.Hash(
+			"from", temp,
+			"to", nowHealth,
+			"easetype", iTween.EaseType.linear,
+			"onupdate", "onBloodUpdate",
+             "time", 0.4f,"ignoretimescale",true));
+	}
+
+	void onBloodUpdate(int now){
+		bloodBar.value = now/maxHealth;
+		bloodLab.text = now+ "/"+ maxHealth;
+	}
+
+	/**
+	 * 血量治疗
+	 * @ cureNum 治疗血量
+	 * */
+	public void Cure(float cureNum){
+		healthChangeNum = -(int)cureNum ;
+		nowHealth += cureNum;
+		UpdateHealth();
+	}
+
+	/**
+	 * 血量伤害
+	 * @ damageNum 伤害的血量
+	 * */
+	public void Damage(int damageNum){
+		healthChangeNum = damageNum;
+		nowHealth -= damageNum;
+		UpdateHealth();
+	}
+
+	/**
+	 * 重置血量
+	 * */
+	public void ReSet(){
+		nowHealth = maxHealth;
+		bloodLab.text = nowHealth+ "/" +maxHealth;
+		bloodBar.value =1;
+	}
+}
