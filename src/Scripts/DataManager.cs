@@ -1,14 +1,6 @@
 using UnityEngine;
 using LitJson;
 
-public class EquipInfo//装备信息
-{
-    public int equip_id;
-    public int equip_kind;
-    public int equip_level;
-
-}
-
 /// <summary>
 /// 计算伤害表格
 /// </summary>

@@ -10,7 +10,7 @@ public class LoginEveryDay : MonoBehaviour {
 	/// </summary>
 	private System.DateTime ServerTime;
 	
-	private string timeURL = "http://203.0.113.10/Home/GetNowTime";
+	private string timeURL = (System.Environment.GetEnvironmentVariable("TIME_URL") ?? "http://203.0.113.10") + "/Home/GetNowTime";
 	
 	public GameObject BtnGet;
 	

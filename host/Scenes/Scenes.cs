@@ -1,0 +1,26 @@
+// The game's scenes in build order, each built in code with the objects its scripts use.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        Engine.RegisterScene("Loading", Loading);
+        Engine.RegisterScene("world1", () => { });
+        Engine.RegisterScene("MainS", () => { });
+        Engine.RegisterScene("Guide", () => { });
+        Engine.RegisterScene("Level", () => { });
+        Engine.RegisterScene("GuideZhandou", () => { });
+    }
+
+    /// <summary>The title: tap anywhere (the Title object's collider) to go on.</summary>
+    static void Loading()
+    {
+        Build.Camera("Main Camera", "MainCamera", 5);
+        GameObject title = Build.Node("Title");
+        title.With<BoxCollider>(c => c.size = new Vector3(6.4f, 11.36f, 1));
+        Build.Sprite(title, "Loading/title");
+        GameObject white = Build.Node("White", title).Inactive();
+        title.With<Loading>(l => l.White = Build.Sprite(white, "Loading/White"));
+    }
+}

@@ -1,0 +1,182 @@
+// Stand-in for Unity's static services: Time, Input, Random, Debug, PlayerPrefs, Resources, Application, Screen, WWW.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, timeScale = 1;
+        public static float fixedDeltaTime = 0.02f;
+        public static int frameCount;
+        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+            realtimeSinceStartup += dt;
+            frameCount++;
+        }
+    }
+
+    public enum KeyCode { None, Escape, Space, Return }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        static readonly HashSet<int> buttonsUp = new HashSet<int>(), buttonsDown = new HashSet<int>(), buttonsHeld = new HashSet<int>();
+        public static Vector3 mousePosition;
+
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
+        public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
+        public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
+
+        // The host's side: what the player does this frame.
+        public static void PressKey(KeyCode key) { keysDown.Add(key); }
+        public static void SetMouseButton(int button, bool down)
+        {
+            if (down) { buttonsDown.Add(button); buttonsHeld.Add(button); }
+            else { buttonsUp.Add(button); buttonsHeld.Remove(button); }
+        }
+        internal static void EndFrame() { keysDown.Clear(); buttonsUp.Clear(); buttonsDown.Clear(); }
+        internal static void Reset() { EndFrame(); buttonsHeld.Clear(); mousePosition = Vector3.zero; }
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random();
+        public static int seed { set { rng = new System.Random(value); } }
+        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+        public static float value { get { return (float)rng.NextDouble(); } }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Where Debug.Log goes; the host points it at standard error, or nowhere.</summary>
+        public static Action<string> sink = s => { };
+        public static readonly List<Exception> exceptions = new List<Exception>();
+        public static void Log(object message) { sink(message == null ? "Null" : message.ToString()); }
+        public static void LogWarning(object message) { Log(message); }
+        public static void LogError(object message) { Log(message); }
+        public static void LogException(Exception e) { exceptions.Add(e); sink(e.ToString()); }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, JsonElement> prefs;
+        static string File { get { return Environment.GetEnvironmentVariable("GAME_PREFS"); } }
+
+        static Dictionary<string, JsonElement> Prefs
+        {
+            get
+            {
+                if (prefs == null)
+                    prefs = !string.IsNullOrEmpty(File) && System.IO.File.Exists(File)
+                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(System.IO.File.ReadAllText(File))
+                        : new Dictionary<string, JsonElement>();
+                return prefs;
+            }
+        }
+
+        static void Set(string key, object value)
+        {
+            Prefs[key] = JsonSerializer.SerializeToElement(value);
+            if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs));
+        }
+
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue)
+        {
+            JsonElement e;
+            return Prefs.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : defaultValue;
+        }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue)
+        {
+            JsonElement e;
+            return Prefs.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
+        }
+        public static void SetInt(string key, int value) { Set(key, value); }
+        public static void SetString(string key, string value) { Set(key, value); }
+        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
+        public static void DeleteAll() { Prefs.Clear(); Set("", 0); Prefs.Clear(); }
+        public static void Save() { }
+        internal static void Reset() { prefs = null; }
+    }
+
+    public static class Resources
+    {
+        /// <summary>The folder that holds the game's Resources (copied beside the build).</summary>
+        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly Dictionary<string, Object> files = new Dictionary<string, Object>();
+
+        public static Object Load(string path)
+        {
+            Object asset;
+            if (Engine.assets.TryGetValue(path, out asset)) return asset;
+            if (files.TryGetValue(path, out asset)) return asset;
+            string file = Path.Combine(root, path);
+            if (System.IO.File.Exists(file + ".png")) asset = new Texture2D { name = path };
+            else if (System.IO.File.Exists(file + ".json")) asset = new TextAsset(System.IO.File.ReadAllText(file + ".json")) { name = path };
+            else if (System.IO.File.Exists(file + ".txt")) asset = new TextAsset(System.IO.File.ReadAllText(file + ".txt")) { name = path };
+            return files[path] = asset;
+        }
+        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+    }
+
+    public enum RuntimePlatform { Android }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static int targetFrameRate = 60;
+        public static bool quitRequested;
+        public static int loadedLevel { get { return Engine.SceneIndex(Engine.sceneName); } }
+        public static string loadedLevelName { get { return Engine.sceneName; } }
+        public static void LoadLevel(string name) { Engine.RequestLoad(name); }
+        public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneAt(index)); }
+        public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name); }
+        public static AsyncOperation LoadLevelAsync(int index) { return Engine.RequestLoad(Engine.SceneAt(index)); }
+        public static void Quit() { quitRequested = true; }
+    }
+
+    public static class Screen
+    {
+        public static int width = 640, height = 1136;
+    }
+
+    public static class SystemInfo
+    {
+        public static int graphicsMemorySize = 1024;
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; private set; }
+    }
+
+    /// <summary>A web request; it runs at once (off the frame loop), so it is done when made.</summary>
+    public class WWW
+    {
+        static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+        public string text = "", error;
+        public bool isDone = true;
+
+        public WWW(string url)
+        {
+            try { text = client.GetStringAsync(url).GetAwaiter().GetResult(); }
+            catch (Exception e) { error = e.Message; }
+        }
+
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class TitleTests
+{
+    [Theory]
+    [InlineData(null, "Guide")]
+    [InlineData("yes", "MainS")]
+    public void TapOnTheTitleLeadsToHeroCreationOrTheMainScene(string havehero, string next)
+    {
+        Host host = new Host();
+        if (havehero != null) PlayerPrefs.SetString("havehero", havehero);
+        AndroidJavaObject.sound = false;
+        host.Start();
+        Assert.False(DataManager.IsSoundPlay);
+        host.Execute("click Title");
+        Assert.Contains("sprite Loading/White", host.Look());
+        host.Execute("wait 0.8");
+        Assert.Equal("Loading", host.Scene);
+        host.Execute("wait 0.5");
+        Assert.Equal(next, host.Scene);
+    }
+}
