@@ -48,4 +48,13 @@ public static class Build
         go.tag = tag;
         return go.With<UnityEngine.Camera>(c => c.orthographicSize = size);
     }
+
+    /// <summary>NGUI's root: scaled so that 1136 UI pixels span the UI camera's view; lay its children out in pixels.</summary>
+    public static GameObject UIRoot(string name = "UI Root")
+    {
+        GameObject root = Node(name);
+        root.With<UIRoot>();
+        Camera("Camera", "Untagged", 1, root).gameObject.With<UICamera>();
+        return root;
+    }
 }

@@ -3,14 +3,22 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+    /// <summary>The prefabs that Resources.Load finds, registered by each area's builder.</summary>
+    static void Prefabs()
+    {
+        MainSPrefabs();
+        LevelPrefabs();
+    }
+
     public static void Register()
     {
         Engine.RegisterScene("Loading", Loading);
-        Engine.RegisterScene("world1", () => { });
-        Engine.RegisterScene("MainS", () => { });
-        Engine.RegisterScene("Guide", () => { });
-        Engine.RegisterScene("Level", () => { });
-        Engine.RegisterScene("GuideZhandou", () => { });
+        Engine.RegisterScene("world1", World1);
+        Engine.RegisterScene("MainS", MainS);
+        Engine.RegisterScene("Guide", Guide);
+        Engine.RegisterScene("Level", Level);
+        Engine.RegisterScene("GuideZhandou", GuideZhandou);
+        Prefabs();
     }
 
     /// <summary>The title: tap anywhere (the Title object's collider) to go on.</summary>

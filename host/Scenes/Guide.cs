@@ -1,0 +1,9 @@
+// The Guide scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void Guide()
+    {
+    }
+}
