@@ -67,7 +67,7 @@ public class Host
     public static GameObject Find(string path)
     {
         return Active().FirstOrDefault(g => PathOf(g) == path)
-            ?? Active().FirstOrDefault(g => g.name == path || PathOf(g).EndsWith("/" + path));
+            ?? Active().FirstOrDefault(g => g.name.TrimEnd() == path || PathOf(g).EndsWith("/" + path));
     }
 
     // ---- look ----

@@ -1,17 +1,372 @@
-// The Level scene.
+// The Level scene (the battle): the Main Camera (world units, 5x the UI camera's size) shows the hero, the monsters and
+// the background wheels; the UI camera (pixels under the UI root) shows the match-3 board, the bars, buttons and panels.
+using System;
+using System.Linq;
+using PathologicalGames;
 using UnityEngine;
 
 public static partial class Scenes
 {
+    static readonly string[] gemNames = { "sword", "shield", "coin", "crystal", "heart", "goldbrick" };
+    static readonly string[] sanxiaoPool = gemNames.Concat(new[] { "compose", "bigClear2", "smallclear", "FireExp", "ice", "fog", "fire", "du" }).ToArray();
+    static readonly string[] tuoweiPool = { "tuoweired", "tuoweiblue", "tuoweigold", "tuoweigreen", "tuoweiceng", "skillTuoweiBlue",
+        "skillTuoweiRed", "skillTuoweiGreen", "dropbaoxiang", "AddBaoxiangBuff", "piaoziDun", "piaozigold", "piaozixue" };
+
     static void Level()
     {
+        Camera main = Build.Camera("Main Camera", "MainCamera", 5);
+        main.gameObject.With<AudioSource>();
+        GameCtrl ctrl = main.gameObject.With<GameCtrl>();
+        main.gameObject.With<PlayMusic>();
+        GameObject ui = Build.UIRoot();
+        LevelWorld(ctrl);
+        SanXiaoController board = LevelBoard(ui, ctrl);
+        LevelBars(ui, ctrl);
+        LevelButtons(ui, ctrl);
+        LevelPassMap(ui, ctrl, board);
+        LevelEndPanels(ui, ctrl);
     }
 
     static void GuideZhandou()
     {
     }
 
+    /// <summary>The battlefield: spawn points, the background wheels, the rage cut-in and the exit fade.</summary>
+    static void LevelWorld(GameCtrl ctrl)
+    {
+        GameObject bg = Build.Node("Bg");
+        ctrl.Bg = bg.transform;
+        Func<string, GameObject> wheel = name => { GameObject w = Build.Node(name, bg, 0, -3); Build.Sprite(w, "Level/" + name); return w; };
+        ctrl.bkFar = wheel("bkFar");
+        ctrl.bkMidel = wheel("bkMidel");
+        ctrl.bkFront = wheel("bkFront");
+        ctrl.heroBoyToCreate = Build.Node("HeroBoyPoint", bg, -1.4f, 1.6f).transform;
+        ctrl.heroToCreare = Build.Node("HeroGirlPoint", bg, -1.4f, 1.6f).transform;
+        ctrl.monTransform = new[] { Build.Node("MonsterPoint", bg, 1.4f, 1.6f).transform, Build.Node("MonsterPoint1", bg, 1.4f, 1.6f).transform,
+            Build.Node("BossPoint", bg, 1.3f, 1.8f).transform };
+
+        // The rage cut-in: shown when a rage starts, it hides itself (clip event hide) so that the next rage can start.
+        GameObject icon = Build.Node("angerIcon", null, 0, 2.5f).Inactive();
+        icon.With<iTweenEvent>(e => { e.tweenName = "FadeIN"; e.type = iTweenEvent.TweenType.ScaleFrom; e.Values = iTween.Hash("scale", Vector3.zero, "time", 0.3f); });
+        icon.With<SetAniActive>();
+        Clips(icon.With<Animator>(), "show", Clip(1f, true).Event(1f, "hide"));
+        ctrl.angerIcon = icon;
+        ctrl.HeroAngerIcon = Build.Sprite(Build.Node("HeroAngerIcon", icon), "Weapon/nan/男头像");
+
+        GameObject white = Build.Node("WhiteSpriteOut").Inactive();
+        Build.Sprite(white, "Level/White");
+        white.With<BlackSpriteOut>(b => { b.from = 0; b.to = 1; });
+        ctrl.WhiteSpriteOut = white;
+    }
+
+    /// <summary>The 7x6 board (tag chessBoard) and its pools. Gems are named by cell, "gem3,2" = column 3, row 2 (row 0 at the bottom).</summary>
+    static SanXiaoController LevelBoard(GameObject ui, GameCtrl ctrl)
+    {
+        GameObject pool = Build.Node("sanxiaopool", ui);
+        pool.tag = "pool";
+        pool.With<SpawnPool>(p => { p.poolName = "sanxiaopool"; p.prefabs = PoolPrefabs("sanxiaopool", sanxiaoPool); });
+        pool.With<GemNames>();
+        Build.Node("tuoweiPool", ui).With<SpawnPool>(p => { p.poolName = "tuoweiPool"; p.prefabs = PoolPrefabs("tuoweiPool", tuoweiPool); });
+
+        GameObject go = Build.Node("ChessBoard", ui);
+        go.tag = "chessBoard";
+        go.With<AudioSource>();
+        Build.Node("SkillSound", go).With<AudioSource>();
+        GameObject remind = Build.Node("remindPaperBk", go, 0, -300).Inactive();
+        Build.Sprite(remind, "Level/remindPaper");
+        GameObject recreat = Build.Label("recreatRemind", remind, "没有可以消除的了，重新排列").gameObject;
+        recreat.With<RemindFade>();
+        SanXiaoController board = go.With<SanXiaoController>(s =>
+        {
+            s.soundCommend = new AudioClip[7];
+            s.candyPre = gemNames.Select(n => (GameObject)Resources.Load("Pools/sanxiaopool/" + n)).ToArray();
+            s.maxcolumn = 7;
+            s.maxrow = 6;
+            s.origionPoint = Build.Node("origionPoint", go, -270, -515).transform;
+            s.SwapSpeed = 0.2f;
+            s.FallingSpeed = 0.3f;
+            s.gongjidazhaoPro = s.fangyudazhaoPro = s.jinbidazhaoPro = 0.03f;
+            s.gongjiPro = 0.35f;
+            s.fangyuPro = 0.3f;
+            s.jinbiPro = 0.26f;
+            s.xiaochuDely = s.fallingDely = 0.2f;
+            s.composeDely = 0.3f;
+            s.iceLife = s.duLife = s.fireLife = s.fogLife = 3;
+            s.candyPool = pool.transform;
+            s.buffButtom = Build.Node("BuffPoint", ctrl.Bg.gameObject, -1.4f, 1f).transform;
+            s.heropiaozishanghai = Damage("HeroDamage", ui, -160);
+            s.monsterpiaozishanghai = Damage("MonsterDamage", ui, 160);
+            s.recreatRemind = recreat;
+            s.remindPaperBk = remind;
+            s.uicamera = ui.GetComponentInChildren<Camera>();
+        });
+        ctrl.sanxiaocontroller = board;
+        return board;
+    }
+
+    static Transform Damage(string name, GameObject ui, float x)
+    {
+        GameObject label = Build.Label(name, ui).gameObject.Inactive();
+        label.transform.localPosition = new Vector3(x, 250, 0);
+        label.With<PiaoziAni>(p => p.fanxiang = 1);
+        return label.transform;
+    }
+
+    /// <summary>Hero and monster bars (found by tag or as the shield label's parent), labels and the monster's attack icons.</summary>
+    static void LevelBars(GameObject ui, GameCtrl ctrl)
+    {
+        Func<string, string, float, float, string, UILabel> bar = (name, tag, x, y, label) =>
+        {
+            GameObject b = Build.Node(name, ui, x, y);
+            b.tag = tag;
+            b.With<UISlider>();
+            return label == null ? null : Build.Label(label, b);
+        };
+        bar("HeroHealth", "HeroHealth", -160, 480, "HeroBloodLabel");
+        ctrl.defLab = bar("DefBar", "Untagged", -160, 450, "DefLabel");
+        ctrl.angerLab = bar("AngerBar", "AngerBar", -160, 420, "AngerLabel");
+        bar("MonHealth", "MonHealth", 160, 480, "MonHealthLabel");
+        bar("MonCD", "MonCD", 160, 450, null);
+        ctrl.LevelProgress = Build.Label("LevelProgress", ui);
+        ctrl.LevelProgress.transform.localPosition = new Vector3(0, 540, 0);
+        ctrl.MonLevelLab = Build.Label("MonLevelLab", Build.Node("MonInfo", ui, 160, 510));
+        ctrl.MonNamelab = Build.Label("MonNamelab", ctrl.MonLevelLab.transform.parent.gameObject);
+        string[] icons = { "HitIcon", "IceIcon", "FireIcon", "PoisonIcon", "FogIcon" };
+        ctrl.MonHitType = icons.Select((n, i) => { GameObject g = Build.Node(n, ui, 270, 450); g.With<UISprite>(s => s.spriteName = n); return i == 0 ? g : g.Inactive(); }).ToArray();
+        ctrl.SkillName = Build.Label("SkillName", ui);
+        ctrl.SkillName.transform.localPosition = new Vector3(160, 420, 0);
+        ctrl.SkillName.gameObject.Inactive();
+        ctrl.WillDieRedSprite = Build.Node("WillDieRedSprite", ui).Inactive();
+        ctrl.WillDieRedSprite.With<UISprite>(s => s.spriteName = "WillDieRed");
+    }
+
+    /// <summary>Pause (book with resume, buy, exit), rage, anger potion with its shop book, and the emergency heal.</summary>
+    static void LevelButtons(GameObject ui, GameCtrl ctrl)
+    {
+        ctrl.BtnGamePause = Build.Button("BtnGamePause", ui, 260, 540);
+        GameObject body;
+        ctrl.PauseBook = Book("PauseBook", ui, out body);
+        ctrl.BtnResume = Build.Button("BtnResume", body, 0, 100);
+        ctrl.BtnBuy = Build.Button("BtnBuy", body, 0, 0);
+        Build.Label("Price", ctrl.BtnBuy.gameObject, "10钻石 购买狂暴珠");
+        ctrl.BtnExit = Build.Button("BtnExit", body, 0, -100);
+
+        GameObject rage = Build.Button("BtnAnger", ui, -230, 20).gameObject;
+        rage.With<BtnAnger>();
+        ctrl.fireNuqi = Build.Node("fireNuqi", rage).Inactive();
+        ctrl.fireNuqi.With<UISprite>(s => s.spriteName = "fireNuqi");
+        GameObject flash = Build.Node("tanyishan", rage).Inactive();
+        flash.With<ShanDespear>(s => { s.fireAni = ctrl.fireNuqi; s.gameController = ctrl; });
+        Clips(flash.With<Animator>(), "flash", Clip(0.4f, true).Event(0.4f, "Despear"));
+
+        BookCtr angerBook = Book("AngerBook", ui, out body);
+        angerBook.Btn = Build.Button("BtnCloseAnger", body, 200, 150).gameObject;
+        UIButton buy = Build.Button("BtnBuyAnger", body, 0, 0);
+        Build.Label("Price", buy.gameObject, "10钻石 怒气加满");
+        angerBook.gameObject.With<AngerPanel>(p => p.BtnAnger = buy);
+        GameObject potion = Build.Button("AddAnger", ui, -120, 20).gameObject;
+        potion.With<AddAnger>(a => a.AngerBook = angerBook);
+        ctrl.HasAngerNum = Build.Label("HasAngerNum", potion);
+
+        ctrl.BtnAddBlood = Build.Button("BtnAddBlood", ui, -250, 100).gameObject.Inactive();
+        ctrl.DiamondNum = Build.Label("DiamondNum", ui, "-10").gameObject.Inactive();
+        ctrl.DiamondNum.With<TweenAlpha>(t => { t.from = 1; t.to = 0; });
+        ctrl.DiamondNum.With<TweenPosition>(t => { t.from = new Vector3(-250, 140, 0); t.to = new Vector3(-250, 200, 0); });
+    }
+
+    /// <summary>A book: six page-turn frames and the opened Top, Body (returned) and Buttom, all hidden until shown.</summary>
+    static BookCtr Book(string name, GameObject ui, out GameObject body)
+    {
+        GameObject book = Build.Node(name, ui);
+        Func<string, GameObject> part = n => { GameObject p = Build.Node(n, book).Inactive(); p.With<UISprite>(s => s.spriteName = "book/" + n); return p; };
+        GameObject[] pages = Enumerable.Range(1, 6).Select(i => part("book" + i)).ToArray();
+        GameObject top = part("Top"), inner = part("Body"), bottom = part("Buttom");
+        body = inner;
+        return book.With<BookCtr>(b =>
+        {
+            b.book1 = pages[0]; b.book2 = pages[1]; b.book3 = pages[2]; b.book4 = pages[3]; b.book5 = pages[4]; b.book6 = pages[5];
+            b.Top = top; b.Body = inner; b.Buttom = bottom;
+        });
+    }
+
+    /// <summary>The progress-map scroll shown between monsters (passPanel, the parent of FallingMap).</summary>
+    static void LevelPassMap(GameObject ui, GameCtrl ctrl, SanXiaoController board)
+    {
+        ctrl.passPanel = Build.Node("passPanel", ui).Inactive();
+        GameObject map = Build.Node("FallingMap", ctrl.passPanel);
+        map.With<UIPanel>(p => p.baseClipRegion = new Vector4(0, 0, 560, 583));
+        map.With<AudioSource>();
+        Build.Node("buttom", map, 0, -250);
+        Func<string, float, GameObject> paper = (n, y) => { GameObject p = Build.Node(n, map, 0, y).Inactive(); p.With<UISprite>(s => s.spriteName = "map/" + n); return p; };
+        Func<string, int, Transform[]> points = (n, count) =>
+        {
+            GameObject m = Build.Node(n, map);
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                GameObject point = Build.Node("Point" + (i + 1), m, -200 + 400 * i / (count - 1), (i % 2) * 80 - 40);
+                point.With<UISprite>(s => s.spriteName = "map/point");
+                Build.Label((i + 1).ToString(), point, (i + 1).ToString());
+                Build.Node("boss", point).Inactive().With<UISprite>(s => s.spriteName = "map/boss");
+                return point.transform;
+            }).ToArray();
+        };
+        map.With<FallingMap>(f =>
+        {
+            f.completeFallingTime = 1f;
+            f.walkTime = 1f;
+            f.paper1 = paper("paper1", 250);
+            f.paper2 = paper("paper2", 0);
+            f.ThreePoints = points("ThreePointMap", 3);
+            f.FourPoints = points("FourPointsMap", 4);
+            f.FivePoints = points("FivePointsMap", 5);
+            f.ThreePointMap = f.ThreePoints[0].parent.gameObject;
+            f.FourPointsMap = f.FourPoints[0].parent.gameObject;
+            f.FivePointsMap = f.FivePoints[0].parent.gameObject;
+            f.chess = Build.Node("chess", map).transform;
+            f.chess.gameObject.With<UISprite>(s => s.spriteName = "map/chess");
+            f.sounds = new AudioClip[2];
+            f.sanxiaocontroller = board;
+        });
+    }
+
+    /// <summary>Victory and defeat: for now only the objects GameCtrl activates (and the revive-cross count it writes).
+    /// The next issue builds them: sucessPanel with FallingSuccess, StartShowLabel, GoldNumTo, ExpNumTo, SucessBuy;
+    /// failedPanel with FallingFaild (tag FailedButtom) and FuhuoPanel.</summary>
+    static void LevelEndPanels(GameObject ui, GameCtrl ctrl)
+    {
+        ctrl.sucessPanel = Build.Node("sucessPanel", ui).Inactive();
+        ctrl.failedPanel = Build.Node("failedPanel", ui).Inactive();
+        ctrl.HasReLiveCrossNum = Build.Label("HasReLiveCrossNum", ctrl.failedPanel);
+    }
+
+    static AnimationClip Clip(float length, bool loop = false, string next = null)
+    {
+        return new AnimationClip { length = length, loop = loop, next = next };
+    }
+
+    static void Clips(Animator animator, string first, AnimationClip clip, params object[] more)
+    {
+        animator.defaultState = first;
+        animator.clips[first] = clip;
+        for (int i = 0; i + 1 < more.Length; i += 2) animator.clips[(string)more[i]] = (AnimationClip)more[i + 1];
+    }
+
+    static System.Collections.Generic.List<Transform> PoolPrefabs(string pool, string[] names)
+    {
+        return names.Select(n => ((GameObject)Resources.Load("Pools/" + pool + "/" + n)).transform).ToList();
+    }
+
     static void LevelPrefabs()
     {
+        foreach (string sex in new[] { "HeroBoy", "HeroGirl" }) Engine.RegisterPrefab("Prefabs/" + sex, () => HeroPrefab(sex));
+        Engine.RegisterPrefab("Prefabs/Slime", () => MonsterPrefab("Slime", typeof(ChangeSlime)));
+        Engine.RegisterPrefab("Prefabs/Wood", () => MonsterPrefab("Wood", typeof(ChangeWood)));
+        foreach (string colour in new[] { "蓝色", "红色", "绿色" })
+            Engine.RegisterPrefab("Prefabs/怪物技能" + colour, () => { GameObject e = Build.Node("怪物技能" + colour); Build.Sprite(e, "Effect/" + colour); return e; });
+
+        // The pools' prefabs (assets the SpawnPools list): gems, effects and hazard overlays; trails, chests and floating numbers.
+        for (int i = 0; i < gemNames.Length; i++)
+        {
+            int kind = i + 1;
+            Engine.RegisterPrefab("Pools/sanxiaopool/" + gemNames[i], () =>
+            {
+                GameObject gem = Build.Node(gemNames[kind - 1]);
+                gem.With<Candy>(c => c.type = (CandyType)kind);
+                gem.With<UISprite>(s => s.spriteName = gem.name);
+                gem.With<BoxCollider>(c => c.size = new Vector3(98, 95, 1));
+                if (kind == 2 || kind == 5) Build.Node("slider", gem).With<UISlider>();
+                return gem;
+            });
+        }
+        foreach (string n in sanxiaoPool.Skip(gemNames.Length))
+            Engine.RegisterPrefab("Pools/sanxiaopool/" + n, () =>
+            {
+                GameObject g = Build.Node(n);
+                if (n == "compose") g.With<AudioSource>();
+                else if (n == "ice" || n == "fog" || n == "fire" || n == "du") g.With<UISprite>(s => s.spriteName = n);
+                if (n == "fire") Build.Node("FireEffect", g).With<DuDespear>();
+                if (n == "du")
+                {
+                    GameObject exp = Build.Node("DuExp", g).Inactive();
+                    exp.With<DuDespear>();
+                    Clips(exp.With<Animator>(), "boom", Clip(0.5f, true).Event(0.5f, "setDespear"));
+                }
+                return g;
+            });
+        foreach (string n in tuoweiPool)
+            Engine.RegisterPrefab("Pools/tuoweiPool/" + n, () =>
+            {
+                GameObject g = Build.Node(n);
+                if (n.StartsWith("piaozi"))
+                {
+                    g.With<UILabel>();
+                    g.With<PiaoziAni>(p => p.fanxiang = 1);
+                    return g;
+                }
+                g.With<UISprite>(s => s.spriteName = n);
+                if (!n.StartsWith("tuowei")) return g;
+                g.With<Tuowei>();
+                Build.Node("trail", g).With<TrailRenderer>();
+                GameObject buff = Build.Node("buff", g).Inactive();
+                buff.With<Animator>();
+                buff.With<AudioSource>();
+                Build.Node("exp", g).Inactive().With<Animator>();
+                return g;
+            });
+    }
+
+    /// <summary>Prefabs/HeroBoy|HeroGirl: the child of the same name carries the hero's scripts and animations.</summary>
+    static GameObject HeroPrefab(string sex)
+    {
+        GameObject root = Build.Node(sex);
+        GameObject hero = Build.Node(sex, root);
+        Build.Sprite(hero, "Hero/" + sex);
+        hero.With<AudioSource>();
+        hero.With<HeroSound>(s => s.Sound = new AudioClip[10]);
+        hero.With<HeroHealth>();
+        hero.With<AngerBar>(a => a.maxAnger = 100);
+        hero.With<HeroDefHealth>();
+        hero.With<Hero>();
+        AnimationClip atk = Clip(0.7f, false, "idle").Event(0.3f, "HitMonster").Event(0.6f, "SkillEnd");
+        Clips(hero.With<Animator>(), "idle", Clip(1f, true), "atk1", atk, "atk2", atk, "atk3", atk,
+            "skill", Clip(1.3f, false, "idle").Event(0.6f, "HitMonster").Event(1.2f, "SkillEnd"),
+            "hit", Clip(0.3f, false, "idle"), "die", Clip(1f), "walk", Clip(0.5f, true), "win", Clip(1f, false, "idle"));
+        GameObject effect = Build.Node("HeroAngerButtomEffect", hero, 0, -0.5f).Inactive();
+        effect.transform.localScale = Vector3.zero;
+        Build.Sprite(effect, "Hero/angerEffect");
+        effect.With<iTweenEvent>(e => { e.tweenName = "ScaleIn"; e.type = iTweenEvent.TweenType.ScaleTo; e.Values = iTween.Hash("scale", Vector3.one, "time", 0.3f); });
+        effect.With<iTweenEvent>(e => { e.tweenName = "ScaleOut"; e.type = iTweenEvent.TweenType.ScaleTo; e.Values = iTween.Hash("scale", Vector3.zero, "time", 0.3f); });
+        return root;
+    }
+
+    /// <summary>Prefabs/Slime|Wood: the child carries the monster's scripts and animations; its Body gets recoloured.</summary>
+    static GameObject MonsterPrefab(string kind, Type recolour)
+    {
+        GameObject root = Build.Node(kind);
+        GameObject mon = Build.Node(kind, root);
+        GameObject body = Build.Node("Body", mon);
+        Build.Sprite(body, "Monster/" + kind);
+        body.AddComponent(recolour);
+        GameObject skill = Build.Node("Skill", mon, 0, 0.8f).Inactive();
+        mon.With<AudioSource>();
+        mon.With<MonsterSound>(s => s.MonsterClips = new AudioClip[2]);
+        mon.With<Health>();
+        mon.With<CoolDown>();
+        mon.With<Monster>(m => m.SkillObject = skill);
+        Clips(mon.With<Animator>(), "jump", Clip(0.5f, false, "idle").Event(0f, "JumpOutSound"),
+            "idle", Clip(1f, true).Event(0f, "IsIdle"),
+            "hit", Clip(0.8f, false, "idle").Event(0.05f, "HitStartEvent").Event(0.4f, "MonDajiSound").Event(0.4f, "HitEvent").Event(0.75f, "HitEnd"),
+            "skill", Clip(1f, false, "idle").Event(0.5f, "SkillEvent").Event(0.95f, "SkillEnd"),
+            "ishit", Clip(0.3f, false, "idle"), "die", Clip(1f).Event(1f, "Die"));
+        return root;
+    }
+}
+
+/// <summary>Names each gem on the board after its cell, "gem&lt;column&gt;,&lt;row&gt;" (row 0 at the bottom), so that a player can name it.</summary>
+class GemNames : MonoBehaviour
+{
+    void LateUpdate()
+    {
+        foreach (Candy c in GetComponentsInChildren<Candy>()) c.name = "gem" + c.column + "," + c.row;
     }
 }

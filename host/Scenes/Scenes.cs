@@ -8,6 +8,7 @@ public static partial class Scenes
     {
         MainSPrefabs();
         LevelPrefabs();
+        World1Prefabs();
     }
 
     public static void Register()

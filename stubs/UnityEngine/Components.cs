@@ -149,7 +149,7 @@ namespace UnityEngine
     public class Animator : MonoBehaviour
     {
         public float speed = 1;
-        public readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+        public Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         public string defaultState;
         public string state;
         float clipTime;

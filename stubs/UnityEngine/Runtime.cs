@@ -162,6 +162,7 @@ namespace UnityEngine
     {
         public TextAsset(string text) { this.text = text; }
         public string text { get; private set; }
+        public override string ToString() { return text; }
     }
 
     /// <summary>A web request; it runs at once (off the frame loop), so it is done when made.</summary>

@@ -24,7 +24,7 @@ public class Hero : MonoBehaviour {
 	private bool willDie;
 
 	// 技能倍率：剑 3/4/5 消，水晶剑 3/4/5 消，怒气技能
-	private float[] skillPower = { 1f, 1.5f, 2f, 2f, 3f, 4f, 10f };
+	private float[] skillPower = { 1f, 1.5f, 2f, 2f, 3f, 4f, 12f };
 
 	// ** 系统方法 **
 	void Awake () {
@@ -37,6 +37,7 @@ public class Hero : MonoBehaviour {
 
 		// 属性由装备界面写入，没打开过装备界面时按存档的装备计算
 		atk = Attribute(DataManager.hero_atk, 1, "WeaponLevel", "WeaponStrengthLevel");
+		atk = atk * (9 + PlayerPrefs.GetInt("herolevel", 1)) / 10;// 每升一级攻击 +10%
 		health.maxHealth = Attribute(DataManager.hero_health, 2, "ArmorLevel", "ArmorStrengthLevel");
 		health.nowHealth = health.maxHealth;
 		defHealth.maxDefHealth = Attribute(DataManager.hero_def_health, 3, "ShielLevel", "ShielStrengthLevel");
@@ -162,6 +163,7 @@ public class Hero : MonoBehaviour {
 		willDie = false;
 		anim.SetTrigger("die");
 		sound.DieSound();
+		gameCtrl.GamePause();// 怪物定住，复活时 GamePlay
 		gameCtrl.ShowFailedPanel();
 		gameCtrl.HeroDieDropBaoxiang(Mathf.Min(DataManager.HaveChest, 5));
 	}

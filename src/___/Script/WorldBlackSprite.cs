@@ -19,6 +19,7 @@ public class WorldBlackSprite : MonoBehaviour {
 			"time", 0.5f,"ignoretimescale",true));
 
 		int thisEneryNum = PlayerPrefs.GetInt("EneryNum",20);
+		if(thisEneryNum>=20)PlayerPrefs.SetString("LastPlay",System.DateTime.Now.ToString());
 		thisEneryNum --;
 		PlayerPrefs.SetInt("EneryNum",thisEneryNum);
 		eneryLab.text = thisEneryNum.ToString ()+"/20";

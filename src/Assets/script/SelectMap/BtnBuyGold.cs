@@ -17,6 +17,7 @@ public class BtnBuyGold : MonoBehaviour {
 		int buyNum = int.Parse(transform.parent.FindChild ("CostLabel").GetComponent<UILabel> ().text);
 		int goldNum = int.Parse(transform.parent.FindChild ("GoldNum").GetComponent<UILabel> ().text);
 		DataManager.GetDiamond ();
+		DataManager.GetGold ();
 		if(DataManager.diamondNum >= buyNum){
 			DataManager.AddDiamond (-buyNum);
 			DataManager.AddGold (goldNum);
