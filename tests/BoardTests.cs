@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using PathologicalGames;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -11,6 +13,8 @@ static class Battle
 {
     public static readonly string[] Kinds = { "sword", "shield", "coin", "crystal", "heart", "goldbrick" };
 
+    public const string Slime = "Slime-Green 60 30 0 3 3 10 2 2 20 100";
+
     // A level of two monsters in the format the world map builds (BtnSelectLevel), each "name health atk def hitCD skill skillDamage skillCD skillNums exp itemChance".
     public static Host Start(int seed, params string[] monsters)
     {
@@ -20,6 +24,7 @@ static class Battle
         DataManager.hero_atk = 30; DataManager.hero_health = 500; DataManager.hero_def_health = 100; DataManager.hero_def = 20;
         DataManager.HaveGold = DataManager.HaveExp = DataManager.HaveChest = 0;
         DataManager.LevelName = 1;
+        DataManager.BianQiang = false;
         string[] keys = { "name", "health", "atkNum", "defNum", "hitCD", "skillType", "skillDamage", "skillCD", "skillNums", "exp", "itemChance" };
         LitJson.JsonData level = new LitJson.JsonData();
         level["background"] = "map2";
@@ -46,6 +51,46 @@ static class Battle
         return board;
     }
 
+    /// <summary>The text a label shows, by its name.</summary>
+    public static string Text(Host host, string name)
+    {
+        Match m = Regex.Match(host.Look(), "/" + name + @": ""([^""]*)""");
+        return m.Success ? m.Groups[1].Value : null;
+    }
+
+    /// <summary>Plays frames until the condition holds (true) or the time is up (false).</summary>
+    public static bool Within(Host host, float seconds, Func<bool> condition)
+    {
+        for (int i = 0; i < seconds * 60; i++, host.Frames(1)) if (condition()) return true;
+        return condition();
+    }
+
+    /// <summary>Whether some gem is pulsing (scaled off its 0.9), as the hint makes it.</summary>
+    public static bool Pulsing()
+    {
+        return Engine.Objects.Any(g => g.activeInHierarchy && g.GetComponent<Candy>() != null && Math.Abs(g.transform.localScale.x - 0.9f) > 0.01f);
+    }
+
+    /// <summary>For the rule tests: lays out the settled board (rows top first, digits = kinds), as the controller keeps it.</summary>
+    public static void Arrange(Host host, params string[] rows)
+    {
+        SanXiaoController s = GameObject.FindGameObjectWithTag("chessBoard").GetComponent<SanXiaoController>();
+        BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+        int[,] kinds = (int[,])typeof(SanXiaoController).GetField("candyKind", own).GetValue(s);
+        GameObject[,] gems = (GameObject[,])typeof(SanXiaoController).GetField("mycandy", own).GetValue(s);
+        SpawnPool pool = PoolManager.Pools["sanxiaopool"];
+        for (int x = 0; x < 7; x++)
+            for (int y = 0; y < 6; y++)
+            {
+                kinds[x, y] = rows[5 - y][x] - '0';
+                pool.Despawn(gems[x, y].transform);
+                gems[x, y] = pool.Spawn(s.candyPre[kinds[x, y] - 1].name).gameObject;
+                gems[x, y].GetComponent<Candy>().show(x, y, kinds[x, y], s.slotWidth, s.slotHeight, 1, 1);
+                gems[x, y].transform.position = s.arrayToLocation(x, y);
+            }
+        host.Frames(1);
+    }
+
     /// <summary>The longest line of one kind through the cell.</summary>
     public static int Line(int[,] b, int x, int y)
     {
@@ -57,7 +102,7 @@ static class Battle
         return Math.Max(across, up);
     }
 
-    /// <summary>A swap to the right or up after which the longest line through the swapped cells is `length` (0: none) and one of them is of `kind` (0: any).</summary>
+    /// <summary>A swap to the right or up after which the longest line through the swapped cells is at least `length` (0: no line) and one of them is of `kind` (0: any).</summary>
     public static string Move(int[,] b, int length, int kind = 0)
     {
         for (int x = 0; x < 7; x++)
@@ -70,7 +115,7 @@ static class Battle
                     s[x, y] = b[x2, y2]; s[x2, y2] = b[x, y];
                     int best = Math.Max(Line(s, x, y), Line(s, x2, y2));
                     int made = Line(s, x, y) >= Line(s, x2, y2) ? s[x, y] : s[x2, y2];
-                    if ((length == 0 ? best < 3 : best == length) && (kind == 0 || made == kind)) return "gem" + x + "," + y + " gem" + x2 + "," + y2;
+                    if ((length == 0 ? best < 3 : best >= length) && (kind == 0 || made == kind)) return "gem" + x + "," + y + " gem" + x2 + "," + y2;
                 }
         return null;
     }
@@ -78,21 +123,70 @@ static class Battle
 
 public class BoardTests
 {
-    readonly ITestOutputHelper output;
-    public BoardTests(ITestOutputHelper output) { this.output = output; }
+    [Fact] // J21
+    public void TheBoardFillsSwapsBackClearsRefillsMakesSuperGemsAndHints()
+    {
+        Host host = Battle.Start(1, Battle.Slime);
+        int[,] board = Battle.Read(host);
+        for (int x = 0; x < 7; x++)
+            for (int y = 0; y < 6; y++) Assert.True(board[x, y] > 0 && board[x, y] <= 3 && Battle.Line(board, x, y) < 3);
 
+        host.Execute("drag gem0,0 gem1,0"); // sword and coin: no line, so they swap back
+        host.Wait(1);
+        Assert.Equal(board, Battle.Read(host));
+
+        host.Execute("drag gem1,3 gem2,3"); // a sword dropped into column 1 makes four swords there
+        host.Wait(3);
+        int[,] after = Battle.Read(host);
+        Assert.Equal(4, after[1, 2]); // the crystal sword made where the sword was dropped, fallen into the cleared cell below
+        for (int x = 0; x < 7; x++)
+            for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, cascades done
+
+        Assert.False(Battle.Pulsing());
+        Assert.True(Battle.Within(host, 4, Battle.Pulsing)); // 3 s idle: the gems of a move pulse
+    }
+
+    // Rule tests on laid-out boards, rows top first, digits are kinds (1 sword, 4 crystal, 5 heart, 6 gold brick).
+    const string Four = "5465465/4654654/5465465/4654654/5415465/1151654";
+    [Theory]
+    [InlineData(Four, "gem2,1 gem2,0", "2,0", "4/100")] // four in a row: a crystal sword where the sword went
+    [InlineData("5465465/4654654/5465465/4654654/5415465/1151154", "gem2,1 gem2,0", "2,0", "5/100")] // five in a row
+    [InlineData("5465465/4654654/5465465/4614654/5415465/1151654", "gem3,0 gem2,0", "2,0", "6/100")] // a row and a column of three cross
+    [InlineData(Four, "gem5,5 gem6,5", null, "")] // no line: the gems swap back
+    public void SwapsClearLinesMakeSuperGemsAndRefill(string layout, string drag, string super, string anger)
+    {
+        Host host = Battle.Start(1, Battle.Slime);
+        Battle.Arrange(host, layout.Split('/'));
+        int[,] before = Battle.Read(host);
+        host.Execute("drag " + drag);
+        host.Wait(2.5f);
+        int[,] after = Battle.Read(host);
+        Assert.Equal(anger, Battle.Text(host, "AngerLabel")); // each line: anger 3, 4 or 5 by its length
+        if (super == null)
+        {
+            Assert.Equal(before, after);
+            return;
+        }
+        Assert.Equal(4, after[super[0] - '0', super[2] - '0']);
+        for (int x = 0; x < 7; x++)
+            for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
+    }
+}
+
+public class BoardScratch
+{
+    readonly ITestOutputHelper output;
+    public BoardScratch(ITestOutputHelper output) { this.output = output; }
+    void Print(int[,] b) { for (int y = b.GetLength(1) - 1; y >= 0; y--) output.WriteLine(string.Concat(Enumerable.Range(0, 7).Select(x => b[x, y] < 0 ? "." : b[x, y].ToString()))); output.WriteLine(""); }
+    int[,] Kinds() { var s = GameObject.FindGameObjectWithTag("chessBoard").GetComponent<SanXiaoController>(); return (int[,])typeof(SanXiaoController).GetField("candyKind", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s); }
     [Fact]
     public void Scratch()
     {
-        Host host = Battle.Start(1, "Slime-Green 60 30 0 3 3 10 2 2 20 100", "Wood-Yellow 90 40 0 4 0 0 3 0 30 0");
-        int[,] b = Battle.Read(host);
-        output.WriteLine("4: " + Battle.Move(b, 4) + " 3:" + Battle.Move(b, 3) + " 0:" + Battle.Move(b, 0));
-        string mv = Battle.Move(b, 3);
-        output.WriteLine(host.Execute("drag " + mv));
-        host.Wait(0.1f);
-        output.WriteLine(host.Look());
-        host.Wait(3);
-        output.WriteLine(host.Look());
+        Host host = Battle.Start(1, "Slime-Green 1000 10 0 30 0 0 3 0 20 0");
+        PlayerPrefs.SetInt("DiamondNum", 10); PlayerPrefs.SetInt("DiamondDef", 29);
+        host.Execute("click AddAnger");
+        for (int i = 0; i < 4; i++) { host.Wait(0.1f); output.WriteLine(Time.time + " " + string.Join(" | ", host.Look().Split('\n').Where(l => l.Contains("AngerBook")))); }
+        host.Execute("click BtnBuyAnger");
         foreach (var e in Debug.exceptions) output.WriteLine(e.ToString());
     }
 }

@@ -155,7 +155,7 @@ public static partial class Scenes
         rage.With<BtnAnger>();
         ctrl.fireNuqi = Build.Node("fireNuqi", rage).Inactive();
         ctrl.fireNuqi.With<UISprite>(s => s.spriteName = "fireNuqi");
-        GameObject flash = Build.Node("tanyishan", rage).Inactive();
+        GameObject flash = ctrl.tanyishan = Build.Node("tanyishan", rage).Inactive();
         flash.With<ShanDespear>(s => { s.fireAni = ctrl.fireNuqi; s.gameController = ctrl; });
         Clips(flash.With<Animator>(), "flash", Clip(0.4f, true).Event(0.4f, "Despear"));
 
@@ -235,7 +235,9 @@ public static partial class Scenes
     static void LevelEndPanels(GameObject ui, GameCtrl ctrl)
     {
         ctrl.sucessPanel = Build.Node("sucessPanel", ui).Inactive();
+        ctrl.sucessPanel.With<UISprite>(s => s.spriteName = "sucessPanel");
         ctrl.failedPanel = Build.Node("failedPanel", ui).Inactive();
+        ctrl.failedPanel.With<UISprite>(s => s.spriteName = "failedPanel");
         ctrl.HasReLiveCrossNum = Build.Label("HasReLiveCrossNum", ctrl.failedPanel);
     }
 

@@ -19,6 +19,18 @@ public static partial class Scenes
         GameObject gift = Build.Button("BtnGift", root, 240, 210).gameObject;
 
         // ---- Tab bar (ButtomTonggle): panels slide up from below, the close button flies in along a path ----
+        GameObject[] panels = TabBar(root, vip, chest, gift);
+
+        // ---- Equipment panel (EquipSprite): slot tabs, item tables, details, strengthen book, sale confirm ----
+        EquipToggle equip = EquipPanel(panels[0]);
+
+        // ---- Hero and spirit (HeroChoice, SpiritChoice), after the equipment so they wear what it saved ----
+        HeroAndSpirit(root, cam, equip);
+    }
+
+    /// <summary>The tab bar and its four panels (equipment, achievements, shop, settings), each shown by a tab.</summary>
+    static GameObject[] TabBar(GameObject root, GameObject vip, GameObject chest, GameObject gift)
+    {
         string[] panelNames = { "EquipSprite", "AchSprite", "ShopSprite", "SetSprite" };
         GameObject[] panels = new GameObject[panelNames.Length];
         for (int i = 0; i < panels.Length; i++)
@@ -53,11 +65,11 @@ public static partial class Scenes
             b.parent = root; b.btnClose = close; b.toggle = toggles; b.buttomSprite = panels;
             b.BtnVIP = vip; b.BtnChest = chest; b.BtnGift = gift;
         });
+        return panels;
+    }
 
-        // ---- Equipment panel (EquipSprite): slot tabs, item tables, details, strengthen book, sale confirm ----
-        EquipToggle equip = EquipPanel(panels[0]);
-
-        // ---- Hero and spirit (HeroChoice, SpiritChoice), after the equipment so they wear what it saved ----
+    static void HeroAndSpirit(GameObject root, Camera cam, EquipToggle equip)
+    {
         GameObject bg = Build.Node("BackGround", root);
         bg.tag = "BackGround";
         GameObject hero = Build.Node("Hero", bg, -122, -273);
@@ -71,10 +83,10 @@ public static partial class Scenes
             spirits[i] = SpiritFigure(SpiritNames[i], bg, 60, -180, 90).Inactive();
             spirits[i].With<BoxCollider2D>();
             spirits[i].With<MainSceneSpiritClick>(c => c.cam = cam);
-            TweenEvent(spirits[i], "MoveTo", iTweenEvent.TweenType.MoveTo, "position", new Vector3(150, -60, 0), "islocal", true, "time", 0.5f, "oncomplete", "ToBigEnd");
-            TweenEvent(spirits[i], "ScaleBig", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-180, 180, 1), "time", 0.5f);
-            TweenEvent(spirits[i], "MoveBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(60, -180, 0), "islocal", true, "time", 0.5f, "oncomplete", "ToSmallEnd");
-            TweenEvent(spirits[i], "ScaleBack", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-90, 90, 1), "time", 0.5f);
+            TweenEvent(spirits[i], "MoveTo", iTweenEvent.TweenType.MoveTo, "position", new Vector3(150, -60, 0), "islocal", true, "time", 0.5f);
+            TweenEvent(spirits[i], "ScaleBig", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-180, 180, 1), "time", 0.5f, "oncomplete", "ToBigEnd");
+            TweenEvent(spirits[i], "MoveBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(60, -180, 0), "islocal", true, "time", 0.5f);
+            TweenEvent(spirits[i], "ScaleBack", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-90, 90, 1), "time", 0.5f, "oncomplete", "ToSmallEnd");
         }
         bg.With<HeroChoice>(h => { h.Boy = equip.boyChange.gameObject; h.Girl = equip.girlChange.gameObject; });
         bg.With<SpiritChoice>(s => s.spirit = spirits);
@@ -223,7 +235,7 @@ public static partial class Scenes
         GameObject body = Build.Node("Body", book).Inactive();
         GameObject slide = Build.Node("StrengthSlide", body, 0, 250);
         slide.With<BoxCollider>(c => c.size = new Vector3(300, 30, 1));
-        SpriteNode("Full", slide, 150).GetComponent<UISprite>().spriteName = "钻石";
+        SpriteNode("Full", slide, 160).GetComponent<UISprite>().spriteName = "钻石";
         GameObject buttom = Build.Node("Buttom", book).Inactive();
         GameObject cancel = Build.Button("BtnCancle", buttom, -150, 150).gameObject;
         GameObject strengthNow = Build.Button("BtnStrengthNow", buttom, 150, 150).gameObject;

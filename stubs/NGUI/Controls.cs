@@ -104,8 +104,21 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
+// While pressed, the value follows the pointer across the slider's box collider, left (0) to right (1).
 public class UISlider : UIProgressBar
 {
+    bool pressed;
+
+    void OnPress(bool down) { pressed = down; Follow(); }
+    void Update() { if (pressed) Follow(); }
+
+    void Follow()
+    {
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box == null || UICamera.currentCamera == null) return;
+        Vector3 local = transform.InverseTransformPoint(UICamera.currentCamera.ScreenToWorldPoint(Input.mousePosition)) - box.center;
+        value = local.x / box.size.x + 0.5f;
+    }
 }
 
 public class UIEventListener : MonoBehaviour

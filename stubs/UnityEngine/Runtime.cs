@@ -87,7 +87,7 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             Prefs[key] = JsonSerializer.SerializeToElement(value);
-            if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs));
+            if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         }
 
         public static int GetInt(string key) { return GetInt(key, 0); }

@@ -465,6 +465,7 @@ public class GameCtrl : MonoBehaviour {
 		}
 
         DataManager.HaveGold += gold;
+		DataManager.GetGold ();
 		DataManager.AddGold (gold);
 	}
 

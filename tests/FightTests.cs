@@ -1,0 +1,141 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FightTests
+{
+    // "name health atk def hitCD skill skillDamage skillCD skillNums exp itemChance"; skill 3 is poison
+    const string Slime = "Slime-Green 60 30 0 2 3 10 2 2 20 100";
+    const string Wood = "Wood-Yellow 60 40 0 5 0 0 3 0 30 0";
+
+    static void Play(Host host, int kind)
+    {
+        host.Execute("drag " + Battle.Move(Battle.Read(host), 3, kind));
+        host.Wait(2);
+    }
+
+    [Fact] // J22
+    public void LinesFeedTheHeroWhoBeatsTwoMonstersOneAfterTheOther()
+    {
+        Host host = Battle.Start(1, Slime, Wood);
+        Assert.Equal("关卡 2  进度:1/2", Battle.Text(host, "LevelProgress"));
+        Assert.Equal("绿史莱姆", Battle.Text(host, "MonNamelab"));
+
+        Play(host, 1); // swords: the hero hits for his attack, 30
+        Assert.Equal("30/60", Battle.Text(host, "MonHealthLabel"));
+        Assert.Equal("76/100", Battle.Text(host, "DefLabel")); // the monster hit on its cooldown: 30 less 20 %, on the shield first
+        Play(host, 2); // shields: +20 % of the shield
+        Assert.Equal("96/100", Battle.Text(host, "DefLabel"));
+        Assert.True(Battle.Within(host, 3, () => host.Look().Contains("/du: sprite du"))); // its 2nd attack: poison on gems
+        Play(host, 3); // coins: +30 gold, saved
+        Assert.Equal(230, PlayerPrefs.GetInt("goldNum"));
+
+        for (int i = 0; i < 10 && !host.Look().Contains("passPanel"); i++) Play(host, 1);
+        Assert.Equal(20, DataManager.HaveExp); // the first monster is dead: its exp, and a chest (100 % chance) flown to the hero
+        Assert.Equal(1, DataManager.HaveChest);
+        Assert.Contains("AddBaoxiangBuff", host.Look());
+        Assert.True(Battle.Within(host, 2, () => host.Look().Contains("HeroBoy: sprite Hero/HeroBoy playing walk")));
+        host.Wait(4.5f); // the map scroll rolls up, the next monster comes
+        Assert.DoesNotContain("passPanel", host.Look());
+        Assert.Equal("关卡 2  进度:2/2", Battle.Text(host, "LevelProgress"));
+        Assert.Equal("黄木桩", Battle.Text(host, "MonNamelab"));
+
+        for (int i = 0; i < 10 && !host.Look().Contains("sucessPanel"); i++) Play(host, 1);
+        Assert.Contains("sucessPanel", host.Look()); // the last is dead: victory
+        Assert.Equal(50, DataManager.HaveExp);
+    }
+
+    const string Tough = "Slime-Green 1000 10 0 30 0 0 3 0 20 0"; // slow to attack
+
+    static void Give(string key, string check, int k, int count)
+    {
+        PlayerPrefs.SetInt(key, count);
+        PlayerPrefs.SetInt(check, k * count - 1); // the game's anti-tamper pair
+    }
+
+    [Fact] // J23
+    public void FullAngerPlaysTheRageAttackAndPotionsOrDiamondsFillIt()
+    {
+        Host host = Battle.Start(1, Tough);
+        Give("AngerNum", "AngerNumDef", 5, 1);
+        Give("DiamondNum", "DiamondDef", 3, 10);
+        Play(host, 1);
+        Assert.Equal("970/1000", Battle.Text(host, "MonHealthLabel"));
+        Assert.Equal("6/100", Battle.Text(host, "AngerLabel")); // the line and a cascade: +3 each
+
+        host.Execute("click AddAnger"); // the potion fills it
+        Assert.Equal("100/100", Battle.Text(host, "AngerLabel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("AngerNum"));
+        Assert.True(Battle.Within(host, 1, () => host.Look().Contains("BtnAnger/fireNuqi"))); // full: the rage button burns
+        host.Execute("click BtnAnger");
+        Assert.Contains("angerIcon/HeroAngerIcon", host.Look());
+        Assert.True(Battle.Within(host, 2, () => host.Look().Contains("HeroBoy: sprite Hero/HeroBoy playing skill")));
+        host.Wait(1.5f);
+        Assert.Equal("610/1000", Battle.Text(host, "MonHealthLabel")); // the rage attack: 12 times the attack
+        Assert.Equal("0/100", Battle.Text(host, "AngerLabel"));
+        Assert.DoesNotContain("angerIcon", host.Look());
+
+        host.Execute("click AddAnger"); // no potion left: the anger book offers one for 10 diamonds
+        Assert.True(Battle.Within(host, 1, () => host.Look().Contains("AngerBook/Body/BtnBuyAnger")));
+        host.Execute("click BtnBuyAnger");
+        Assert.Equal("100/100", Battle.Text(host, "AngerLabel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+        host.Wait(0.5f);
+        Assert.DoesNotContain("AngerBook/Body", host.Look());
+    }
+
+    static string Value(Host host, string bar)
+    {
+        return System.Text.RegularExpressions.Regex.Match(host.Look(), "/" + bar + ": value ([0-9.]+)").Groups[1].Value;
+    }
+
+    [Fact] // J24
+    public void PauseStopsTheMonsterSellsABeadAndExitsToTheMap()
+    {
+        Host host = Battle.Start(1, Tough.Replace(" 30 0 0", " 3 0 0"));
+        Give("DiamondNum", "DiamondDef", 3, 10);
+        host.Execute("click BtnGamePause");
+        Assert.True(Battle.Within(host, 1, () => host.Look().Contains("PauseBook/Body/BtnResume")));
+        string timer = Value(host, "MonCD");
+        host.Wait(2);
+        Assert.Equal(timer, Value(host, "MonCD")); // the monster's attack timer stands still
+
+        host.Execute("click BtnBuy"); // 10 diamonds for an anger bead
+        Assert.Equal("1", Battle.Text(host, "HasAngerNum"));
+        Assert.Equal(1, PlayerPrefs.GetInt("AngerNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+
+        host.Execute("click BtnResume");
+        host.Wait(0.5f);
+        Assert.DoesNotContain("PauseBook/Body", host.Look());
+        Assert.NotEqual(timer, Value(host, "MonCD"));
+
+        host.Execute("click BtnGamePause");
+        Assert.True(Battle.Within(host, 1, () => host.Look().Contains("PauseBook/Body/BtnExit")));
+        host.Execute("click BtnExit");
+        Assert.True(Battle.Within(host, 1, () => host.Scene == "world1"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact] // J25, and J22's end: a dead hero brings the defeat panel
+    public void NearDeathTenDiamondsHealFullyElseAPayRequest()
+    {
+        Host host = Battle.Start(1, "Slime-Green 1000 600 0 3 0 0 3 0 20 0"); // hits for 600 less 20 %: 480
+        Give("DiamondNum", "DiamondDef", 3, 10);
+        Assert.True(Battle.Within(host, 4, () => host.Look().Contains("BtnAddBlood")));
+        host.Wait(0.5f);
+        Assert.Equal("120/500", Battle.Text(host, "HeroBloodLabel")); // 100 on the shield, 380 on health
+        host.Execute("click BtnAddBlood");
+        host.Wait(0.5f);
+        Assert.Equal("500/500", Battle.Text(host, "HeroBloodLabel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+        Assert.DoesNotContain("BtnAddBlood", host.Look());
+
+        Assert.True(Battle.Within(host, 4, () => host.Look().Contains("BtnAddBlood")));
+        host.Execute("click BtnAddBlood"); // no diamonds: a pay request
+        Assert.Contains(AndroidJavaObject.calls, c => c[0] == "Pay" && c[1] == "PAY_CODE_CURE");
+        Assert.True(Battle.Within(host, 4, () => host.Look().Contains("failedPanel")));
+        Assert.Contains("HeroBoy: sprite Hero/HeroBoy playing die", host.Look());
+    }
+}
