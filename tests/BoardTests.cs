@@ -5,7 +5,6 @@ using PathologicalGames;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>What a player reads off the Level scene. Gems are named by cell: gem3,2 is column 3 (from the left), row 2
 /// (from the bottom); `look` shows each with its sprite, and `drag gem3,2 gem4,2` swaps two neighbours.</summary>
@@ -71,9 +70,10 @@ static class Battle
         return Engine.Objects.Any(g => g.activeInHierarchy && g.GetComponent<Candy>() != null && Math.Abs(g.transform.localScale.x - 0.9f) > 0.01f);
     }
 
-    /// <summary>For the rule tests: lays out the settled board (rows top first, digits = kinds), as the controller keeps it.</summary>
-    public static void Arrange(Host host, params string[] rows)
+    /// <summary>For the rule tests: lays out the settled board ("row/row/..." top first, digits = kinds), as the controller keeps it.</summary>
+    public static void Arrange(Host host, string layout)
     {
+        string[] rows = layout.Split('/');
         SanXiaoController s = GameObject.FindGameObjectWithTag("chessBoard").GetComponent<SanXiaoController>();
         BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
         int[,] kinds = (int[,])typeof(SanXiaoController).GetField("candyKind", own).GetValue(s);
@@ -102,7 +102,7 @@ static class Battle
         return Math.Max(across, up);
     }
 
-    /// <summary>A swap to the right or up after which the longest line through the swapped cells is at least `length` (0: no line) and one of them is of `kind` (0: any).</summary>
+    /// <summary>A swap of two different gems, to the right or up, after which the longest line through the swapped cells is at least `length` (0: no line) and one of them is of `kind` (0: any).</summary>
     public static string Move(int[,] b, int length, int kind = 0)
     {
         for (int x = 0; x < 7; x++)
@@ -110,7 +110,7 @@ static class Battle
                 foreach (int[] d in new[] { new[] { 1, 0 }, new[] { 0, 1 } })
                 {
                     int x2 = x + d[0], y2 = y + d[1];
-                    if (x2 > 6 || y2 > 5) continue;
+                    if (x2 > 6 || y2 > 5 || b[x, y] == b[x2, y2]) continue;
                     int[,] s = (int[,])b.Clone();
                     s[x, y] = b[x2, y2]; s[x2, y2] = b[x, y];
                     int best = Math.Max(Line(s, x, y), Line(s, x2, y2));
@@ -131,7 +131,7 @@ public class BoardTests
         for (int x = 0; x < 7; x++)
             for (int y = 0; y < 6; y++) Assert.True(board[x, y] > 0 && board[x, y] <= 3 && Battle.Line(board, x, y) < 3);
 
-        host.Execute("drag gem0,0 gem1,0"); // sword and coin: no line, so they swap back
+        host.Execute("drag " + Battle.Move(board, 0)); // no line: the two swap back
         host.Wait(1);
         Assert.Equal(board, Battle.Read(host));
 
@@ -144,49 +144,33 @@ public class BoardTests
 
         Assert.False(Battle.Pulsing());
         Assert.True(Battle.Within(host, 4, Battle.Pulsing)); // 3 s idle: the gems of a move pulse
+        Assert.Empty(Debug.exceptions);
     }
 
     // Rule tests on laid-out boards, rows top first, digits are kinds (1 sword, 4 crystal, 5 heart, 6 gold brick).
     const string Four = "5465465/4654654/5465465/4654654/5415465/1151654";
     [Theory]
-    [InlineData(Four, "gem2,1 gem2,0", "2,0", "4/100")] // four in a row: a crystal sword where the sword went
-    [InlineData("5465465/4654654/5465465/4654654/5415465/1151154", "gem2,1 gem2,0", "2,0", "5/100")] // five in a row
-    [InlineData("5465465/4654654/5465465/4614654/5415465/1151654", "gem3,0 gem2,0", "2,0", "6/100")] // a row and a column of three cross
-    [InlineData(Four, "gem5,5 gem6,5", null, "")] // no line: the gems swap back
-    public void SwapsClearLinesMakeSuperGemsAndRefill(string layout, string drag, string super, string anger)
+    [InlineData(Four, "gem2,1 gem2,0", "4/100")] // four in a row: a crystal sword where the sword went
+    [InlineData("5465465/4654654/5465465/4654654/5415465/1151154", "gem2,1 gem2,0", "5/100")] // five in a row
+    [InlineData("5465465/4654654/5465465/4614654/5415465/1151654", "gem3,0 gem2,0", "6/100")] // a row and a column of three cross there
+    [InlineData(Four, "gem5,5 gem6,5", "")] // no line: the gems swap back
+    public void SwapsClearLinesMakeSuperGemsAndRefill(string layout, string drag, string anger)
     {
         Host host = Battle.Start(1, Battle.Slime);
-        Battle.Arrange(host, layout.Split('/'));
+        Battle.Arrange(host, layout);
         int[,] before = Battle.Read(host);
         host.Execute("drag " + drag);
         host.Wait(2.5f);
         int[,] after = Battle.Read(host);
         Assert.Equal(anger, Battle.Text(host, "AngerLabel")); // each line: anger 3, 4 or 5 by its length
-        if (super == null)
-        {
+        if (anger == "")
             Assert.Equal(before, after);
-            return;
+        else
+        {
+            Assert.Equal(4, after[2, 0]);
+            for (int x = 0; x < 7; x++)
+                for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
         }
-        Assert.Equal(4, after[super[0] - '0', super[2] - '0']);
-        for (int x = 0; x < 7; x++)
-            for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
-    }
-}
-
-public class BoardScratch
-{
-    readonly ITestOutputHelper output;
-    public BoardScratch(ITestOutputHelper output) { this.output = output; }
-    void Print(int[,] b) { for (int y = b.GetLength(1) - 1; y >= 0; y--) output.WriteLine(string.Concat(Enumerable.Range(0, 7).Select(x => b[x, y] < 0 ? "." : b[x, y].ToString()))); output.WriteLine(""); }
-    int[,] Kinds() { var s = GameObject.FindGameObjectWithTag("chessBoard").GetComponent<SanXiaoController>(); return (int[,])typeof(SanXiaoController).GetField("candyKind", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s); }
-    [Fact]
-    public void Scratch()
-    {
-        Host host = Battle.Start(1, "Slime-Green 1000 10 0 30 0 0 3 0 20 0");
-        PlayerPrefs.SetInt("DiamondNum", 10); PlayerPrefs.SetInt("DiamondDef", 29);
-        host.Execute("click AddAnger");
-        for (int i = 0; i < 4; i++) { host.Wait(0.1f); output.WriteLine(Time.time + " " + string.Join(" | ", host.Look().Split('\n').Where(l => l.Contains("AngerBook")))); }
-        host.Execute("click BtnBuyAnger");
-        foreach (var e in Debug.exceptions) output.WriteLine(e.ToString());
+        Assert.Empty(Debug.exceptions);
     }
 }

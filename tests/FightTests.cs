@@ -44,6 +44,7 @@ public class FightTests
         for (int i = 0; i < 10 && !host.Look().Contains("sucessPanel"); i++) Play(host, 1);
         Assert.Contains("sucessPanel", host.Look()); // the last is dead: victory
         Assert.Equal(50, DataManager.HaveExp);
+        Assert.Empty(Debug.exceptions);
     }
 
     const string Tough = "Slime-Green 1000 10 0 30 0 0 3 0 20 0"; // slow to attack
@@ -83,6 +84,7 @@ public class FightTests
         Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
         host.Wait(0.5f);
         Assert.DoesNotContain("AngerBook/Body", host.Look());
+        Assert.Empty(Debug.exceptions);
     }
 
     static string Value(Host host, string bar)
@@ -116,6 +118,7 @@ public class FightTests
         host.Execute("click BtnExit");
         Assert.True(Battle.Within(host, 1, () => host.Scene == "world1"));
         Assert.Equal(1, Time.timeScale);
+        Assert.Empty(Debug.exceptions);
     }
 
     [Fact] // J25, and J22's end: a dead hero brings the defeat panel
@@ -137,5 +140,22 @@ public class FightTests
         Assert.Contains(AndroidJavaObject.calls, c => c[0] == "Pay" && c[1] == "PAY_CODE_CURE");
         Assert.True(Battle.Within(host, 4, () => host.Look().Contains("failedPanel")));
         Assert.Contains("HeroBoy: sprite Hero/HeroBoy playing die", host.Look());
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact] // the hero's damage: less his reduction (20 %), on the shield first, then on health
+    public void BlowsLessTheReductionFallOnTheShieldFirst()
+    {
+        Host host = Battle.Start(1, "Slime-Green 1000 100 0 2 0 0 3 0 20 0"); // blows of 100 less 20 %: 80
+        Assert.True(Battle.Within(host, 3, () => Battle.Text(host, "DefLabel") == "20/100"));
+        Assert.True(Battle.Within(host, 0.5f, () => Battle.Text(host, "HeroDamage") == ":80"));
+        Assert.Equal("500/500", Battle.Text(host, "HeroBloodLabel"));
+        Assert.True(Battle.Within(host, 3, () => Battle.Text(host, "HeroBloodLabel") == "440/500")); // 20 on the shield, 60 on health
+        Assert.Equal("0/100", Battle.Text(host, "DefLabel"));
+
+        Battle.Arrange(host, "5465465/4654654/5465465/4654654/5465465/4654654");
+        host.Execute("drag gem2,1 gem3,1"); // three hearts: +10 % of his health
+        Assert.True(Battle.Within(host, 1.5f, () => Battle.Text(host, "HeroBloodLabel") == "490/500"));
+        Assert.Empty(Debug.exceptions);
     }
 }

@@ -119,7 +119,7 @@ public static partial class Scenes
         {
             GameObject b = Build.Node(name, ui, x, y);
             b.tag = tag;
-            b.With<UISlider>();
+            b.With<UISlider>(s => s.value = label == null ? 0 : 1);
             return label == null ? null : Build.Label(label, b);
         };
         bar("HeroHealth", "HeroHealth", -160, 480, "HeroBloodLabel");

@@ -165,12 +165,13 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    /// <summary>A web request; it runs at once (off the frame loop), so it is done when made.</summary>
+    /// <summary>A web request; it runs at once (off the frame loop), and is done from the next frame, as a real one is never done when made.</summary>
     public class WWW
     {
         static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         public string text = "", error;
-        public bool isDone = true;
+        readonly int madeAt = Engine.frame;
+        public bool isDone { get { return Engine.frame > madeAt; } }
 
         public WWW(string url)
         {

@@ -119,7 +119,7 @@ public class SucessBuy : MonoBehaviour {
 				DataManager.PlayAndroidMethod("Pay","<PAYCODE_GIFT>");
 			}
 		}else if (EquipType == 5) {
-			DataManager.GetDiamond();
+			DataManager.GetDiamond(); DataManager.GetAngerNum();
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				DataManager.AddAngerNum(10);
@@ -133,7 +133,7 @@ public class SucessBuy : MonoBehaviour {
 				DataManager.PlayAndroidMethod("Pay","<PAYCODE_GIFT>");
 			}
 		}else if (EquipType == 6) {
-			DataManager.GetDiamond();
+			DataManager.GetDiamond(); DataManager.GetReLiveNum();
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				DataManager.AddReLiveNum(6);
@@ -146,7 +146,7 @@ public class SucessBuy : MonoBehaviour {
 				DataManager.PlayAndroidMethod("Pay","<PAYCODE_GIFT>");
 			}
 		}else if (EquipType == 7) {
-			DataManager.GetDiamond();
+			DataManager.GetDiamond(); DataManager.GetGold();
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				DataManager.AddGold(60000);
