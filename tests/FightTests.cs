@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -95,7 +93,7 @@ public class FightTests
     [Fact] // J24
     public void PauseStopsTheMonsterSellsABeadAndExitsToTheMap()
     {
-        Host host = Battle.Start(1, Tough.Replace(" 30 0 0", " 3 0 0"));
+        Host host = Battle.Start(1, "Slime-Green 1000 10 0 3 0 0 3 0 20 0");
         Give("DiamondNum", "DiamondDef", 3, 10);
         host.Execute("click BtnGamePause");
         Assert.True(Battle.Within(host, 1, () => host.Look().Contains("PauseBook/Body/BtnResume")));

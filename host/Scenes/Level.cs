@@ -1,6 +1,7 @@
 // The Level scene (the battle): the Main Camera (world units, 5x the UI camera's size) shows the hero, the monsters and
 // the background wheels; the UI camera (pixels under the UI root) shows the match-3 board, the bars, buttons and panels.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using PathologicalGames;
 using UnityEngine;
@@ -241,6 +242,7 @@ public static partial class Scenes
         ctrl.HasReLiveCrossNum = Build.Label("HasReLiveCrossNum", ctrl.failedPanel);
     }
 
+    // A clip whose last event hides its object loops: the Animator keeps its state while hidden, so it plays again when shown.
     static AnimationClip Clip(float length, bool loop = false, string next = null)
     {
         return new AnimationClip { length = length, loop = loop, next = next };
@@ -253,7 +255,7 @@ public static partial class Scenes
         for (int i = 0; i + 1 < more.Length; i += 2) animator.clips[(string)more[i]] = (AnimationClip)more[i + 1];
     }
 
-    static System.Collections.Generic.List<Transform> PoolPrefabs(string pool, string[] names)
+    static List<Transform> PoolPrefabs(string pool, string[] names)
     {
         return names.Select(n => ((GameObject)Resources.Load("Pools/" + pool + "/" + n)).transform).ToList();
     }

@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour
     string kind;
     Hashtable args;
     EaseType ease;
-    float time = 1, elapsed;
+    float time = 1, elapsed, punched;
     bool started, done, local, realTime;
     Vector3 a, b;
     Vector3[] path;
@@ -176,8 +176,9 @@ public class iTween : MonoBehaviour
             case "RotateTo":
             case "RotateAdd": Euler = Vector3.LerpUnclamped(a, b, p); break;
             case "ShakeRotation": Euler = a + b * (p >= 1 ? 0 : (1 - p) * (float)Math.Sin(p * Math.PI * 14)); break;
-            case "PunchScale": transform.localScale = a + b * Punch(p); break;
-            case "PunchPosition": Pos = a + b * Punch(p); break;
+            // punches move by their change since the last frame (as iTween does), so another tween or a move still counts
+            case "PunchScale": transform.localScale += b * (Punch(p) - punched); punched = Punch(p); break;
+            case "PunchPosition": Pos += b * (Punch(p) - punched); punched = Punch(p); break;
         }
     }
 
