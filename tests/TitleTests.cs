@@ -3,6 +3,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+static class TestSetup
+{
+    /// <summary>The main scene asks the game's time server on every visit: the tests run their own on this machine.</summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void PointTheGameAtALocalTimeServer() { System.Environment.SetEnvironmentVariable("TIME_URL", TimeServer.Start()); }
+}
+
 public class TitleTests
 {
     [Theory]

@@ -1,4 +1,5 @@
-// The MainS scene: the hero and spirit, the tab bar with its panels, and the equipment panel (J4–J8).
+// The MainS scene: the hero and spirit, the tab bar with its panels, and the equipment panel (J4–J8); the shop, chests,
+// daily login, gift, main tutorial, fight button and old main screen (J9–J15).
 // Layout in UI pixels under the UI root; the hero's and spirit's colliders sit where no button is, as their clicks test
 // the pointer's position. Each part is one section of MainS(); later parts add their own sections.
 using UnityEngine;
@@ -26,6 +27,23 @@ public static partial class Scenes
 
         // ---- Hero and spirit (HeroChoice, SpiritChoice), after the equipment so they wear what it saved ----
         HeroAndSpirit(root, cam, equip);
+
+        // ---- Shop panel (ShopSprite): the goods, the list's arrows and slider, the buy book (ShopBuy) ----
+        ShopPanel(panels[2], root);
+
+        // ---- Chests: BtnChest opens the chest panel (OpenChest, ten trails, reward slots, pool baoxiang) ----
+        OpenChest chests = ChestPanel(root, chest, equip);
+
+        // ---- Books: VIP (BtnVIP), gift (BtnGift; BuyGift and SucessBuy's offer), daily login (LoginEveryDay) ----
+        MainBooks(root, vip, gift);
+
+        // ---- Fight button (BtnFight) with its fades; the old main screen (MainScreenListerner); GameQuit ----
+        GameObject fight = FightButton(root);
+        OldMainScreen(root);
+        root.With<GameQuit>();
+
+        // ---- Main tutorial (MianScenceGuideManager): the fight button, then chest, equipment, strengthen, fight ----
+        MainGuide(root, fight, chests, equip, root.GetComponentInChildren<ButtomTonggle>());
     }
 
     /// <summary>The tab bar and its four panels (equipment, achievements, shop, settings), each shown by a tab.</summary>
@@ -279,6 +297,212 @@ public static partial class Scenes
             e.SaleBlack = saleBlack; e.SaleSprite = saleSprite; e.BtnSaleYes = saleYes; e.BtnCancleSale = saleNo;
             e.AboutSprite = about; e.ConfirmLabel = Build.Label("ConfirmLabel", about);
             e.AboutBtnYes = Build.Button("AboutBtnYes", about, 0, 200);
+        });
+    }
+
+    /// <summary>A page-flip book (BookCtr): six flip frames, then its Top, Body and Buttom, hidden until it opens.</summary>
+    static BookCtr MainBook(string name, GameObject parent)
+    {
+        GameObject book = Build.Node(name, parent);
+        GameObject[] pages = new GameObject[6];
+        for (int i = 0; i < 6; i++) pages[i] = Build.Node("book" + (i + 1), book).Inactive().With<UISprite>(s => s.spriteName = "书").gameObject;
+        return book.With<BookCtr>(b =>
+        {
+            b.book1 = pages[0]; b.book2 = pages[1]; b.book3 = pages[2]; b.book4 = pages[3]; b.book5 = pages[4]; b.book6 = pages[5];
+            b.Top = Build.Node("Top", book, 0, 300).Inactive(); b.Body = Build.Node("Body", book, 0, 100).Inactive();
+            b.Buttom = Build.Node("Buttom", book, 0, -50).Inactive();
+        });
+    }
+
+    static UIButton SpriteButton(string name, GameObject parent, float x, float y, string sprite)
+    {
+        UIButton b = Build.Button(name, parent, x, y);
+        b.gameObject.With<UISprite>(s => s.spriteName = sprite);
+        return b;
+    }
+
+    /// <summary>The shop: a button per good with its price, arrows moving the list's slider, and the buy book.</summary>
+    static void ShopPanel(GameObject panel, GameObject root)
+    {
+        string[] names = { "BuyAnger", "BuyCross", "BuyChest", "BuyVIP", "BuyWeapon", "BuyArmor", "BuyDef", "BuySpirit" };
+        string[] icons = { "怒气药水", "十字架", "宝箱", "VIP卡", "eq15", "eq25", "eq35", "eq45" };
+        string[] prices = { "10", "20", "5", "100", "299", "299", "299", "299" };
+        GameObject[] goods = new GameObject[names.Length];
+        for (int i = 0; i < goods.Length; i++)
+        {
+            goods[i] = SpriteButton(names[i], panel, -225 + 150 * (i % 4), 250 - 200 * (i / 4), icons[i]).gameObject;
+            Build.Label("Price", goods[i], prices[i]);
+        }
+        UISlider slider = Build.Node("ShopSlider", panel, 0, -250).With<UISlider>(s => s.value = 0);
+
+        BookCtr book = MainBook("BuyPanel", panel);
+        UISprite bg = SpriteNode("ItemBg", book.Top).GetComponent<UISprite>();
+        UISprite icon = SpriteNode("ItemIcon", bg.gameObject).GetComponent<UISprite>();
+        UILabel num = Build.Label("ItemNum", book.Body, "1");
+        book.Btn = SpriteButton("BtnCloseBuy", book.Buttom, 280, 350, "关闭").gameObject;
+        panel.With<ShopBuy>(s =>
+        {
+            s.parent = root; s.BuyPanel = book.gameObject; s.slider = slider;
+            s.BtnAnger = goods[0]; s.BtnCross = goods[1]; s.BtnChest = goods[2]; s.BtnVIP = goods[3];
+            s.BtnBuyWeapon = goods[4]; s.BtnBuyArmor = goods[5]; s.BtnBuyDef = goods[6]; s.BtnBuySpirit = goods[7];
+            s.BtnLeft = SpriteButton("BtnLeft", panel, -280, -250, "左"); s.BtnRight = SpriteButton("BtnRight", panel, 280, -250, "右");
+            s.ItemBg = bg; s.ItemIcon = icon; s.ItemNameLabel = Build.Label("ItemNameLabel", book.Top); s.ItemNum = num;
+            s.AboutItem = Build.Label("AboutItem", book.Body);
+            s.BtnMinusNum = SpriteButton("BtnMinusNum", book.Body, -150, -50, "减").gameObject;
+            s.BtnAddNum = SpriteButton("BtnAddNum", book.Body, 150, -50, "加").gameObject;
+            s.CostNum = Build.Label("CostNum", book.Buttom);
+            s.BtnBuyItems = SpriteButton("BtnBuyItems", book.Buttom, 150, 0, "购买").gameObject;
+        });
+    }
+
+    /// <summary>The chest panel: the chest (OpenChest, its animator and sound), buttons, ten trails flying to ten reward slots.</summary>
+    static OpenChest ChestPanel(GameObject root, GameObject btnChest, EquipToggle equip)
+    {
+        GameObject panel = Build.Node("ChestPanel", root).Inactive();
+        EventDelegate.Add(btnChest.GetComponent<UIButton>().onClick, () => panel.SetActive(true)); // set in the scene
+        GameObject back = SpriteButton("ChestBack", panel, 250, 450, "返回").gameObject;
+        EventDelegate.Add(back.GetComponent<UIButton>().onClick, () => panel.SetActive(false));
+        GameObject box = SpriteNode("Chest", panel, 0, 250);
+        box.GetComponent<UISprite>().spriteName = "宝箱";
+        GameObject[] trails = new GameObject[10], items = new GameObject[10];
+        Transform[] targets = new Transform[10];
+        for (int i = 0; i < 10; i++)
+        {
+            items[i] = Build.Node("Slot" + i, panel, -240 + 120 * (i % 5), -20 - 150 * (i / 5));
+            targets[i] = items[i].transform;
+            foreach (string part in new[] { "Bg", "Item" }) SpriteNode(part, items[i]).SetActive(false);
+            Build.Label("Num", items[i]).gameObject.SetActive(false);
+            trails[i] = SpriteNode("Trail" + i, box).Inactive();
+            trails[i].GetComponent<UISprite>().spriteName = "拖尾";
+            trails[i].With<BaoxiangTuowei>();
+        }
+        bool was = Engine.BuildingAsset;
+        Engine.BuildingAsset = true;
+        GameObject burst = Build.Node("baoxiangExp");
+        burst.With<ParticleSystem>();
+        Engine.BuildingAsset = was;
+        Build.Node("BaoxiangPool", root).With<PathologicalGames.SpawnPool>(p => { p.poolName = "baoxiang"; p.prefabs.Add(burst.transform); });
+        box.With<AudioSource>(a => a.clip = new AudioClip { name = "OpenChest" });
+        box.With<Animator>(a =>
+        {
+            a.defaultState = "idle";
+            a.clips["idle"] = new AnimationClip { loop = true };
+            a.clips["open"] = new AnimationClip { length = 1 }.Event(0.5f, "OpenChestEvent");
+        });
+        return box.With<OpenChest>(o =>
+        {
+            o.equipToggle = equip; o.BtnBack = back; o.tuowei = trails; o.targetPos = targets; o.items = items;
+            o.OpenOneChest = SpriteButton("OpenOneChest", panel, 150, -350, "开1次").gameObject;
+            o.OpenTenChest = SpriteButton("OpenTenChest", panel, 290, -350, "开10次").gameObject;
+            o.GetChestItem = SpriteButton("GetChestItem", panel, 220, -450, "领取").gameObject.Inactive();
+            o.ChestNum = Build.Label("ChestNum", panel);
+            o.ChestNum.transform.localPosition = new Vector3(0, 150, 0);
+        });
+    }
+
+    /// <summary>The VIP book (BtnVIP), the gift book (BtnGift opens it; BuyGift closes it on buy, SucessBuy sells its pack)
+    /// and the daily login book (LoginEveryDay), which opens the gift book after a claim.</summary>
+    static void MainBooks(GameObject root, GameObject vip, GameObject gift)
+    {
+        BookCtr vipBook = MainBook("VIPBook", root);
+        Build.Label("About", vipBook.Body, "购买VIP卡后，会有长期返利收益哟~");
+        vipBook.Btn = SpriteButton("BtnCloseVIP", vipBook.Buttom, 280, 350, "关闭").gameObject;
+        vip.With<BtnVIP>(v => v.vipBookCtr = vipBook);
+
+        BookCtr giftBook = MainBook("GiftBook", root);
+        EventDelegate.Add(gift.GetComponent<UIButton>().onClick, giftBook.showBook); // set in the scene
+        UIButton buy = SpriteButton("BtnBuy", giftBook.Buttom, 150, -250, "购买");
+        Build.Label("Price", buy.gameObject, "150");
+        giftBook.gameObject.With<BuyGift>(b => b.BtnBuy = buy);
+        giftBook.gameObject.With<SucessBuy>(s =>
+        {
+            s.BuyPanel = giftBook.gameObject; s.BtnBuy = buy; s.BtnCancle = SpriteButton("BtnCancle", giftBook.Buttom, 280, -250, "取消");
+            s.Icon = SpriteNode("Icon", giftBook.Top).GetComponent<UISprite>(); s.ItemName = Build.Label("ItemName", giftBook.Top);
+            s.ItemNum = Build.Label("ItemNum", giftBook.Body); s.labname = Build.Label("About", giftBook.Body);
+        });
+
+        BookCtr login = MainBook("LoginBook", root);
+        Build.Label("Title", login.Top, "每日登录");
+        UIToggle[] days = new UIToggle[5];
+        for (int i = 0; i < days.Length; i++)
+        {
+            GameObject day = Build.Node("Day" + (i + 1), login.Body, -240 + 120 * i, 0);
+            Build.Label("Reward", day, "钻石x" + 2 * (i + 1));
+            days[i] = day.With<UIToggle>();
+        }
+        GameObject get = SpriteButton("BtnGet", login.Buttom, 150, -250, "领取").gameObject;
+        login.gameObject.With<LoginEveryDay>(l => { l.loginObjects = days; l.BtnGet = get; l.GiftBook = giftBook; });
+    }
+
+    /// <summary>The fight button: a press flashes it (sharkColor) and stirs its particles; a click fades to white, then loads.</summary>
+    static GameObject FightButton(GameObject root)
+    {
+        GameObject fight = SpriteButton("BtnFight", root, 0, -380, "开始冒险").gameObject;
+        GameObject shark = SpriteNode("SharkColor", fight).Inactive();
+        shark.GetComponent<UISprite>().spriteName = "按钮高光";
+        shark.With<TweenColor>(t => { t.from = Color.white; t.to = Color.red; t.duration = 0.3f; });
+        GameObject white = SpriteNode("WhiteSprite", root).Inactive();
+        white.With<TweenAlpha>(t => { t.from = 0; t.to = 1; t.duration = 0.5f; });
+        GameObject whiteIn = SpriteNode("WhiteSpriteIN", root);
+        whiteIn.With<TweenAlpha>(t => { t.from = 1; t.to = 0; t.duration = 0.5f; });
+        foreach (GameObject w in new[] { white, whiteIn }) w.GetComponent<UISprite>().spriteName = "白色";
+        ParticleSystem ps = Build.Node("Particle", fight).With<ParticleSystem>(p => p.emissionRate = 15);
+        fight.With<BtnFight>(b => { b.whiteSprite = white; b.whiteSpriteIN = whiteIn; b.sharkColor = shark; b.ps = ps; });
+        return fight;
+    }
+
+    /// <summary>The old main screen: lucky and sign panels with their buttons, the login panel (shown), the two heroes' cards
+    /// (3D colliders, named nan and nv as the game names male and female) with the check point over the first, its fight button.</summary>
+    static void OldMainScreen(GameObject root)
+    {
+        GameObject old = Build.Node("OldMain", root);
+        foreach (string card in new[] { "nan", "nv" })
+            SpriteButton(card, old, card == "nan" ? -300 : -140, 150, "hero_" + card).GetComponent<BoxCollider>().size = new Vector3(150, 200, 1);
+        GameObject[] panels = new GameObject[3];
+        UIButton[] backs = new UIButton[3];
+        string[] names = { "Lucky", "Sign", "Login" }, titles = { "幸运转盘", "每日签到", "登录公告" };
+        for (int i = 0; i < 3; i++)
+        {
+            panels[i] = SpriteNode(names[i] + "Panel", old, 0, 400);
+            panels[i].GetComponent<UISprite>().spriteName = "面板";
+            Build.Label("Title", panels[i], titles[i]);
+            backs[i] = SpriteButton("Btn" + names[i] + "Back", panels[i], 250, 0, "返回");
+            if (i < 2) panels[i].SetActive(false);
+        }
+        old.With<MainScreenListerner>(m =>
+        {
+            m.checkTransform = Build.Node("CheckPoint", old, -300, 150).transform;
+            m.btn_lucky = SpriteButton("BtnLucky", old, -280, 300, "幸运"); m.btn_sign = SpriteButton("BtnSign", old, -160, 300, "签到");
+            m.btn_fight = SpriteButton("BtnOldFight", old, -40, 300, "出战");
+            m.LuckyPanel = panels[0]; m.SignPanel = panels[1]; m.LoginPanel = panels[2];
+            m.btn_lucky_back = backs[0]; m.btn_sign_back = backs[1]; m.btn_login_back = backs[2];
+        });
+    }
+
+    /// <summary>The main tutorial: the guide sprite (flies, then idles), the frame put on each step's button, and the bubble.</summary>
+    static void MainGuide(GameObject root, GameObject fight, OpenChest chests, EquipToggle equip, ButtomTonggle tabs)
+    {
+        GameObject guide = Build.Node("MainGuide", root);
+        GameObject sprite = Build.Node("GuideSprite", guide, 200, -500);
+        sprite.transform.localScale = Vector3.one * 113.6f;
+        Build.Sprite(sprite, "Guide/jingling");
+        sprite.With<Animator>(a => { a.defaultState = "idle"; a.clips["idle"] = new AnimationClip { loop = true }; a.clips["fly"] = new AnimationClip { loop = true }; });
+        UISprite frame = SpriteNode("RemindFrame", guide, -1000, 0).GetComponent<UISprite>();
+        frame.spriteName = "提示框";
+        frame.alpha = 0.02f;
+        GameObject qipao = SpriteNode("Qipao", guide, 0, 200).Inactive();
+        qipao.GetComponent<UISprite>().spriteName = "气泡";
+        GameObject heroTab = tabs.toggle[0].gameObject;
+        heroTab.With<UIButton>(); // the guide listens to the equipment tab's button
+        guide.With<MianScenceGuideManager>(m =>
+        {
+            m.firstButton = new[] { fight };
+            m.secondButton = new[]
+            {
+                tabs.BtnChest, chests.OpenOneChest, chests.GetChestItem, chests.BtnBack, heroTab, equip.equipTable[0].gameObject,
+                equip.BtnStrength, equip.BtnStrengthNow, equip.StrengthPanel.GetComponent<BookCtr>().Btn, tabs.btnClose, fight
+            };
+            m.remindFrame = frame; m.guideSprite = sprite; m.qipao = qipao; m.qipaoLabel = Build.Label("QipaoLabel", qipao).gameObject;
         });
     }
 }
