@@ -128,6 +128,8 @@ public class Host
     }
 
     static readonly Vector3 Away = new Vector3(-10000, -10000, 0);
+    static bool Hit(GameObject g, Vector3 world) { Collider c = g.GetComponent<Collider>(); return c != null && c.enabled && c.Contains(world); }
+    static int Depth(GameObject g) { UIWidget w = g.GetComponent<UIWidget>(); return w == null ? 0 : w.depth; }
 
     public string Click(string path)
     {
@@ -152,6 +154,9 @@ public class Host
         if (a == null || b == null) return "no active object " + (a == null ? from : to);
         Vector3 start = ScreenPoint(a), end = ScreenPoint(b);
         Camera cam = CameraFor(a);
+        // As NGUI, the press goes to the highest widget under the pointer: a mask over the named object takes it.
+        GameObject top = Active().Where(g => Hit(g, cam.ScreenToWorldPoint(start))).OrderBy(Depth).LastOrDefault();
+        if (top != null && Depth(top) > Depth(a)) return "covered by " + top.name;
         Input.mousePosition = start;
         Input.SetMouseButton(0, true);
         a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

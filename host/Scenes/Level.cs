@@ -28,10 +28,6 @@ public static partial class Scenes
         LevelEndPanels(ui, ctrl);
     }
 
-    static void GuideZhandou()
-    {
-    }
-
     /// <summary>The battlefield: spawn points, the background wheels, the rage cut-in and the exit fade.</summary>
     static void LevelWorld(GameCtrl ctrl)
     {
@@ -154,6 +150,7 @@ public static partial class Scenes
 
         GameObject rage = Build.Button("BtnAnger", ui, -230, 20).gameObject;
         rage.With<BtnAnger>();
+        rage.With<UISprite>(s => s.spriteName = "BtnAnger"); // GuideZhandou raises the rage button's and the potion icon's (child 0) sprites (issue 9)
         ctrl.fireNuqi = Build.Node("fireNuqi", rage).Inactive();
         ctrl.fireNuqi.With<UISprite>(s => s.spriteName = "fireNuqi");
         GameObject flash = ctrl.tanyishan = Build.Node("tanyishan", rage).Inactive();
@@ -167,6 +164,7 @@ public static partial class Scenes
         angerBook.gameObject.With<AngerPanel>(p => p.BtnAnger = buy);
         GameObject potion = Build.Button("AddAnger", ui, -120, 20).gameObject;
         potion.With<AddAnger>(a => a.AngerBook = angerBook);
+        Build.Node("Icon", potion).With<UISprite>(s => s.spriteName = "AngerPotion");
         ctrl.HasAngerNum = Build.Label("HasAngerNum", potion);
 
         ctrl.BtnAddBlood = Build.Button("BtnAddBlood", ui, -250, 100).gameObject.Inactive();
@@ -194,11 +192,9 @@ public static partial class Scenes
     static void LevelPassMap(GameObject ui, GameCtrl ctrl, SanXiaoController board)
     {
         ctrl.passPanel = Build.Node("passPanel", ui).Inactive();
-        GameObject map = Build.Node("FallingMap", ctrl.passPanel);
-        map.With<UIPanel>(p => p.baseClipRegion = new Vector4(0, 0, 560, 583));
+        GameObject paper1, paper2;
+        GameObject map = Scroll("FallingMap", ctrl.passPanel, "map", out paper1, out paper2);
         map.With<AudioSource>();
-        Build.Node("buttom", map, 0, -250);
-        Func<string, float, GameObject> paper = (n, y) => { GameObject p = Build.Node(n, map, 0, y).Inactive(); p.With<UISprite>(s => s.spriteName = "map/" + n); return p; };
         Func<string, int, Transform[]> points = (n, count) =>
         {
             GameObject m = Build.Node(n, map);
@@ -215,8 +211,8 @@ public static partial class Scenes
         {
             f.completeFallingTime = 1f;
             f.walkTime = 1f;
-            f.paper1 = paper("paper1", 250);
-            f.paper2 = paper("paper2", 0);
+            f.paper1 = paper1;
+            f.paper2 = paper2;
             f.ThreePoints = points("ThreePointMap", 3);
             f.FourPoints = points("FourPointsMap", 4);
             f.FivePoints = points("FivePointsMap", 5);
@@ -230,16 +226,104 @@ public static partial class Scenes
         });
     }
 
-    /// <summary>Victory and defeat: for now only the objects GameCtrl activates (and the revive-cross count it writes).
-    /// The next issue builds them: sucessPanel with FallingSuccess, StartShowLabel, GoldNumTo, ExpNumTo, SucessBuy;
-    /// failedPanel with FallingFaild (tag FailedButtom) and FuhuoPanel.</summary>
+    /// <summary>A falling scroll (FallingMap, FallingSuccess, FallingFaild): a clipping panel, its "buttom" mark and two hidden papers.</summary>
+    static GameObject Scroll(string name, GameObject parent, string art, out GameObject paper1, out GameObject paper2)
+    {
+        GameObject scroll = Build.Node(name, parent);
+        scroll.With<UIPanel>(p => p.baseClipRegion = new Vector4(0, 0, 560, 583));
+        Build.Node("buttom", scroll, 0, -250);
+        Func<string, float, GameObject> paper = (n, y) => { GameObject p = Build.Node(n, scroll, 0, y).Inactive(); p.With<UISprite>(s => s.spriteName = art + "/" + n); return p; };
+        paper1 = paper("paper1", 250);
+        paper2 = paper("paper2", 0);
+        return scroll;
+    }
+
+    /// <summary>Victory: the scroll (FallingSuccess) drops, then successAni's clip calls showLabel, which shows the counters
+    /// (GoldNumTo, ExpNumTo), the chests and the buttons; the gift book (SucessBuy) opens after 1.5 s. Defeat: the scroll
+    /// (FallingFaild, tag FailedButtom) drops and shows revive, give up and get stronger; no cross opens the revive book.
+    /// Uses ctrl.sanxiaocontroller and ctrl.WhiteSpriteOut: call LevelWorld and LevelBoard first.</summary>
     static void LevelEndPanels(GameObject ui, GameCtrl ctrl)
     {
-        ctrl.sucessPanel = Build.Node("sucessPanel", ui).Inactive();
-        ctrl.sucessPanel.With<UISprite>(s => s.spriteName = "sucessPanel");
-        ctrl.failedPanel = Build.Node("failedPanel", ui).Inactive();
-        ctrl.failedPanel.With<UISprite>(s => s.spriteName = "failedPanel");
-        ctrl.HasReLiveCrossNum = Build.Label("HasReLiveCrossNum", ctrl.failedPanel);
+        Func<string, GameObject, float, float, GameObject> pic = (n, parent, x, y) =>
+        {
+            GameObject g = Build.Node(n, parent, x, y).Inactive();
+            g.With<UISprite>(s => s.spriteName = "end/" + n);
+            return g;
+        };
+        Func<string, GameObject, float, float, string, UILabel> text = (n, parent, x, y, t) =>
+        {
+            UILabel l = Build.Label(n, parent, t);
+            l.transform.localPosition = new Vector3(x, y, 0);
+            l.gameObject.Inactive();
+            return l;
+        };
+        Func<string, GameObject, float, string, UIButton> button = (n, parent, x, t) =>
+        {
+            UIButton b = Build.Button(n, parent, x, -200);
+            Build.Label("Label", b.gameObject, t);
+            return b;
+        };
+        GameObject paper1, paper2, body;
+
+        GameObject win = ctrl.sucessPanel = Build.Node("sucessPanel", ui).Inactive();
+        GameObject scroll = Scroll("FallingSuccess", win, "end", out paper1, out paper2);
+        GameObject ani = pic("successAni", win, 0, 150);
+        Clips(ani.With<Animator>(), "show", Clip(0.5f).Event(0.5f, "showLabel"));
+        GameObject[] stars = { pic("star1", ani, 0, 80), pic("star2", ani, 80, 80), pic("star3", ani, -80, 80), pic("star4", ani, -40, 80), pic("star5", ani, 40, 80) };
+        GameObject rewards = Build.Node("Rewards", ani, 105, -80);
+        UILabel exp = text("exp", rewards, -260, 0, "经验"), expValue = text("ExpValue", rewards, -180, 0, "+0"), goldValue = text("GoldValue", rewards, 20, 0, "+0");
+        expValue.gameObject.With<ExpNumTo>();
+        goldValue.gameObject.With<GoldNumTo>();
+        UISprite gold = pic("gold", rewards, -60, 0).GetComponent<UISprite>(), chest = pic("baoxiang", rewards, 140, 0).GetComponent<UISprite>();
+        UILabel chestLabel = Build.Label("ChestLabel", chest.gameObject);
+        UIButton yes = button("BtnYes", ani, -200, "返回地图"), again = button("BtnAgain", ani, 0, "再来一次"), back = button("BtnBack", ani, 200, "返回主城");
+        foreach (UIButton b in new[] { yes, again, back }) b.gameObject.SetActive(false);
+        ani.With<SucessPanel>();
+        ani.With<StartShowLabel>(s => { s.exp = exp; s.expValue = expValue; s.gold = gold; s.goldValue = goldValue; s.baoxiang = chest; s.confirm = yes; s.replay = again; s.bianqiang = back; });
+
+        BookCtr gift = Book("GiftBook", win, out body);
+        UIButton buy = button("BtnBuyGift", body, -100, "150钻石 购买"), cancel = button("BtnCancle", body, 100, "取消");
+        gift.gameObject.With<SucessBuy>(s =>
+        {
+            s.BtnBuy = buy;
+            s.BtnCancle = cancel;
+            s.Icon = Build.Node("Icon", body, 0, 100).With<UISprite>();
+            s.ItemName = Build.Label("ItemName", body);
+            s.ItemNum = Build.Label("ItemNum", body);
+            s.labname = Build.Label("ItemInfo", body);
+        });
+        GameObject black = Build.Node("BlackSpriteOut").Inactive();
+        Build.Sprite(black, "Level/Black");
+        scroll.With<FallingSuccess>(f =>
+        {
+            f.completeFallingTime = 1;
+            f.paper1 = paper1; f.paper2 = paper2;
+            f.BuyObj = gift.gameObject; f.successAni = ani; f.BtnYes = yes; f.BlackSpriteOut = black;
+            f.exp = exp; f.expValue = expValue; f.gold = gold; f.goldValue = goldValue; f.ChestLabel = chestLabel; f.baoxiang = chest;
+            f.star1 = stars[0]; f.star2 = stars[1]; f.star3 = stars[2]; f.star4 = stars[3]; f.star5 = stars[4];
+            f.sanxiaocontroller = ctrl.sanxiaocontroller;
+        });
+
+        GameObject lose = ctrl.failedPanel = Build.Node("failedPanel", ui).Inactive();
+        scroll = Scroll("FallingFaild", lose, "end", out paper1, out paper2);
+        scroll.tag = "FailedButtom";
+        GameObject failed = pic("faildAnimation", lose, 0, 150);
+        UIButton revive = button("BtnFuhuo", failed, -200, "复活");
+        ctrl.HasReLiveCrossNum = Build.Label("HasReLiveCrossNum", revive.gameObject);
+        BookCtr fuhuoBook = Book("FuhuoBook", ui, out body);
+        fuhuoBook.Btn = Build.Button("BtnCloseFuhuo", body, 200, 150).gameObject;
+        UIButton pay = button("BtnBuyFuhuo", body, 0, "20钻石 复活");
+        fuhuoBook.gameObject.With<FuhuoPanel>(p => p.Fuhuo = pay);
+        scroll.With<FallingFaild>(f =>
+        {
+            f.completeFallingTime = 1;
+            f.paper1 = paper1; f.paper2 = paper2;
+            f.fuhuoBook = fuhuoBook; f.faildAnimation = failed; f.buttonFuhuo = revive.gameObject;
+            f.BtnYes = button("BtnYes", failed, 0, "放弃");
+            f.BtnBianqiang = button("BtnBianqiang", failed, 200, "变强");
+            f.sanxiaocontroller = ctrl.sanxiaocontroller;
+            f.WhiteSpriteOut = ctrl.WhiteSpriteOut;
+        });
     }
 
     // A clip whose last event hides its object loops: the Animator keeps its state while hidden, so it plays again when shown.
@@ -265,6 +349,16 @@ public static partial class Scenes
         foreach (string sex in new[] { "HeroBoy", "HeroGirl" }) Engine.RegisterPrefab("Prefabs/" + sex, () => HeroPrefab(sex));
         Engine.RegisterPrefab("Prefabs/Slime", () => MonsterPrefab("Slime", typeof(ChangeSlime)));
         Engine.RegisterPrefab("Prefabs/Wood", () => MonsterPrefab("Wood", typeof(ChangeWood)));
+        // The level-up (shown by ExpNumTo) and revive effects at the hero: each hides itself when its clip ends.
+        foreach (string n in new[] { "Upgread", "Fuhuo" })
+            Engine.RegisterPrefab("Prefabs/" + n, () =>
+            {
+                GameObject e = Build.Node(n, null, -1.4f, 1.6f);
+                Build.Sprite(e, "Effect/" + n);
+                e.With<SetAniActive>();
+                Clips(e.With<Animator>(), "play", Clip(1f, true).Event(1f, "hide"));
+                return n == "Upgread" ? e.Inactive() : e;
+            });
         foreach (string colour in new[] { "蓝色", "红色", "绿色" })
             Engine.RegisterPrefab("Prefabs/怪物技能" + colour, () => { GameObject e = Build.Node("怪物技能" + colour); Build.Sprite(e, "Effect/" + colour); return e; });
 

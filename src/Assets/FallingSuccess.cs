@@ -54,7 +54,7 @@ public class FallingSuccess : MonoBehaviour {
 	{
 		successAni.GetComponent<StartShowLabel> ().baoxiangNum = DataManager.HaveChest;
 		ChestLabel.text = "X" + DataManager.HaveChest.ToString ();
-		DataManager.AddChestNum(DataManager.HaveChest);
+		DataManager.GetChestNum(); DataManager.AddChestNum(DataManager.HaveChest);
 		DataManager.HaveChest = 0;
 		BlackSpriteColor = BlackSpriteOut.GetComponent<SpriteRenderer> ().color;
 
@@ -223,6 +223,9 @@ public class FallingSuccess : MonoBehaviour {
 			StartCoroutine(starApear(star1,0.2f));
 			StartCoroutine(starApear(star2,0.3f));
 		}
+		int level = DataManager.LevelName + 1;
+		PlayerPrefs.SetInt("StarNum" + level, Mathf.Max(PlayerPrefs.GetInt("StarNum" + level, 0), healthPer < 0.25f ? 1 : healthPer < 0.5f ? 2 : 3));
+		PlayerPrefs.SetInt("MaxLevel", Mathf.Max(PlayerPrefs.GetInt("MaxLevel", 1), level + 1));
 
 		}
 

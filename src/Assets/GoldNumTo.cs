@@ -28,7 +28,7 @@ public class GoldNumTo : MonoBehaviour
 
 	void onValueComplete()
 	{
-		DataManager.AddGold(DataManager.HaveGold);
+		DataManager.GetGold();
 		DataManager.HaveGold = 0;
 		DataManager.SetDate();
 	}

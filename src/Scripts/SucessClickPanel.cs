@@ -27,7 +27,7 @@ public class SucessPanel : MonoBehaviour {
 	private void BackClick(){
 		DataManager.SetDate ();
 		Time.timeScale = 1;
-		Application.LoadLevel("MainScene");
+		Application.LoadLevel("MainS");
 	}
 	
 	// Update is called once per frame

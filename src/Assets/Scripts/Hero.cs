@@ -242,25 +242,11 @@ public class Hero : MonoBehaviour {
 	// ** 胜利、前进、复活 **
 
 	/**
-	 * 胜利：记录星级并开启下一关
+	 * 胜利（星级和下一关由 FallingSuccess 记录）
 	 * */
 	public void HeroSucess() {
 		anim.SetTrigger("win");
 		sound.SucessSound();
-		int level = DataManager.LevelName + 1;
-		float per = GetHealthPer();
-		int star = 3;
-		if (per < 0.25f) {
-			star = 1;
-		} else if (per < 0.5f) {
-			star = 2;
-		}
-		if (star > PlayerPrefs.GetInt("StarNum" + level, 0)) {
-			PlayerPrefs.SetInt("StarNum" + level, star);
-		}
-		if (level + 1 > PlayerPrefs.GetInt("MaxLevel", 1)) {
-			PlayerPrefs.SetInt("MaxLevel", level + 1);
-		}
 	}
 
 	/**

@@ -227,11 +227,6 @@ public class FallingFaild : MonoBehaviour {
 		if(faildAnimation != null){
 			faildAnimation.SetActive(true);
 		}
-		
-		if(!DataManager.CanReLive())
-		{
-
-		}
 
 	}
 	

@@ -1,0 +1,77 @@
+// The GuideZhandou scene (the battle tutorial): the Level scene with the tutorial board (guideXiaochu), and GuideManager's
+// 20 steps over it: the guide sprite with its bubble (the info steps' confirm), the pointers, the frames and one mask per
+// step. A mask covers the screen at depth 1000, above the gems and below the two the step raises (+1500), so only those
+// can be dragged, and a drag passes over the mask, not over their neighbours.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void GuideZhandou()
+    {
+        Level();
+        GameCtrl ctrl = Camera.main.GetComponent<GameCtrl>();
+        SanXiaoController board = ctrl.sanxiaocontroller;
+        board.guideXiaochu = true;
+        GameObject guide = Build.Node("Guide", board.transform.parent.gameObject);
+        Func<string, int, int, GameObject> part = (name, w, h) =>
+        {
+            GameObject g = Build.Node(name, guide).Inactive();
+            g.With<UISprite>(s => { s.spriteName = "guide/" + name; s.width = w; s.height = h; });
+            return g;
+        };
+        Func<string, int, int, GameObject> frame = (name, w, h) => { GameObject f = part(name, w, h); f.With<GuideFrameFade>(); return f; };
+
+        // The victory panel's way back to MainS (SucessPanel's BtnBack) is the last step's confirm: a sprite on the button.
+        Transform back = ctrl.sucessPanel.GetComponentsInChildren<UIButton>(true).First(b => b.name == "BtnBack").transform;
+        GameObject confirm = Build.Node("GuideConfirm", back.gameObject);
+        confirm.With<UISprite>(s => s.spriteName = "guide/confirm");
+        UILabel backLabel = back.GetComponentsInChildren<UILabel>(true).First();
+
+        GameObject sprite = Build.Node("GuideSprite", guide, 0, -620).Inactive();
+        sprite.transform.localScale = Vector3.one * 113.6f;
+        Build.Sprite(sprite, "Guide/jingling");
+        Clips(sprite.With<Animator>(), "idle", Clip(1f, true), "fly", Clip(1f, true));
+        GameObject qipao = Build.Node("Qipao", sprite, 0, 1.6f).Inactive();
+        qipao.transform.localScale = Vector3.one / 113.6f;
+        qipao.With<UISprite>(s => { s.spriteName = "guide/qipao"; s.width = 420; s.height = 160; });
+        qipao.With<BoxCollider>(c => c.size = new Vector3(420, 160, 1));
+        UIButton qipaoConfirm = qipao.With<UIButton>();
+
+        GameObject rage = ctrl.fireNuqi.transform.parent.gameObject, potion = ctrl.HasAngerNum.transform.parent.gameObject;
+        guide.With<GuideManager>(g =>
+        {
+            g.pointUp = part("PointUp", 80, 80); g.pointDown = part("PointDown", 80, 80);
+            g.pointLeft = part("PointLeft", 80, 80); g.pointRight = part("PointRight", 80, 80);
+            g.sanxiaoFrame = frame("SanxiaoFrame", 270, 90); g.sixiaoFrame = frame("SixiaoFrame", 360, 90);
+            g.wuxiaoFrame = frame("WuxiaoFrame", 450, 90); g.singleFrame = frame("SingleFrame", 90, 90);
+            g.zhuangtaiFrame = frame("ZhuangtaiFrame", 300, 40); g.nuqiFram = frame("NuqiFrame", 110, 110);
+            g.addNuqiFram = frame("AddNuqiFrame", 110, 110); g.successFram = frame("SuccessFrame", 200, 90);
+            g.mengbanArray = Enumerable.Range(1, 20).Select(i =>
+            {
+                GameObject m = part("Mengban" + i, 2272, 2272);
+                m.GetComponent<UISprite>().depth = 1000;
+                m.With<BoxCollider>(c => c.size = new Vector3(2272, 2272, 1));
+                m.With<MengbanAdapter>();
+                return m;
+            }).ToArray();
+            g.guideSprite = sprite;
+            g.qipao = qipao;
+            g.spriteLabel = Build.Label("GuideLabel", qipao);
+            g.qipaoConfirm = qipaoConfirm;
+            g.angerButtom = rage.GetComponent<UIButton>();
+            g.angerLabel = ctrl.angerLab;
+            g.addAngerButton = potion;
+            g.successConfirm = confirm;
+            g.successButtomLabel = backLabel.gameObject;
+            g.defBar = ctrl.defLab.transform.parent.gameObject;
+            g.xueBar = GameObject.FindGameObjectWithTag("HeroHealth");
+            g.cdbar = GameObject.FindGameObjectWithTag("MonCD");
+            g.monsterXuebar = GameObject.FindGameObjectWithTag("MonHealth");
+            g.sanxiaoController = board;
+            g.origionPoint = board.origionPoint;
+        });
+        board.guideManager = guide.GetComponent<GuideManager>();
+    }
+}
