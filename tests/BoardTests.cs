@@ -119,6 +119,13 @@ static class Battle
                 }
         return null;
     }
+
+    /// <summary>Plays a line of three or more made with a gem of `kind`, then waits 2 s for it to act.</summary>
+    public static void Play(Host host, int kind)
+    {
+        host.Execute("drag " + Move(Read(host), 3, kind));
+        host.Wait(2);
+    }
 }
 
 public class BoardTests

@@ -2,26 +2,15 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Saves;
 
 /// <summary>The end of a battle in the Level scene: the victory scroll with its rewards and the defeat scroll with the revives.</summary>
 public class EndTests
 {
-    static void Give(string key, string check, int k, int count)
-    {
-        PlayerPrefs.SetInt(key, count);
-        PlayerPrefs.SetInt(check, k * count - 1); // the game's anti-tamper pair
-    }
-
-    static void Play(Host host, int kind)
-    {
-        host.Execute("drag " + Battle.Move(Battle.Read(host), 3, kind));
-        host.Wait(2);
-    }
-
     // Sword lines until the panel shows (the monsters come one after another).
     static void PlayUntil(Host host, string panel)
     {
-        for (int i = 0; i < 20 && !host.Look().Contains(panel); i++) Play(host, 1);
+        for (int i = 0; i < 20 && !host.Look().Contains(panel); i++) Battle.Play(host, 1);
         Assert.Contains(panel, host.Look());
     }
 
@@ -32,9 +21,9 @@ public class EndTests
         Host host = Battle.Start(3, slime, wood);
         DataManager.LevelName = 0; // the level won is level 1
         PlayerPrefs.SetInt("nowexp", 80); // level 1 needs 100
-        Give("ChestNum", "ChestNumDef", 6, 3);
-        Give("DiamondNum", "DiamondDef", 3, 150);
-        Play(host, 3); // coins
+        SaveChests(3);
+        SaveDiamonds(150);
+        Battle.Play(host, 3); // coins
         PlayUntil(host, "sucessPanel");
         int gold = PlayerPrefs.GetInt("goldNum"); // gold is saved as it is won
         Assert.True(gold > 200);
@@ -79,8 +68,8 @@ public class EndTests
     {
         const string brute = "Slime-Green 1000 600 0 3 0 0 3 0 20 0"; // hits for 480: two blows kill
         Host host = Battle.Start(1, brute);
-        Give("ReLiveNum", "ReLiveDef", 4, 1);
-        Give("DiamondNum", "DiamondDef", 3, 20);
+        SaveCrosses(1);
+        SaveDiamonds(20);
         Assert.True(Battle.Within(host, 10, () => host.Look().Contains("faildAnimation/BtnFuhuo")));
         Assert.Equal(1, PlayerPrefs.GetInt("ReLiveNum")); // the scroll has fallen: the cross is still there
         host.Execute("click BtnFuhuo");
@@ -89,7 +78,7 @@ public class EndTests
         Assert.Contains("Fuhuo(Clone): sprite Effect/Fuhuo", host.Look());
         host.Wait(1.5f);
         Assert.DoesNotContain("failedPanel", host.Look());
-        Play(host, 1); // the fight goes on
+        Battle.Play(host, 1); // the fight goes on
         Assert.Equal("970/1000", Battle.Text(host, "MonHealthLabel"));
 
         Assert.True(Battle.Within(host, 10, () => host.Look().Contains("faildAnimation/BtnFuhuo")));

@@ -1,17 +1,12 @@
 using UnityEngine;
 using Xunit;
+using static Saves;
 
 public class FightTests
 {
     // "name health atk def hitCD skill skillDamage skillCD skillNums exp itemChance"; skill 3 is poison
     const string Slime = "Slime-Green 60 30 0 2 3 10 2 2 20 100";
     const string Wood = "Wood-Yellow 60 40 0 5 0 0 3 0 30 0";
-
-    static void Play(Host host, int kind)
-    {
-        host.Execute("drag " + Battle.Move(Battle.Read(host), 3, kind));
-        host.Wait(2);
-    }
 
     [Fact] // J22
     public void LinesFeedTheHeroWhoBeatsTwoMonstersOneAfterTheOther()
@@ -20,16 +15,16 @@ public class FightTests
         Assert.Equal("关卡 2  进度:1/2", Battle.Text(host, "LevelProgress"));
         Assert.Equal("绿史莱姆", Battle.Text(host, "MonNamelab"));
 
-        Play(host, 1); // swords: the hero hits for his attack, 30
+        Battle.Play(host, 1); // swords: the hero hits for his attack, 30
         Assert.Equal("30/60", Battle.Text(host, "MonHealthLabel"));
         Assert.Equal("76/100", Battle.Text(host, "DefLabel")); // the monster hit on its cooldown: 30 less 20 %, on the shield first
-        Play(host, 2); // shields: +20 % of the shield
+        Battle.Play(host, 2); // shields: +20 % of the shield
         Assert.Equal("96/100", Battle.Text(host, "DefLabel"));
         Assert.True(Battle.Within(host, 3, () => host.Look().Contains("/du: sprite du"))); // its 2nd attack: poison on gems
-        Play(host, 3); // coins: +30 gold, saved
+        Battle.Play(host, 3); // coins: +30 gold, saved
         Assert.Equal(230, PlayerPrefs.GetInt("goldNum"));
 
-        for (int i = 0; i < 10 && !host.Look().Contains("passPanel"); i++) Play(host, 1);
+        for (int i = 0; i < 10 && !host.Look().Contains("passPanel"); i++) Battle.Play(host, 1);
         Assert.Equal(20, DataManager.HaveExp); // the first monster is dead: its exp, and a chest (100 % chance) flown to the hero
         Assert.Equal(1, DataManager.HaveChest);
         Assert.Contains("AddBaoxiangBuff", host.Look());
@@ -39,7 +34,7 @@ public class FightTests
         Assert.Equal("关卡 2  进度:2/2", Battle.Text(host, "LevelProgress"));
         Assert.Equal("黄木桩", Battle.Text(host, "MonNamelab"));
 
-        for (int i = 0; i < 10 && !host.Look().Contains("sucessPanel"); i++) Play(host, 1);
+        for (int i = 0; i < 10 && !host.Look().Contains("sucessPanel"); i++) Battle.Play(host, 1);
         Assert.Contains("sucessPanel", host.Look()); // the last is dead: victory
         Assert.Equal(50, DataManager.HaveExp);
         Assert.Empty(Debug.exceptions);
@@ -47,19 +42,13 @@ public class FightTests
 
     const string Tough = "Slime-Green 1000 10 0 30 0 0 3 0 20 0"; // slow to attack
 
-    static void Give(string key, string check, int k, int count)
-    {
-        PlayerPrefs.SetInt(key, count);
-        PlayerPrefs.SetInt(check, k * count - 1); // the game's anti-tamper pair
-    }
-
     [Fact] // J23
     public void FullAngerPlaysTheRageAttackAndPotionsOrDiamondsFillIt()
     {
         Host host = Battle.Start(1, Tough);
-        Give("AngerNum", "AngerNumDef", 5, 1);
-        Give("DiamondNum", "DiamondDef", 3, 10);
-        Play(host, 1);
+        SavePotions(1);
+        SaveDiamonds(10);
+        Battle.Play(host, 1);
         Assert.Equal("970/1000", Battle.Text(host, "MonHealthLabel"));
         Assert.Equal("6/100", Battle.Text(host, "AngerLabel")); // the line and a cascade: +3 each
 
@@ -94,7 +83,7 @@ public class FightTests
     public void PauseStopsTheMonsterSellsABeadAndExitsToTheMap()
     {
         Host host = Battle.Start(1, "Slime-Green 1000 10 0 3 0 0 3 0 20 0");
-        Give("DiamondNum", "DiamondDef", 3, 10);
+        SaveDiamonds(10);
         host.Execute("click BtnGamePause");
         Assert.True(Battle.Within(host, 1, () => host.Look().Contains("PauseBook/Body/BtnResume")));
         string timer = Value(host, "MonCD");
@@ -123,7 +112,7 @@ public class FightTests
     public void NearDeathTenDiamondsHealFullyElseAPayRequest()
     {
         Host host = Battle.Start(1, "Slime-Green 1000 600 0 3 0 0 3 0 20 0"); // hits for 600 less 20 %: 480
-        Give("DiamondNum", "DiamondDef", 3, 10);
+        SaveDiamonds(10);
         Assert.True(Battle.Within(host, 4, () => host.Look().Contains("BtnAddBlood")));
         host.Wait(0.5f);
         Assert.Equal("120/500", Battle.Text(host, "HeroBloodLabel")); // 100 on the shield, 380 on health

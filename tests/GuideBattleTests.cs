@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Saves;
 
 public class GuideBattleTests
 {
@@ -23,8 +24,6 @@ public class GuideBattleTests
         "drag gem2,3 gem2,4", "drag gem5,2 gem4,2", "drag gem2,4 gem2,5", "drag gem5,4 gem6,4", "drag gem1,4 gem1,5",
         "drag gem1,4 gem1,5", "drag gem3,5 gem2,5", "click BtnAnger", "click AddAnger", "click BtnAnger", "click BtnBack",
     };
-
-    static void Do(Host host, params string[] commands) { foreach (string c in commands) Assert.Equal("", host.Execute(c)); }
 
     static string Bubble(Host host) { return Battle.Text(host, "GuideLabel") ?? ""; }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Saves;
 
 // The main scene's hero, tab bar and equipment panel (J4–J8), played through the host.
 public class MainSEquipTests
@@ -28,21 +29,6 @@ public class MainSEquipTests
         PlayerPrefs.SetString(Lists[type - 1], "{\"equip_list\":" + LitJson.JsonMapper.ToJson(list) + "}");
         PlayerPrefs.SetString(Keys[type - 1] + "Level", items[0].quality.ToString());
         PlayerPrefs.SetString(Keys[type - 1] + "StrengthLevel", items[0].slv.ToString());
-    }
-
-    // Gold and diamonds as DataManager stores them: the value and its check pair.
-    static void SaveMoney(int gold, int diamonds)
-    {
-        PlayerPrefs.SetInt("goldNum", gold); PlayerPrefs.SetInt("goldDef", 2 * gold - 1);
-        PlayerPrefs.SetInt("DiamondNum", diamonds); PlayerPrefs.SetInt("DiamondDef", 3 * diamonds - 1);
-    }
-
-    static int SavedGold() { DataManager.GetGold(); return DataManager.goldNum; }
-    static int SavedDiamonds() { DataManager.GetDiamond(); return DataManager.diamondNum; }
-
-    static List<EquipInfo> SavedList(int type)
-    {
-        return LitJson.JsonMapper.ToObject<EquipList>(PlayerPrefs.GetString(Lists[type - 1])).equip_list;
     }
 
     static float Y(string name) { return Host.Find(name).transform.localPosition.y; }
@@ -141,12 +127,12 @@ public class MainSEquipTests
             Assert.Contains("Info/EquipName: \"" + slots[i][2] + "\"", look);
             Assert.Contains(slots[i][3], look);
             Assert.Contains(slots[i][4], look);
-            EquipInfo worn = SavedList(i + 1).Single(e => e.Equiped);
+            EquipInfo worn = SavedList(Lists[i]).Single(e => e.Equiped);
             Assert.Equal(worn.EquipLevel.ToString(), PlayerPrefs.GetString(Keys[i] + "Level"));
             Assert.Equal(worn.SLV.ToString(), PlayerPrefs.GetString(Keys[i] + "StrengthLevel"));
             Assert.Equal(slots[i][2].Split('+')[1], worn.SLV.ToString());
         }
-        Assert.Equal(3, SavedList(1).Single(e => e.Equiped).EquipLevel);
+        Assert.Equal(3, SavedList("WeaopnList").Single(e => e.Equiped).EquipLevel);
         Assert.DoesNotContain("BackGround/NewSpirit", host.Look());
     }
 
@@ -155,7 +141,8 @@ public class MainSEquipTests
     {
         Host host = NewHost(1); // the first roll is 25 of 0..100: a 60 % strengthen fails
         SaveSlot(1, (3, 5), (3, 1), (3, 1));
-        SaveMoney(5000, 90);
+        SaveGold(5000);
+        SaveDiamonds(90);
         Open(host);
         host.Execute("click HeroToggle");
         host.Execute("click BtnStrength");
@@ -170,7 +157,7 @@ public class MainSEquipTests
         host.Execute("wait 1");
         Assert.Contains("\"强化失败\"", host.Look("AboutLabel"));
         Assert.Equal(3000, SavedGold());
-        Assert.Equal(new[] { 1, 5 }, SavedList(1).Select(e => e.SLV));
+        Assert.Equal(new[] { 1, 5 }, SavedList("WeaopnList").Select(e => e.SLV));
 
         host.Execute("wait 1");
         host.Execute("drag StrengthSlide Full");
@@ -182,7 +169,7 @@ public class MainSEquipTests
         Assert.Contains("EquipName: \"圣骑锤  +6\"", host.Look("Top"));
         Assert.Equal(1000, SavedGold());
         Assert.Equal(58, SavedDiamonds());
-        Assert.Equal(6, SavedList(1).Single().SLV);
+        Assert.Equal(6, SavedList("WeaopnList").Single().SLV);
 
         host.Execute("wait 1");
         host.Execute("click BtnStrengthNow");
@@ -198,7 +185,8 @@ public class MainSEquipTests
     {
         Host host = NewHost();
         SaveSlot(1, (3, slv));
-        SaveMoney(gold, diamonds);
+        SaveGold(gold);
+        SaveDiamonds(diamonds);
         Open(host);
         host.Execute("click HeroToggle");
         host.Execute("click BtnStrength");
@@ -208,7 +196,7 @@ public class MainSEquipTests
         Assert.Contains("\"" + message + "\"", host.Look("AboutLabel"));
         Assert.Equal(gold, SavedGold());
         Assert.Equal(diamonds, SavedDiamonds());
-        Assert.Equal(slv, SavedList(1).Single().SLV);
+        Assert.Equal(slv, SavedList("WeaopnList").Single().SLV);
     }
 
     [Fact]
@@ -216,14 +204,15 @@ public class MainSEquipTests
     {
         Host host = NewHost();
         SaveSlot(1, (1, 1), (2, 2), (3, 1));
-        SaveMoney(5000, 0);
+        SaveGold(5000);
+        SaveDiamonds(0);
         Open(host);
         host.Execute("click HeroToggle");
         host.Execute("click BtnSale");
         Assert.Equal(5020, SavedGold());
         Assert.Equal("3", PlayerPrefs.GetString("WeaponLevel"));
         Assert.Contains("Boy/weapon: sprite Weapon/common/圣骑锤", host.Look("Boy"));
-        Assert.Equal(2, SavedList(1).Count);
+        Assert.Equal(2, SavedList("WeaopnList").Count);
 
         host.Execute("click BtnSale"); // blue: asks first
         Assert.Contains("SaleBlack", host.Look());
@@ -234,7 +223,7 @@ public class MainSEquipTests
         Assert.Contains("Boy/weapon: sprite Weapon/common/精灵之风斧", host.Look("Boy"));
         Assert.DoesNotContain("SaleBlack", host.Look());
         host.Execute("click BtnSale"); // the last item stays
-        Assert.Single(SavedList(1));
+        Assert.Single(SavedList("WeaopnList"));
     }
 
     [Fact]

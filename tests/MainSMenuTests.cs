@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Saves;
 
 // The main scene's shop, chests, daily login, gift, tutorial, fight button and old main screen (J9–J15), played through the host.
 public class MainSMenuTests
@@ -19,25 +20,7 @@ public class MainSMenuTests
         return host;
     }
 
-    // A count as DataManager stores it: the value and its check value (k × n − 1).
-    static void Save(string key, string def, int k, int n) { PlayerPrefs.SetInt(key, n); PlayerPrefs.SetInt(def, k * n - 1); }
-    static void SaveDiamonds(int n) { Save("DiamondNum", "DiamondDef", 3, n); }
-    static void SaveGold(int n) { Save("goldNum", "goldDef", 2, n); }
-    static void SaveCrosses(int n) { Save("ReLiveNum", "ReLiveDef", 4, n); }
-    static void SavePotions(int n) { Save("AngerNum", "AngerNumDef", 5, n); }
-    static void SaveChests(int n) { Save("ChestNum", "ChestNumDef", 6, n); }
-
-    static int Diamonds() { DataManager.GetDiamond(); return DataManager.diamondNum; }
-    static int Gold() { DataManager.GetGold(); return DataManager.goldNum; }
-    static int Crosses() { DataManager.GetReLiveNum(); return DataManager.ReLiveNum; }
-    static int Potions() { DataManager.GetAngerNum(); return DataManager.AngerNum; }
-    static int Chests() { DataManager.GetChestNum(); return DataManager.ChestNum; }
-
-    static List<EquipInfo> Saved(string list) { return LitJson.JsonMapper.ToObject<EquipList>(PlayerPrefs.GetString(list)).equip_list; }
-
     static List<string[]> Pays() { return AndroidJavaObject.calls.Where(c => c[0] == "Pay").ToList(); }
-
-    static void Do(Host host, params string[] commands) { foreach (string c in commands) Assert.Equal("", host.Execute(c)); }
 
     [Fact]
     public void J9_TheShopSellsEachGoodForItsPriceAndAsksToPayWhenShort()
@@ -49,33 +32,33 @@ public class MainSMenuTests
         Assert.Contains("BuyPanel/Buttom/CostNum: \"30\"", host.Look());
         Do(host, "click BtnBuyItems", "wait 0.3");
         Assert.DoesNotContain("BuyPanel/Top", host.Look());
-        Assert.Equal(4, Potions());
-        Assert.Equal(470, Diamonds());
+        Assert.Equal(4, SavedPotions());
+        Assert.Equal(470, SavedDiamonds());
 
         Do(host, "click BuyCross", "wait 0.3", "click BtnAddNum", "click BtnBuyItems", "wait 0.3");
-        Assert.Equal(3, Crosses());
+        Assert.Equal(3, SavedCrosses());
         Do(host, "click BuyChest", "wait 0.3", "click BtnAddNum", "click BtnAddNum", "click BtnAddNum", "click BtnAddNum", "click BtnMinusNum");
         Assert.Contains("BuyPanel/Body/ItemNum: \"4\"", host.Look());
         Do(host, "click BtnBuyItems", "wait 0.3");
-        Assert.Equal(4, Chests());
+        Assert.Equal(4, SavedChests());
         Do(host, "click BuyVIP", "wait 0.3");
         Assert.DoesNotContain("BtnAddNum", host.Look());
         Do(host, "click BtnBuyItems", "wait 0.3");
         Assert.Equal("True", PlayerPrefs.GetString("IsVIP"));
         Do(host, "click BuyWeapon", "wait 0.3", "click BtnBuyItems", "wait 0.5");
         Assert.Contains("ConfirmLabel: \"购买成功\"", host.Look());
-        Assert.Contains(Saved("WeaopnList"), e => e.EquipLevel == 5 && !e.Equiped);
-        Assert.Equal(500 - 30 - 40 - 20 - 100 - 299, Diamonds());
+        Assert.Contains(SavedList("WeaopnList"), e => e.EquipLevel == 5 && !e.Equiped);
+        Assert.Equal(500 - 30 - 40 - 20 - 100 - 299, SavedDiamonds());
 
         Do(host, "click BtnCloseBuy", "wait 0.3", "click BuyVIP", "wait 0.3", "click BtnBuyItems");
         Assert.Contains("TellLabel(Clone): \"您已经拥有VIP卡了\"", host.Look());
-        Assert.Equal(11, Diamonds());
+        Assert.Equal(11, SavedDiamonds());
 
         SaveDiamonds(5);
         Do(host, "click BtnCloseBuy", "wait 0.3", "click BuyCross", "wait 0.3", "click BtnBuyItems");
         Assert.Equal(new[] { "Pay", "PAY_CODE_A" }, Pays().Single());
-        Assert.Equal(3, Crosses());
-        Assert.Equal(5, Diamonds());
+        Assert.Equal(3, SavedCrosses());
+        Assert.Equal(5, SavedDiamonds());
     }
 
     [Fact]
@@ -92,18 +75,18 @@ public class MainSMenuTests
         Assert.Contains("Slot0/Item: sprite eq11", look);
         Assert.DoesNotContain("Slot1/", look);
         Assert.Contains("ChestNum: \"0\"", look);
-        Assert.Contains(Saved("WeaopnList"), e => e.EquipLevel == 1);
+        Assert.Contains(SavedList("WeaopnList"), e => e.EquipLevel == 1);
         Assert.Equal(2, Host.Find("WeaponTable").transform.childCount);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalChest"));
 
         Do(host, "click GetChestItem");
         Assert.DoesNotContain("Slot0/", host.Look("ChestPanel"));
         Do(host, "click OpenTenChest");
-        Assert.Equal(10, Chests());
-        Assert.Equal(0, Diamonds());
+        Assert.Equal(10, SavedChests());
+        Assert.Equal(0, SavedDiamonds());
 
-        int[] before = { Gold(), Diamonds(), Potions(), Crosses() };
-        int items = Saved("WeaopnList").Count + Saved("ArmorList").Count + Saved("ShielList").Count + Saved("SpiritList").Count;
+        int[] before = { SavedGold(), SavedDiamonds(), SavedPotions(), SavedCrosses() };
+        int items = SavedList("WeaopnList").Count + SavedList("ArmorList").Count + SavedList("ShielList").Count + SavedList("SpiritList").Count;
         Do(host, "click OpenTenChest", "wait 3");
         look = host.Look("ChestPanel");
         int[] shown = new int[4];
@@ -118,9 +101,9 @@ public class MainSMenuTests
             else if (item == "十字架") shown[3]++;
             else { Assert.StartsWith("eq", item); equipment++; }
         }
-        Assert.Equal(before.Zip(shown, (a, b) => a + b), new[] { Gold(), Diamonds(), Potions(), Crosses() });
-        Assert.Equal(items + equipment, Saved("WeaopnList").Count + Saved("ArmorList").Count + Saved("ShielList").Count + Saved("SpiritList").Count);
-        Assert.Equal(0, Chests());
+        Assert.Equal(before.Zip(shown, (a, b) => a + b), new[] { SavedGold(), SavedDiamonds(), SavedPotions(), SavedCrosses() });
+        Assert.Equal(items + equipment, SavedList("WeaopnList").Count + SavedList("ArmorList").Count + SavedList("ShielList").Count + SavedList("SpiritList").Count);
+        Assert.Equal(0, SavedChests());
         Assert.Equal(11, PlayerPrefs.GetInt("TotalChest"));
         Assert.DoesNotContain("Trail", look);
         Do(host, "click GetChestItem", "click ChestBack");
@@ -143,7 +126,7 @@ public class MainSMenuTests
         Assert.Contains("Day3: off", look);
         Do(host, "click BtnGet");
         Assert.Contains("Day3: on", host.Look("LoginBook"));
-        Assert.Equal(16, Diamonds());
+        Assert.Equal(16, SavedDiamonds());
         Assert.Equal(3, PlayerPrefs.GetInt("loginTimes"));
         Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("lastLogin")).Date);
         Do(host, "wait 1.3");
@@ -155,7 +138,7 @@ public class MainSMenuTests
         host.Frames(2);
         Do(host, "wait 1");
         Assert.DoesNotContain("LoginBook/Body", host.Look());
-        Assert.Equal(16, Diamonds());
+        Assert.Equal(16, SavedDiamonds());
         Assert.Empty(Debug.exceptions);
     }
 
@@ -172,14 +155,14 @@ public class MainSMenuTests
 
         Do(host, "click BtnGift", "wait 0.3", "click BtnBuy", "wait 0.3");
         Assert.DoesNotContain("GiftBook/Top", host.Look());
-        Assert.Equal(50, Diamonds());
-        if (seed == 1) Assert.Contains(Saved("ArmorList"), e => e.EquipLevel == 5 && !e.Equiped);
-        else Assert.Equal(60500, Gold());
+        Assert.Equal(50, SavedDiamonds());
+        if (seed == 1) Assert.Contains(SavedList("ArmorList"), e => e.EquipLevel == 5 && !e.Equiped);
+        else Assert.Equal(60500, SavedGold());
 
         Do(host, "click BtnGift", "wait 0.3", "click BtnBuy", "wait 0.3");
         Assert.Equal(new[] { "Pay", "<PAYCODE_GIFT>" }, Pays().Single());
         Assert.DoesNotContain("GiftBook/Top", host.Look());
-        Assert.Equal(50, Diamonds());
+        Assert.Equal(50, SavedDiamonds());
         Assert.Empty(Debug.exceptions);
     }
 

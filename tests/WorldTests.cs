@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Saves;
 
 public class WorldTests
 {
@@ -105,24 +106,19 @@ public class WorldTests
         Assert.Equal(19, PlayerPrefs.GetInt("EneryNum"));
     }
 
-    static int Gold() { DataManager.GetGold(); return DataManager.goldNum; }
-    static int Diamonds() { DataManager.GetDiamond(); return DataManager.diamondNum; }
-
     [Fact]
     public void J18_GoldIsBoughtWithDiamondsAndDiamondButtonsAskToPay()
     {
         Host host = World(() =>
         {
-            PlayerPrefs.SetInt("goldNum", 500);
-            PlayerPrefs.SetInt("goldDef", 999);
-            PlayerPrefs.SetInt("DiamondNum", 50);
-            PlayerPrefs.SetInt("DiamondDef", 149);
+            SaveGold(500);
+            SaveDiamonds(50);
         });
         host.Execute("click BtnGoldOne");
         Assert.Contains("onebox/GoldNum: \"1000\"", host.Look());
         host.Execute("click onebox/BtnBuyGold");
-        Assert.Equal(1500, Gold());
-        Assert.Equal(40, Diamonds());
+        Assert.Equal(1500, SavedGold());
+        Assert.Equal(40, SavedDiamonds());
 
         host.Execute("click BtnGoldTen");
         host.Execute("wait 0.6");
@@ -131,8 +127,8 @@ public class WorldTests
         foreach (string pack in new[] { "Buy5", "Buy10", "Buy20", "Buy30" }) host.Execute("click " + pack);
         Assert.Equal(new[] { "<PAY_CODE_05>", "<PAY_CODE_05>", "<PAY_CODE_06>", "<PAY_CODE_07>", "<PAY_CODE_08>" },
             AndroidJavaObject.calls.Where(c => c[0] == "Pay").Select(c => c[1]));
-        Assert.Equal(1500, Gold());
-        Assert.Equal(40, Diamonds());
+        Assert.Equal(1500, SavedGold());
+        Assert.Equal(40, SavedDiamonds());
     }
 
     [Fact]

@@ -79,7 +79,6 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3((p.x - c.x) / UnitsPerPixel + Screen.width / 2f, (p.y - c.y) / UnitsPerPixel + Screen.height / 2f, p.z - c.z);
         }
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Vector3.forward); }
     }
 
     public class Collider : Component
@@ -189,7 +188,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop, mute, isPlaying;
-        public float volume = 1;
         /// <summary>Every clip started here, by name (a missing clip as "").</summary>
         public readonly List<string> played = new List<string>();
         public void Play() { isPlaying = true; played.Add(clip == null ? "" : clip.name); }

@@ -43,8 +43,6 @@ namespace UnityEngine
             finally { BuildingAsset = was; }
         }
 
-        public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }
-
         /// <summary>Clears every object, timer, pref and registration: a new run of the game.</summary>
         public static void Reset()
         {
@@ -105,7 +103,7 @@ namespace UnityEngine
             AsyncOperation op = pendingLoad;
             pendingScene = null; pendingLoad = null;
             foreach (GameObject g in objects.ToArray())
-                if (g.transform.parent == null && !g.keep) DestroyNow(g);
+                if (g.transform.parent == null) DestroyNow(g);
             sceneName = name;
             BuildScene(scenes[name]);
             if (op != null) op.isDone = true;

@@ -11,15 +11,13 @@ namespace UnityEngine
     {
         public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount;
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; }
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             realtimeSinceStartup += dt;
-            frameCount++;
         }
     }
 
@@ -28,23 +26,17 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        static readonly HashSet<int> buttonsUp = new HashSet<int>(), buttonsDown = new HashSet<int>(), buttonsHeld = new HashSet<int>();
+        static readonly HashSet<int> buttonsUp = new HashSet<int>();
         public static Vector3 mousePosition;
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
-        public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
 
         // The host's side: what the player does this frame.
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
-        public static void SetMouseButton(int button, bool down)
-        {
-            if (down) { buttonsDown.Add(button); buttonsHeld.Add(button); }
-            else { buttonsUp.Add(button); buttonsHeld.Remove(button); }
-        }
-        internal static void EndFrame() { keysDown.Clear(); buttonsUp.Clear(); buttonsDown.Clear(); }
-        internal static void Reset() { EndFrame(); buttonsHeld.Clear(); mousePosition = Vector3.zero; }
+        public static void SetMouseButton(int button, bool down) { if (!down) buttonsUp.Add(button); }
+        internal static void EndFrame() { keysDown.Clear(); buttonsUp.Clear(); }
+        internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
     }
 
     public static class Random
@@ -58,13 +50,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Where Debug.Log goes; the host points it at standard error, or nowhere.</summary>
-        public static Action<string> sink = s => { };
         public static readonly List<Exception> exceptions = new List<Exception>();
-        public static void Log(object message) { sink(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
-        public static void LogException(Exception e) { exceptions.Add(e); sink(e.ToString()); }
+        /// <summary>The game's log is not kept; what it throws is, and goes to standard error.</summary>
+        public static void Log(object message) { }
+        public static void LogException(Exception e) { exceptions.Add(e); Console.Error.WriteLine(e); }
     }
 
     public static class PlayerPrefs
@@ -104,8 +93,6 @@ namespace UnityEngine
         }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteAll() { Prefs.Clear(); Set("", 0); Prefs.Clear(); }
         public static void Save() { }
         internal static void Reset() { prefs = null; }
     }
@@ -140,7 +127,6 @@ namespace UnityEngine
         public static int targetFrameRate = 60;
         public static bool quitRequested;
         public static int loadedLevel { get { return Engine.SceneIndex(Engine.sceneName); } }
-        public static string loadedLevelName { get { return Engine.sceneName; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneAt(index)); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name); }

@@ -10,7 +10,6 @@ public class iTweenEvent : MonoBehaviour
     public TweenType type;
     // The iTween.Hash arguments; a string "path" names an iTweenPath.
     public Hashtable Values = new Hashtable();
-    public bool playAutomatically;
 
     public static iTweenEvent GetEvent(GameObject obj, string name)
     {
@@ -19,11 +18,6 @@ public class iTweenEvent : MonoBehaviour
             if (e.tweenName == name) return e;
         }
         return null;
-    }
-
-    void Start()
-    {
-        if (playAutomatically) Play();
     }
 
     public void Play()
