@@ -15,10 +15,7 @@ public class Host
     public Host(int? seed = null)
     {
         Engine.Reset();
-        AndroidJavaObject.calls.Clear();
-        AndroidJavaObject.sound = true;
         Umeng.GA.Calls.Clear();
-        Debug.exceptions.Clear();
         if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
         Engine.SceneLoaded += name => scenesLoaded.Add(name);
         Scenes.Register();
@@ -51,14 +48,15 @@ public class Host
     }
 
     // ---- finding objects ----
-    static IEnumerable<GameObject> Roots()
+    /// <summary>The active objects of a tree, the root first (none if the root is hidden).</summary>
+    static IEnumerable<GameObject> ActiveTree(GameObject root)
     {
-        return Engine.Objects.Where(g => g.transform.parent == null);
+        return root.GetComponentsInChildren<Transform>().Select(t => t.gameObject);
     }
 
     static IEnumerable<GameObject> Active()
     {
-        return Roots().Where(r => r.activeSelf).SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
+        return Engine.Objects.Where(g => g.transform.parent == null).SelectMany(ActiveTree);
     }
 
     static string PathOf(GameObject g) { return g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name; }
@@ -79,7 +77,7 @@ public class Host
         {
             GameObject root = Find(path);
             if (root == null) return "no active object " + path;
-            shown = root.GetComponentsInChildren<Transform>().Select(t => t.gameObject);
+            shown = ActiveTree(root);
         }
         foreach (GameObject g in shown)
         {
@@ -135,12 +133,12 @@ public class Host
     {
         GameObject g = Find(path);
         if (g == null) return "no active object " + path;
-        if (g.GetComponent<Collider>() != null && !g.GetComponent<Collider>().enabled) return "not clickable " + path;
+        Collider c = g.GetComponent<Collider>();
+        if (c != null && !c.enabled) return "not clickable " + path;
         Input.mousePosition = ScreenPoint(g);
-        Input.SetMouseButton(0, true);
         g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.ReleaseMouseButton(0);
         g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Frames(1);
@@ -158,7 +156,6 @@ public class Host
         GameObject top = Active().Where(g => Hit(g, cam.ScreenToWorldPoint(start))).OrderBy(Depth).LastOrDefault();
         if (top != null && Depth(top) > Depth(a)) return "covered by " + top.name;
         Input.mousePosition = start;
-        Input.SetMouseButton(0, true);
         a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
         GameObject over = a;
@@ -167,7 +164,7 @@ public class Host
         {
             Input.mousePosition = Vector3.Lerp(start, end, (float)i / steps);
             Vector3 world = cam.ScreenToWorldPoint(Input.mousePosition);
-            GameObject now = Active().LastOrDefault(g => g.GetComponent<Collider>() != null && g.GetComponent<Collider>().enabled && g.GetComponent<Collider>().Contains(world));
+            GameObject now = Active().LastOrDefault(g => Hit(g, world));
             if (now != null && now != over)
             {
                 over.SendMessage("OnDragOut", SendMessageOptions.DontRequireReceiver);
@@ -176,7 +173,7 @@ public class Host
             }
             Frames(1);
         }
-        Input.SetMouseButton(0, false);
+        Input.ReleaseMouseButton(0);
         a.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         Frames(1);
         Input.mousePosition = Away;

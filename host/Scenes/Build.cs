@@ -29,9 +29,25 @@ public static class Build
         return go.With<SpriteRenderer>(r => r.sprite = UnityEngine.Sprite.Create(new Texture2D { name = texture }, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f), 100));
     }
 
-    public static UILabel Label(string name, GameObject parent, string text = "")
+    /// <summary>A new object showing a texture with a sprite renderer (world units).</summary>
+    public static GameObject Shown(string name, GameObject parent, string texture, float x = 0, float y = 0)
     {
-        return Node(name, parent).With<UILabel>(l => l.text = text);
+        GameObject go = Node(name, parent, x, y);
+        Sprite(go, texture);
+        return go;
+    }
+
+    /// <summary>A new object showing an NGUI sprite (UI pixels).</summary>
+    public static GameObject Pic(string name, GameObject parent, string sprite, float x = 0, float y = 0)
+    {
+        GameObject go = Node(name, parent, x, y);
+        go.With<UISprite>(s => s.spriteName = sprite);
+        return go;
+    }
+
+    public static UILabel Label(string name, GameObject parent, string text = "", float x = 0, float y = 0)
+    {
+        return Node(name, parent, x, y).With<UILabel>(l => l.text = text);
     }
 
     /// <summary>A clickable object (a box collider) with an NGUI button.</summary>
@@ -56,5 +72,60 @@ public static class Build
         root.With<UIRoot>();
         Camera("Camera", "Untagged", 1, root).gameObject.With<UICamera>();
         return root;
+    }
+
+    /// <summary>Builds an asset: a prefab that a script or pool copies, in no scene (no lifecycle until Instantiate).</summary>
+    public static GameObject Asset(Func<GameObject> build)
+    {
+        bool was = Engine.BuildingAsset;
+        Engine.BuildingAsset = true;
+        try { return build(); }
+        finally { Engine.BuildingAsset = was; }
+    }
+
+    /// <summary>An iTweenEvent that a script plays by name.</summary>
+    public static iTweenEvent Tween(GameObject go, string name, iTweenEvent.TweenType type, params object[] values)
+    {
+        return go.With<iTweenEvent>(e => { e.tweenName = name; e.type = type; e.Values = iTween.Hash(values); });
+    }
+
+    // A clip whose last event hides its object loops: the Animator keeps its state while hidden, so it plays again when shown.
+    public static AnimationClip Clip(float length, bool loop = false, string next = null)
+    {
+        return new AnimationClip { length = length, loop = loop, next = next };
+    }
+
+    /// <summary>Gives the animator its clips by state (name, clip, name, clip, ...); the first plays from the start.</summary>
+    public static Animator Clips(Animator animator, string first, AnimationClip clip, params object[] more)
+    {
+        animator.defaultState = first;
+        animator.clips[first] = clip;
+        for (int i = 0; i + 1 < more.Length; i += 2) animator.clips[(string)more[i]] = (AnimationClip)more[i + 1];
+        return animator;
+    }
+
+    /// <summary>A tutorial's guide sprite (world units under the UI root): it idles, and flies between steps.</summary>
+    public static GameObject GuideSprite(GameObject parent, float x, float y)
+    {
+        GameObject sprite = Shown("GuideSprite", parent, "Guide/jingling", x, y);
+        sprite.transform.localScale = Vector3.one * 113.6f;
+        Clips(sprite.With<Animator>(), "idle", Clip(1f, true), "fly", Clip(1f, true));
+        return sprite;
+    }
+
+    /// <summary>A page-flip book (BookCtr): six page frames, then the parts it opens to (Body, and Top and Buttom if asked),
+    /// hidden until it opens.</summary>
+    public static BookCtr Book(string name, GameObject parent, bool top = true, bool buttom = true)
+    {
+        GameObject book = Node(name, parent);
+        GameObject[] pages = new GameObject[6];
+        for (int i = 0; i < 6; i++) pages[i] = Pic("book" + (i + 1), book, "book" + (i + 1)).Inactive();
+        return book.With<BookCtr>(b =>
+        {
+            b.book1 = pages[0]; b.book2 = pages[1]; b.book3 = pages[2]; b.book4 = pages[3]; b.book5 = pages[4]; b.book6 = pages[5];
+            if (top) b.Top = Node("Top", book, 0, 300).Inactive();
+            b.Body = Node("Body", book, 0, 100).Inactive();
+            if (buttom) b.Buttom = Node("Buttom", book, 0, -50).Inactive();
+        });
     }
 }

@@ -8,40 +8,29 @@ public static partial class Scenes
     {
         // World space: the heroes and the effects the confirm sequence moves in world units.
         Build.Camera("Main Camera", "MainCamera", 5);
-        GameObject Shown(string name, GameObject parent, float x, float y, string texture)
-        {
-            GameObject go = Build.Node(name, parent, x, y);
-            Build.Sprite(go, texture);
-            return go;
-        }
-        GameObject hero = Build.Node("Hero", null, 0, -1.5f);
-        GameObject boy = Shown("heroboy", hero, 0, 0, "Guide/boy").Inactive();
-        GameObject girl = Shown("herogirl", hero, 0, 0, "Guide/girl");
-        GameObject upgread = Shown("upgread", hero, 0, 0, "Guide/upgrade").Inactive();
-        upgread.With<Animator>(a => { a.clips["upgrade"] = new AnimationClip { length = 0.5f }; a.defaultState = "upgrade"; });
-        GameObject light = Shown("Light", null, 0, 0, "Guide/smoke").Inactive();
+        GameObject boy = Build.Shown("heroboy", null, "Guide/boy", 0, -1.5f).Inactive();
+        GameObject girl = Build.Shown("herogirl", null, "Guide/girl", 0, -1.5f);
+        GameObject upgread = Build.Shown("upgread", null, "Guide/upgrade", 0, -1.5f).Inactive();
+        Build.Clips(upgread.With<Animator>(), "upgrade", Build.Clip(0.5f));
+        GameObject light = Build.Shown("Light", null, "Guide/smoke").Inactive();
         GameObject par = Build.Node("destroy_par", null, 0, -4).Inactive();
         par.With<ParticleRenderer>();
         par.With<ParticleEmitter>();
-        GameObject yellow = Shown("yellowSprite", null, -0.35f, -4, "Guide/yellow").Inactive();
-        GameObject white = Shown("whiteSprite", null, 0, 0, "Guide/white").Inactive();
+        GameObject yellow = Build.Shown("yellowSprite", null, "Guide/yellow", -0.35f, -4).Inactive();
+        GameObject white = Build.Shown("whiteSprite", null, "Guide/white").Inactive();
         white.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
         white.With<GuideWhiteSprite>();
 
         // The scroll, in UI pixels: it flies in from above (FlyInOver), its "open" clip calls OpenJuanzhou,
         // and the rod's scale-up once unrolled calls ScaleFinished.
         GameObject root = Build.UIRoot();
-        void Tween(GameObject go, string name, iTweenEvent.TweenType type, params object[] values)
-        {
-            go.With<iTweenEvent>(e => { e.tweenName = name; e.type = type; e.Values = iTween.Hash(values); });
-        }
         GameObject spirit = Build.Node("Spirit", root, 0, 1136);
-        spirit.With<Animator>(a => a.clips["open"] = new AnimationClip { length = 0.3f }.Event(0.3f, "OpenJuanzhou"));
+        spirit.With<Animator>(a => a.clips["open"] = Build.Clip(0.3f).Event(0.3f, "OpenJuanzhou"));
         spirit.With<GuidSpiritAdjust>(g => g.root = root.GetComponent<UIRoot>());
-        Tween(spirit, "SpiritInScal", iTweenEvent.TweenType.ScaleFrom, "scale", new Vector3(0.2f, 0.2f, 1), "time", 1f);
-        Tween(spirit, "SpiritInEvent", iTweenEvent.TweenType.MoveTo, "position", Vector3.zero, "islocal", true, "time", 1f, "oncomplete", "FlyInOver");
-        GameObject juanzhou = Shown("juanzhou", spirit, -18.57077f, 178 - 240, "Guide/juanzhou");
-        Tween(juanzhou, "juanzhouscale", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(1.1f, 1.1f, 1), "time", 0.3f,
+        Build.Tween(spirit, "SpiritInScal", iTweenEvent.TweenType.ScaleFrom, "scale", new Vector3(0.2f, 0.2f, 1), "time", 1f);
+        Build.Tween(spirit, "SpiritInEvent", iTweenEvent.TweenType.MoveTo, "position", Vector3.zero, "islocal", true, "time", 1f, "oncomplete", "FlyInOver");
+        GameObject juanzhou = Build.Shown("juanzhou", spirit, "Guide/juanzhou", -18.57077f, 178 - 240);
+        Build.Tween(juanzhou, "juanzhouscale", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(1.1f, 1.1f, 1), "time", 0.3f,
             "oncomplete", "ScaleFinished", "oncompletetarget", spirit);
         GameObject scroll = Build.Node("Scroll", spirit);
         UIPanel panel = scroll.With<UIPanel>(p => { p.baseClipRegion = new Vector4(0, 0, 460, 400); p.clipOffset = new Vector2(-32.1f, 178); });
@@ -52,21 +41,17 @@ public static partial class Scenes
         UIInput field = input.With<UIInput>(i => i.label = nameLab);
         input.With<Mingan>(m => m.intput = field);
         UIButton rand = Build.Button("RandName", scroll, 170, 120);
-        GameObject sexes = Build.Node("Sex", scroll, 0, 30);
         UIToggle Toggle(string name, float x, bool on)
         {
-            GameObject go = Build.Node(name, sexes, x, 0);
+            GameObject go = Build.Node(name, scroll, x, 30);
             go.With<BoxCollider>();
             return go.With<UIToggle>(t => { t.group = 1; t.value = on; });
         }
         UIToggle[] sex = { Toggle("Male", -90, false), Toggle("Female ", 90, true) };
         UIButton yes = Build.Button("BtnYes", scroll, 0, -120);
-        GameObject yesSprite = Build.Node("yesSprite", yes.gameObject).Inactive();
-        yesSprite.With<UISprite>(s => s.spriteName = "yes");
-        GameObject click = Build.Node("BtnClick", yes.gameObject).Inactive();
-        click.With<UISprite>(s => s.spriteName = "click");
-        GameObject hand = Build.Node("Hand", click, 40, -40);
-        hand.With<UISprite>(s => s.spriteName = "hand");
+        GameObject yesSprite = Build.Pic("yesSprite", yes.gameObject, "yes").Inactive();
+        GameObject click = Build.Pic("BtnClick", yes.gameObject, "click").Inactive();
+        GameObject hand = Build.Pic("Hand", click, "hand", 40, -40);
 
         spirit.With<SpiritCtr>(s =>
         {

@@ -15,42 +15,30 @@ public static partial class Scenes
         SanXiaoController board = ctrl.sanxiaocontroller;
         board.guideXiaochu = true;
         GameObject guide = Build.Node("Guide", board.transform.parent.gameObject);
-        Func<string, int, int, GameObject> part = (name, w, h) =>
-        {
-            GameObject g = Build.Node(name, guide).Inactive();
-            g.With<UISprite>(s => { s.spriteName = "guide/" + name; s.width = w; s.height = h; });
-            return g;
-        };
-        Func<string, int, int, GameObject> frame = (name, w, h) => { GameObject f = part(name, w, h); f.With<GuideFrameFade>(); return f; };
+        Func<string, GameObject> part = name => Build.Pic(name, guide, "guide/" + name).Inactive();
+        Func<string, GameObject> frame = name => { GameObject f = part(name); f.With<GuideFrameFade>(); return f; };
 
         // The victory panel's way back to MainS (SucessPanel's BtnBack) is the last step's confirm: a sprite on the button.
         Transform back = ctrl.sucessPanel.GetComponentsInChildren<UIButton>(true).First(b => b.name == "BtnBack").transform;
-        GameObject confirm = Build.Node("GuideConfirm", back.gameObject);
-        confirm.With<UISprite>(s => s.spriteName = "guide/confirm");
+        GameObject confirm = Build.Pic("GuideConfirm", back.gameObject, "guide/confirm");
         UILabel backLabel = back.GetComponentsInChildren<UILabel>(true).First();
 
-        GameObject sprite = Build.Node("GuideSprite", guide, 0, -620).Inactive();
-        sprite.transform.localScale = Vector3.one * 113.6f;
-        Build.Sprite(sprite, "Guide/jingling");
-        Clips(sprite.With<Animator>(), "idle", Clip(1f, true), "fly", Clip(1f, true));
+        GameObject sprite = Build.GuideSprite(guide, 0, -620).Inactive();
         GameObject qipao = Build.Node("Qipao", sprite, 0, 1.6f).Inactive();
         qipao.transform.localScale = Vector3.one / 113.6f;
-        qipao.With<UISprite>(s => { s.spriteName = "guide/qipao"; s.width = 420; s.height = 160; });
         qipao.With<BoxCollider>(c => c.size = new Vector3(420, 160, 1));
         UIButton qipaoConfirm = qipao.With<UIButton>();
 
         GameObject rage = ctrl.fireNuqi.transform.parent.gameObject, potion = ctrl.HasAngerNum.transform.parent.gameObject;
         guide.With<GuideManager>(g =>
         {
-            g.pointUp = part("PointUp", 80, 80); g.pointDown = part("PointDown", 80, 80);
-            g.pointLeft = part("PointLeft", 80, 80); g.pointRight = part("PointRight", 80, 80);
-            g.sanxiaoFrame = frame("SanxiaoFrame", 270, 90); g.sixiaoFrame = frame("SixiaoFrame", 360, 90);
-            g.wuxiaoFrame = frame("WuxiaoFrame", 450, 90); g.singleFrame = frame("SingleFrame", 90, 90);
-            g.zhuangtaiFrame = frame("ZhuangtaiFrame", 300, 40); g.nuqiFram = frame("NuqiFrame", 110, 110);
-            g.addNuqiFram = frame("AddNuqiFrame", 110, 110); g.successFram = frame("SuccessFrame", 200, 90);
+            g.pointUp = part("PointUp"); g.pointDown = part("PointDown"); g.pointLeft = part("PointLeft"); g.pointRight = part("PointRight");
+            g.sanxiaoFrame = frame("SanxiaoFrame"); g.sixiaoFrame = frame("SixiaoFrame"); g.wuxiaoFrame = frame("WuxiaoFrame");
+            g.singleFrame = frame("SingleFrame"); g.zhuangtaiFrame = frame("ZhuangtaiFrame"); g.nuqiFram = frame("NuqiFrame");
+            g.addNuqiFram = frame("AddNuqiFrame"); g.successFram = frame("SuccessFrame");
             g.mengbanArray = Enumerable.Range(1, 20).Select(i =>
             {
-                GameObject m = part("Mengban" + i, 2272, 2272);
+                GameObject m = part("Mengban" + i);
                 m.GetComponent<UISprite>().depth = 1000;
                 m.With<BoxCollider>(c => c.size = new Vector3(2272, 2272, 1));
                 m.With<MengbanAdapter>();

@@ -33,7 +33,7 @@ public static partial class Scenes
     {
         GameObject bg = Build.Node("Bg");
         ctrl.Bg = bg.transform;
-        Func<string, GameObject> wheel = name => { GameObject w = Build.Node(name, bg, 0, -3); Build.Sprite(w, "Level/" + name); return w; };
+        Func<string, GameObject> wheel = name => Build.Shown(name, bg, "Level/" + name, 0, -3);
         ctrl.bkFar = wheel("bkFar");
         ctrl.bkMidel = wheel("bkMidel");
         ctrl.bkFront = wheel("bkFront");
@@ -44,14 +44,13 @@ public static partial class Scenes
 
         // The rage cut-in: shown when a rage starts, it hides itself (clip event hide) so that the next rage can start.
         GameObject icon = Build.Node("angerIcon", null, 0, 2.5f).Inactive();
-        icon.With<iTweenEvent>(e => { e.tweenName = "FadeIN"; e.type = iTweenEvent.TweenType.ScaleFrom; e.Values = iTween.Hash("scale", Vector3.zero, "time", 0.3f); });
+        Build.Tween(icon, "FadeIN", iTweenEvent.TweenType.ScaleFrom, "scale", Vector3.zero, "time", 0.3f);
         icon.With<SetAniActive>();
-        Clips(icon.With<Animator>(), "show", Clip(1f, true).Event(1f, "hide"));
+        Build.Clips(icon.With<Animator>(), "show", Build.Clip(1f, true).Event(1f, "hide"));
         ctrl.angerIcon = icon;
         ctrl.HeroAngerIcon = Build.Sprite(Build.Node("HeroAngerIcon", icon), "Weapon/nan/男头像");
 
-        GameObject white = Build.Node("WhiteSpriteOut").Inactive();
-        Build.Sprite(white, "Level/White");
+        GameObject white = Build.Shown("WhiteSpriteOut", null, "Level/White").Inactive();
         white.With<BlackSpriteOut>(b => { b.from = 0; b.to = 1; });
         ctrl.WhiteSpriteOut = white;
     }
@@ -61,22 +60,21 @@ public static partial class Scenes
     {
         GameObject pool = Build.Node("sanxiaopool", ui);
         pool.tag = "pool";
-        pool.With<SpawnPool>(p => { p.poolName = "sanxiaopool"; p.prefabs = PoolPrefabs("sanxiaopool", sanxiaoPool); });
+        SpawnPool gems = pool.With<SpawnPool>(p => { p.poolName = "sanxiaopool"; p.prefabs = PoolPrefabs(sanxiaoPool, SanxiaoPrefab); });
         pool.With<GemNames>();
-        Build.Node("tuoweiPool", ui).With<SpawnPool>(p => { p.poolName = "tuoweiPool"; p.prefabs = PoolPrefabs("tuoweiPool", tuoweiPool); });
+        Build.Node("tuoweiPool", ui).With<SpawnPool>(p => { p.poolName = "tuoweiPool"; p.prefabs = PoolPrefabs(tuoweiPool, TuoweiPrefab); });
 
         GameObject go = Build.Node("ChessBoard", ui);
         go.tag = "chessBoard";
         go.With<AudioSource>();
         Build.Node("SkillSound", go).With<AudioSource>();
         GameObject remind = Build.Node("remindPaperBk", go, 0, -300).Inactive();
-        Build.Sprite(remind, "Level/remindPaper");
         GameObject recreat = Build.Label("recreatRemind", remind, "没有可以消除的了，重新排列").gameObject;
         recreat.With<RemindFade>();
         SanXiaoController board = go.With<SanXiaoController>(s =>
         {
             s.soundCommend = new AudioClip[7];
-            s.candyPre = gemNames.Select(n => (GameObject)Resources.Load("Pools/sanxiaopool/" + n)).ToArray();
+            s.candyPre = gems.prefabs.Take(gemNames.Length).Select(t => t.gameObject).ToArray();
             s.maxcolumn = 7;
             s.maxrow = 6;
             s.origionPoint = Build.Node("origionPoint", go, -270, -515).transform;
@@ -103,8 +101,7 @@ public static partial class Scenes
 
     static Transform Damage(string name, GameObject ui, float x)
     {
-        GameObject label = Build.Label(name, ui).gameObject.Inactive();
-        label.transform.localPosition = new Vector3(x, 250, 0);
+        GameObject label = Build.Label(name, ui, "", x, 250).gameObject.Inactive();
         label.With<PiaoziAni>(p => p.fanxiang = 1);
         return label.transform;
     }
@@ -124,68 +121,47 @@ public static partial class Scenes
         ctrl.angerLab = bar("AngerBar", "AngerBar", -160, 420, "AngerLabel");
         bar("MonHealth", "MonHealth", 160, 480, "MonHealthLabel");
         bar("MonCD", "MonCD", 160, 450, null);
-        ctrl.LevelProgress = Build.Label("LevelProgress", ui);
-        ctrl.LevelProgress.transform.localPosition = new Vector3(0, 540, 0);
-        ctrl.MonLevelLab = Build.Label("MonLevelLab", Build.Node("MonInfo", ui, 160, 510));
-        ctrl.MonNamelab = Build.Label("MonNamelab", ctrl.MonLevelLab.transform.parent.gameObject);
+        ctrl.LevelProgress = Build.Label("LevelProgress", ui, "", 0, 540);
+        ctrl.MonLevelLab = Build.Label("MonLevelLab", ui, "", 160, 510);
+        ctrl.MonNamelab = Build.Label("MonNamelab", ui, "", 160, 510);
         string[] icons = { "HitIcon", "IceIcon", "FireIcon", "PoisonIcon", "FogIcon" };
-        ctrl.MonHitType = icons.Select((n, i) => { GameObject g = Build.Node(n, ui, 270, 450); g.With<UISprite>(s => s.spriteName = n); return i == 0 ? g : g.Inactive(); }).ToArray();
-        ctrl.SkillName = Build.Label("SkillName", ui);
-        ctrl.SkillName.transform.localPosition = new Vector3(160, 420, 0);
+        ctrl.MonHitType = icons.Select((n, i) => { GameObject g = Build.Pic(n, ui, n, 270, 450); return i == 0 ? g : g.Inactive(); }).ToArray();
+        ctrl.SkillName = Build.Label("SkillName", ui, "", 160, 420);
         ctrl.SkillName.gameObject.Inactive();
-        ctrl.WillDieRedSprite = Build.Node("WillDieRedSprite", ui).Inactive();
-        ctrl.WillDieRedSprite.With<UISprite>(s => s.spriteName = "WillDieRed");
+        ctrl.WillDieRedSprite = Build.Pic("WillDieRedSprite", ui, "WillDieRed").Inactive();
     }
 
     /// <summary>Pause (book with resume, buy, exit), rage, anger potion with its shop book, and the emergency heal.</summary>
     static void LevelButtons(GameObject ui, GameCtrl ctrl)
     {
         ctrl.BtnGamePause = Build.Button("BtnGamePause", ui, 260, 540);
-        GameObject body;
-        ctrl.PauseBook = Book("PauseBook", ui, out body);
+        ctrl.PauseBook = Build.Book("PauseBook", ui, buttom: false); // BtnResumeClick reads its Top
+        GameObject body = ctrl.PauseBook.Body;
         ctrl.BtnResume = Build.Button("BtnResume", body, 0, 100);
         ctrl.BtnBuy = Build.Button("BtnBuy", body, 0, 0);
-        Build.Label("Price", ctrl.BtnBuy.gameObject, "10钻石 购买狂暴珠");
         ctrl.BtnExit = Build.Button("BtnExit", body, 0, -100);
 
         GameObject rage = Build.Button("BtnAnger", ui, -230, 20).gameObject;
         rage.With<BtnAnger>();
         rage.With<UISprite>(s => s.spriteName = "BtnAnger"); // GuideZhandou raises the rage button's and the potion icon's (child 0) sprites (issue 9)
-        ctrl.fireNuqi = Build.Node("fireNuqi", rage).Inactive();
-        ctrl.fireNuqi.With<UISprite>(s => s.spriteName = "fireNuqi");
+        ctrl.fireNuqi = Build.Pic("fireNuqi", rage, "fireNuqi").Inactive();
         GameObject flash = ctrl.tanyishan = Build.Node("tanyishan", rage).Inactive();
         flash.With<ShanDespear>(s => { s.fireAni = ctrl.fireNuqi; s.gameController = ctrl; });
-        Clips(flash.With<Animator>(), "flash", Clip(0.4f, true).Event(0.4f, "Despear"));
+        Build.Clips(flash.With<Animator>(), "flash", Build.Clip(0.4f, true).Event(0.4f, "Despear"));
 
-        BookCtr angerBook = Book("AngerBook", ui, out body);
-        angerBook.Btn = Build.Button("BtnCloseAnger", body, 200, 150).gameObject;
-        UIButton buy = Build.Button("BtnBuyAnger", body, 0, 0);
-        Build.Label("Price", buy.gameObject, "10钻石 怒气加满");
+        BookCtr angerBook = Build.Book("AngerBook", ui, top: false, buttom: false);
+        angerBook.Btn = Build.Button("BtnCloseAnger", angerBook.Body, 200, 150).gameObject;
+        UIButton buy = Build.Button("BtnBuyAnger", angerBook.Body, 0, 0);
         angerBook.gameObject.With<AngerPanel>(p => p.BtnAnger = buy);
         GameObject potion = Build.Button("AddAnger", ui, -120, 20).gameObject;
         potion.With<AddAnger>(a => a.AngerBook = angerBook);
-        Build.Node("Icon", potion).With<UISprite>(s => s.spriteName = "AngerPotion");
+        Build.Pic("Icon", potion, "AngerPotion");
         ctrl.HasAngerNum = Build.Label("HasAngerNum", potion);
 
         ctrl.BtnAddBlood = Build.Button("BtnAddBlood", ui, -250, 100).gameObject.Inactive();
         ctrl.DiamondNum = Build.Label("DiamondNum", ui, "-10").gameObject.Inactive();
         ctrl.DiamondNum.With<TweenAlpha>(t => { t.from = 1; t.to = 0; });
         ctrl.DiamondNum.With<TweenPosition>(t => { t.from = new Vector3(-250, 140, 0); t.to = new Vector3(-250, 200, 0); });
-    }
-
-    /// <summary>A book: six page-turn frames and the opened Top, Body (returned) and Buttom, all hidden until shown.</summary>
-    static BookCtr Book(string name, GameObject ui, out GameObject body)
-    {
-        GameObject book = Build.Node(name, ui);
-        Func<string, GameObject> part = n => { GameObject p = Build.Node(n, book).Inactive(); p.With<UISprite>(s => s.spriteName = "book/" + n); return p; };
-        GameObject[] pages = Enumerable.Range(1, 6).Select(i => part("book" + i)).ToArray();
-        GameObject top = part("Top"), inner = part("Body"), bottom = part("Buttom");
-        body = inner;
-        return book.With<BookCtr>(b =>
-        {
-            b.book1 = pages[0]; b.book2 = pages[1]; b.book3 = pages[2]; b.book4 = pages[3]; b.book5 = pages[4]; b.book6 = pages[5];
-            b.Top = top; b.Body = inner; b.Buttom = bottom;
-        });
     }
 
     /// <summary>The progress-map scroll shown between monsters (passPanel, the parent of FallingMap).</summary>
@@ -200,10 +176,9 @@ public static partial class Scenes
             GameObject m = Build.Node(n, map);
             return Enumerable.Range(0, count).Select(i =>
             {
-                GameObject point = Build.Node("Point" + (i + 1), m, -200 + 400 * i / (count - 1), (i % 2) * 80 - 40);
-                point.With<UISprite>(s => s.spriteName = "map/point");
+                GameObject point = Build.Pic("Point" + (i + 1), m, "map/point", -200 + 400 * i / (count - 1), (i % 2) * 80 - 40);
                 Build.Label((i + 1).ToString(), point, (i + 1).ToString());
-                Build.Node("boss", point).Inactive().With<UISprite>(s => s.spriteName = "map/boss");
+                Build.Pic("boss", point, "map/boss").Inactive();
                 return point.transform;
             }).ToArray();
         };
@@ -219,8 +194,7 @@ public static partial class Scenes
             f.ThreePointMap = f.ThreePoints[0].parent.gameObject;
             f.FourPointsMap = f.FourPoints[0].parent.gameObject;
             f.FivePointsMap = f.FivePoints[0].parent.gameObject;
-            f.chess = Build.Node("chess", map).transform;
-            f.chess.gameObject.With<UISprite>(s => s.spriteName = "map/chess");
+            f.chess = Build.Pic("chess", map, "map/chess").transform;
             f.sounds = new AudioClip[2];
             f.sanxiaocontroller = board;
         });
@@ -232,9 +206,8 @@ public static partial class Scenes
         GameObject scroll = Build.Node(name, parent);
         scroll.With<UIPanel>(p => p.baseClipRegion = new Vector4(0, 0, 560, 583));
         Build.Node("buttom", scroll, 0, -250);
-        Func<string, float, GameObject> paper = (n, y) => { GameObject p = Build.Node(n, scroll, 0, y).Inactive(); p.With<UISprite>(s => s.spriteName = art + "/" + n); return p; };
-        paper1 = paper("paper1", 250);
-        paper2 = paper("paper2", 0);
+        paper1 = Build.Pic("paper1", scroll, art + "/paper1", 0, 250).Inactive();
+        paper2 = Build.Pic("paper2", scroll, art + "/paper2").Inactive();
         return scroll;
     }
 
@@ -244,31 +217,19 @@ public static partial class Scenes
     /// Uses ctrl.sanxiaocontroller and ctrl.WhiteSpriteOut: call LevelWorld and LevelBoard first.</summary>
     static void LevelEndPanels(GameObject ui, GameCtrl ctrl)
     {
-        Func<string, GameObject, float, float, GameObject> pic = (n, parent, x, y) =>
-        {
-            GameObject g = Build.Node(n, parent, x, y).Inactive();
-            g.With<UISprite>(s => s.spriteName = "end/" + n);
-            return g;
-        };
+        Func<string, GameObject, float, float, GameObject> pic = (n, parent, x, y) => Build.Pic(n, parent, "end/" + n, x, y).Inactive();
         Func<string, GameObject, float, float, string, UILabel> text = (n, parent, x, y, t) =>
         {
-            UILabel l = Build.Label(n, parent, t);
-            l.transform.localPosition = new Vector3(x, y, 0);
-            l.gameObject.Inactive();
+            UILabel l = Build.Label(n, parent, t, x, y);
+            l.gameObject.SetActive(false);
             return l;
         };
-        Func<string, GameObject, float, string, UIButton> button = (n, parent, x, t) =>
-        {
-            UIButton b = Build.Button(n, parent, x, -200);
-            Build.Label("Label", b.gameObject, t);
-            return b;
-        };
-        GameObject paper1, paper2, body;
+        GameObject paper1, paper2;
 
         GameObject win = ctrl.sucessPanel = Build.Node("sucessPanel", ui).Inactive();
         GameObject scroll = Scroll("FallingSuccess", win, "end", out paper1, out paper2);
-        GameObject ani = pic("successAni", win, 0, 150);
-        Clips(ani.With<Animator>(), "show", Clip(0.5f).Event(0.5f, "showLabel"));
+        GameObject ani = Build.Node("successAni", win, 0, 150).Inactive();
+        Build.Clips(ani.With<Animator>(), "show", Build.Clip(0.5f).Event(0.5f, "showLabel"));
         GameObject[] stars = { pic("star1", ani, 0, 80), pic("star2", ani, 80, 80), pic("star3", ani, -80, 80), pic("star4", ani, -40, 80), pic("star5", ani, 40, 80) };
         GameObject rewards = Build.Node("Rewards", ani, 105, -80);
         UILabel exp = text("exp", rewards, -260, 0, "经验"), expValue = text("ExpValue", rewards, -180, 0, "+0"), goldValue = text("GoldValue", rewards, 20, 0, "+0");
@@ -276,13 +237,15 @@ public static partial class Scenes
         goldValue.gameObject.With<GoldNumTo>();
         UISprite gold = pic("gold", rewards, -60, 0).GetComponent<UISprite>(), chest = pic("baoxiang", rewards, 140, 0).GetComponent<UISprite>();
         UILabel chestLabel = Build.Label("ChestLabel", chest.gameObject);
-        UIButton yes = button("BtnYes", ani, -200, "返回地图"), again = button("BtnAgain", ani, 0, "再来一次"), back = button("BtnBack", ani, 200, "返回主城");
+        UIButton yes = Build.Button("BtnYes", ani, -200, -200), again = Build.Button("BtnAgain", ani, 0, -200), back = Build.Button("BtnBack", ani, 200, -200);
+        Build.Label("Label", back.gameObject, "返回主城"); // the battle tutorial raises it (GuideManager.successButtomLabel)
         foreach (UIButton b in new[] { yes, again, back }) b.gameObject.SetActive(false);
         ani.With<SucessPanel>();
         ani.With<StartShowLabel>(s => { s.exp = exp; s.expValue = expValue; s.gold = gold; s.goldValue = goldValue; s.baoxiang = chest; s.confirm = yes; s.replay = again; s.bianqiang = back; });
 
-        BookCtr gift = Book("GiftBook", win, out body);
-        UIButton buy = button("BtnBuyGift", body, -100, "150钻石 购买"), cancel = button("BtnCancle", body, 100, "取消");
+        BookCtr gift = Build.Book("GiftBook", win, top: false, buttom: false);
+        GameObject body = gift.Body;
+        UIButton buy = Build.Button("BtnBuyGift", body, -100, -200), cancel = Build.Button("BtnCancle", body, 100, -200);
         gift.gameObject.With<SucessBuy>(s =>
         {
             s.BtnBuy = buy;
@@ -292,8 +255,7 @@ public static partial class Scenes
             s.ItemNum = Build.Label("ItemNum", body);
             s.labname = Build.Label("ItemInfo", body);
         });
-        GameObject black = Build.Node("BlackSpriteOut").Inactive();
-        Build.Sprite(black, "Level/Black");
+        GameObject black = Build.Shown("BlackSpriteOut", null, "Level/Black").Inactive();
         scroll.With<FallingSuccess>(f =>
         {
             f.completeFallingTime = 1;
@@ -307,41 +269,74 @@ public static partial class Scenes
         GameObject lose = ctrl.failedPanel = Build.Node("failedPanel", ui).Inactive();
         scroll = Scroll("FallingFaild", lose, "end", out paper1, out paper2);
         scroll.tag = "FailedButtom";
-        GameObject failed = pic("faildAnimation", lose, 0, 150);
-        UIButton revive = button("BtnFuhuo", failed, -200, "复活");
+        GameObject failed = Build.Node("faildAnimation", lose, 0, 150).Inactive();
+        UIButton revive = Build.Button("BtnFuhuo", failed, -200, -200);
         ctrl.HasReLiveCrossNum = Build.Label("HasReLiveCrossNum", revive.gameObject);
-        BookCtr fuhuoBook = Book("FuhuoBook", ui, out body);
-        fuhuoBook.Btn = Build.Button("BtnCloseFuhuo", body, 200, 150).gameObject;
-        UIButton pay = button("BtnBuyFuhuo", body, 0, "20钻石 复活");
+        BookCtr fuhuoBook = Build.Book("FuhuoBook", ui, top: false, buttom: false);
+        fuhuoBook.Btn = Build.Button("BtnCloseFuhuo", fuhuoBook.Body, 200, 150).gameObject;
+        UIButton pay = Build.Button("BtnBuyFuhuo", fuhuoBook.Body, 0, -200);
         fuhuoBook.gameObject.With<FuhuoPanel>(p => p.Fuhuo = pay);
         scroll.With<FallingFaild>(f =>
         {
             f.completeFallingTime = 1;
             f.paper1 = paper1; f.paper2 = paper2;
             f.fuhuoBook = fuhuoBook; f.faildAnimation = failed; f.buttonFuhuo = revive.gameObject;
-            f.BtnYes = button("BtnYes", failed, 0, "放弃");
-            f.BtnBianqiang = button("BtnBianqiang", failed, 200, "变强");
+            f.BtnYes = Build.Button("BtnYes", failed, 0, -200);
+            f.BtnBianqiang = Build.Button("BtnBianqiang", failed, 200, -200);
             f.sanxiaocontroller = ctrl.sanxiaocontroller;
             f.WhiteSpriteOut = ctrl.WhiteSpriteOut;
         });
     }
 
-    // A clip whose last event hides its object loops: the Animator keeps its state while hidden, so it plays again when shown.
-    static AnimationClip Clip(float length, bool loop = false, string next = null)
+    /// <summary>A pool's prefabs: assets (in no scene) that the SpawnPool copies.</summary>
+    static List<Transform> PoolPrefabs(string[] names, Func<string, GameObject> build)
     {
-        return new AnimationClip { length = length, loop = loop, next = next };
+        return names.Select(n => Build.Asset(() => build(n)).transform).ToList();
     }
 
-    static void Clips(Animator animator, string first, AnimationClip clip, params object[] more)
+    /// <summary>The sanxiaopool's prefabs: gems, then effects and hazard overlays.</summary>
+    static GameObject SanxiaoPrefab(string n)
     {
-        animator.defaultState = first;
-        animator.clips[first] = clip;
-        for (int i = 0; i + 1 < more.Length; i += 2) animator.clips[(string)more[i]] = (AnimationClip)more[i + 1];
+        GameObject g = Build.Node(n);
+        int kind = Array.IndexOf(gemNames, n) + 1;
+        if (kind > 0)
+        {
+            g.With<Candy>(c => c.type = (CandyType)kind);
+            g.With<UISprite>(s => s.spriteName = n);
+            g.With<BoxCollider>(c => c.size = new Vector3(98, 95, 1));
+            if (kind == 2 || kind == 5) Build.Node("slider", g).With<UISlider>();
+        }
+        else if (n == "compose") g.With<AudioSource>();
+        else if (n == "ice" || n == "fog" || n == "fire" || n == "du") g.With<UISprite>(s => s.spriteName = n);
+        if (n == "fire") Build.Node("FireEffect", g).With<DuDespear>();
+        if (n == "du")
+        {
+            GameObject exp = Build.Node("DuExp", g).Inactive();
+            exp.With<DuDespear>();
+            Build.Clips(exp.With<Animator>(), "boom", Build.Clip(0.5f, true).Event(0.5f, "setDespear"));
+        }
+        return g;
     }
 
-    static List<Transform> PoolPrefabs(string pool, string[] names)
+    /// <summary>The tuoweiPool's prefabs: trails, chests and buffs, and floating numbers.</summary>
+    static GameObject TuoweiPrefab(string n)
     {
-        return names.Select(n => ((GameObject)Resources.Load("Pools/" + pool + "/" + n)).transform).ToList();
+        GameObject g = Build.Node(n);
+        if (n.StartsWith("piaozi"))
+        {
+            g.With<UILabel>();
+            g.With<PiaoziAni>(p => p.fanxiang = 1);
+            return g;
+        }
+        g.With<UISprite>(s => s.spriteName = n);
+        if (!n.StartsWith("tuowei")) return g;
+        g.With<Tuowei>();
+        Build.Node("trail", g).With<TrailRenderer>();
+        GameObject buff = Build.Node("buff", g).Inactive();
+        buff.With<Animator>();
+        buff.With<AudioSource>();
+        Build.Node("exp", g).Inactive().With<Animator>();
+        return g;
     }
 
     static void LevelPrefabs()
@@ -353,64 +348,13 @@ public static partial class Scenes
         foreach (string n in new[] { "Upgread", "Fuhuo" })
             Engine.RegisterPrefab("Prefabs/" + n, () =>
             {
-                GameObject e = Build.Node(n, null, -1.4f, 1.6f);
-                Build.Sprite(e, "Effect/" + n);
+                GameObject e = Build.Shown(n, null, "Effect/" + n, -1.4f, 1.6f);
                 e.With<SetAniActive>();
-                Clips(e.With<Animator>(), "play", Clip(1f, true).Event(1f, "hide"));
+                Build.Clips(e.With<Animator>(), "play", Build.Clip(1f, true).Event(1f, "hide"));
                 return n == "Upgread" ? e.Inactive() : e;
             });
         foreach (string colour in new[] { "蓝色", "红色", "绿色" })
-            Engine.RegisterPrefab("Prefabs/怪物技能" + colour, () => { GameObject e = Build.Node("怪物技能" + colour); Build.Sprite(e, "Effect/" + colour); return e; });
-
-        // The pools' prefabs (assets the SpawnPools list): gems, effects and hazard overlays; trails, chests and floating numbers.
-        for (int i = 0; i < gemNames.Length; i++)
-        {
-            int kind = i + 1;
-            Engine.RegisterPrefab("Pools/sanxiaopool/" + gemNames[i], () =>
-            {
-                GameObject gem = Build.Node(gemNames[kind - 1]);
-                gem.With<Candy>(c => c.type = (CandyType)kind);
-                gem.With<UISprite>(s => s.spriteName = gem.name);
-                gem.With<BoxCollider>(c => c.size = new Vector3(98, 95, 1));
-                if (kind == 2 || kind == 5) Build.Node("slider", gem).With<UISlider>();
-                return gem;
-            });
-        }
-        foreach (string n in sanxiaoPool.Skip(gemNames.Length))
-            Engine.RegisterPrefab("Pools/sanxiaopool/" + n, () =>
-            {
-                GameObject g = Build.Node(n);
-                if (n == "compose") g.With<AudioSource>();
-                else if (n == "ice" || n == "fog" || n == "fire" || n == "du") g.With<UISprite>(s => s.spriteName = n);
-                if (n == "fire") Build.Node("FireEffect", g).With<DuDespear>();
-                if (n == "du")
-                {
-                    GameObject exp = Build.Node("DuExp", g).Inactive();
-                    exp.With<DuDespear>();
-                    Clips(exp.With<Animator>(), "boom", Clip(0.5f, true).Event(0.5f, "setDespear"));
-                }
-                return g;
-            });
-        foreach (string n in tuoweiPool)
-            Engine.RegisterPrefab("Pools/tuoweiPool/" + n, () =>
-            {
-                GameObject g = Build.Node(n);
-                if (n.StartsWith("piaozi"))
-                {
-                    g.With<UILabel>();
-                    g.With<PiaoziAni>(p => p.fanxiang = 1);
-                    return g;
-                }
-                g.With<UISprite>(s => s.spriteName = n);
-                if (!n.StartsWith("tuowei")) return g;
-                g.With<Tuowei>();
-                Build.Node("trail", g).With<TrailRenderer>();
-                GameObject buff = Build.Node("buff", g).Inactive();
-                buff.With<Animator>();
-                buff.With<AudioSource>();
-                Build.Node("exp", g).Inactive().With<Animator>();
-                return g;
-            });
+            Engine.RegisterPrefab("Prefabs/怪物技能" + colour, () => Build.Shown("怪物技能" + colour, null, "Effect/" + colour));
     }
 
     /// <summary>Prefabs/HeroBoy|HeroGirl: the child of the same name carries the hero's scripts and animations.</summary>
@@ -425,15 +369,14 @@ public static partial class Scenes
         hero.With<AngerBar>(a => a.maxAnger = 100);
         hero.With<HeroDefHealth>();
         hero.With<Hero>();
-        AnimationClip atk = Clip(0.7f, false, "idle").Event(0.3f, "HitMonster").Event(0.6f, "SkillEnd");
-        Clips(hero.With<Animator>(), "idle", Clip(1f, true), "atk1", atk, "atk2", atk, "atk3", atk,
-            "skill", Clip(1.3f, false, "idle").Event(0.6f, "HitMonster").Event(1.2f, "SkillEnd"),
-            "hit", Clip(0.3f, false, "idle"), "die", Clip(1f), "walk", Clip(0.5f, true), "win", Clip(1f, false, "idle"));
-        GameObject effect = Build.Node("HeroAngerButtomEffect", hero, 0, -0.5f).Inactive();
+        AnimationClip atk = Build.Clip(0.7f, false, "idle").Event(0.3f, "HitMonster").Event(0.6f, "SkillEnd");
+        Build.Clips(hero.With<Animator>(), "idle", Build.Clip(1f, true), "atk1", atk, "atk2", atk, "atk3", atk,
+            "skill", Build.Clip(1.3f, false, "idle").Event(0.6f, "HitMonster").Event(1.2f, "SkillEnd"),
+            "hit", Build.Clip(0.3f, false, "idle"), "die", Build.Clip(1f), "walk", Build.Clip(0.5f, true), "win", Build.Clip(1f, false, "idle"));
+        GameObject effect = Build.Shown("HeroAngerButtomEffect", hero, "Hero/angerEffect", 0, -0.5f).Inactive();
         effect.transform.localScale = Vector3.zero;
-        Build.Sprite(effect, "Hero/angerEffect");
-        effect.With<iTweenEvent>(e => { e.tweenName = "ScaleIn"; e.type = iTweenEvent.TweenType.ScaleTo; e.Values = iTween.Hash("scale", Vector3.one, "time", 0.3f); });
-        effect.With<iTweenEvent>(e => { e.tweenName = "ScaleOut"; e.type = iTweenEvent.TweenType.ScaleTo; e.Values = iTween.Hash("scale", Vector3.zero, "time", 0.3f); });
+        Build.Tween(effect, "ScaleIn", iTweenEvent.TweenType.ScaleTo, "scale", Vector3.one, "time", 0.3f);
+        Build.Tween(effect, "ScaleOut", iTweenEvent.TweenType.ScaleTo, "scale", Vector3.zero, "time", 0.3f);
         return root;
     }
 
@@ -442,20 +385,18 @@ public static partial class Scenes
     {
         GameObject root = Build.Node(kind);
         GameObject mon = Build.Node(kind, root);
-        GameObject body = Build.Node("Body", mon);
-        Build.Sprite(body, "Monster/" + kind);
-        body.AddComponent(recolour);
+        Build.Shown("Body", mon, "Monster/" + kind).AddComponent(recolour);
         GameObject skill = Build.Node("Skill", mon, 0, 0.8f).Inactive();
         mon.With<AudioSource>();
         mon.With<MonsterSound>(s => s.MonsterClips = new AudioClip[2]);
         mon.With<Health>();
         mon.With<CoolDown>();
         mon.With<Monster>(m => m.SkillObject = skill);
-        Clips(mon.With<Animator>(), "jump", Clip(0.5f, false, "idle").Event(0f, "JumpOutSound"),
-            "idle", Clip(1f, true).Event(0f, "IsIdle"),
-            "hit", Clip(0.8f, false, "idle").Event(0.05f, "HitStartEvent").Event(0.4f, "MonDajiSound").Event(0.4f, "HitEvent").Event(0.75f, "HitEnd"),
-            "skill", Clip(1f, false, "idle").Event(0.5f, "SkillEvent").Event(0.95f, "SkillEnd"),
-            "ishit", Clip(0.3f, false, "idle"), "die", Clip(1f).Event(1f, "Die"));
+        Build.Clips(mon.With<Animator>(), "jump", Build.Clip(0.5f, false, "idle").Event(0f, "JumpOutSound"),
+            "idle", Build.Clip(1f, true).Event(0f, "IsIdle"),
+            "hit", Build.Clip(0.8f, false, "idle").Event(0.05f, "HitStartEvent").Event(0.4f, "MonDajiSound").Event(0.4f, "HitEvent").Event(0.75f, "HitEnd"),
+            "skill", Build.Clip(1f, false, "idle").Event(0.5f, "SkillEvent").Event(0.95f, "SkillEnd"),
+            "ishit", Build.Clip(0.3f, false, "idle"), "die", Build.Clip(1f).Event(1f, "Die"));
         return root;
     }
 }

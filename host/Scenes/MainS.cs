@@ -56,12 +56,12 @@ public static partial class Scenes
             panels[i] = Build.Node(panelNames[i], root, 0, -1054);
             panels[i].With<TweenPosition>(t => { t.from = new Vector3(0, -1054, 0); t.duration = 0.3f; });
             panels[i].With<ButtonSpriteCtr>();
-            TweenEvent(panels[i], "SpriteBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(0, -1054, 0), "islocal", true, "time", 0.2f);
+            Build.Tween(panels[i], "SpriteBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(0, -1054, 0), "islocal", true, "time", 0.2f);
         }
         GameObject close = Build.Button("BtnClose", root).gameObject;
         close.transform.position = new Vector3(-10f, -0.2164718f, 0);
         close.With<ButtonSpriteCtr>();
-        TweenEvent(close, "BtnCloseRotate", iTweenEvent.TweenType.RotateTo, "rotation", Vector3.zero, "time", 0.3f);
+        Build.Tween(close, "BtnCloseRotate", iTweenEvent.TweenType.RotateTo, "rotation", Vector3.zero, "time", 0.3f);
         GameObject bar = Build.Node("ButtomTonggle", root, 0, -520);
         for (int i = 0; i < 3; i++)
         {
@@ -98,45 +98,28 @@ public static partial class Scenes
         GameObject[] spirits = new GameObject[SpiritNames.Length];
         for (int i = 0; i < spirits.Length; i++)
         {
-            spirits[i] = SpiritFigure(SpiritNames[i], bg, 60, -180, 90).Inactive();
+            spirits[i] = Build.Shown(SpiritNames[i], bg, "Spirit/" + SpiritNames[i], 60, -180).Inactive();
+            spirits[i].transform.localScale = new Vector3(90, 90, 1);
             spirits[i].With<BoxCollider2D>();
             spirits[i].With<MainSceneSpiritClick>(c => c.cam = cam);
-            TweenEvent(spirits[i], "MoveTo", iTweenEvent.TweenType.MoveTo, "position", new Vector3(150, -60, 0), "islocal", true, "time", 0.5f);
-            TweenEvent(spirits[i], "ScaleBig", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-180, 180, 1), "time", 0.5f, "oncomplete", "ToBigEnd");
-            TweenEvent(spirits[i], "MoveBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(60, -180, 0), "islocal", true, "time", 0.5f);
-            TweenEvent(spirits[i], "ScaleBack", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-90, 90, 1), "time", 0.5f, "oncomplete", "ToSmallEnd");
+            Build.Tween(spirits[i], "MoveTo", iTweenEvent.TweenType.MoveTo, "position", new Vector3(150, -60, 0), "islocal", true, "time", 0.5f);
+            Build.Tween(spirits[i], "ScaleBig", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-180, 180, 1), "time", 0.5f, "oncomplete", "ToBigEnd");
+            Build.Tween(spirits[i], "MoveBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(60, -180, 0), "islocal", true, "time", 0.5f);
+            Build.Tween(spirits[i], "ScaleBack", iTweenEvent.TweenType.ScaleTo, "scale", new Vector3(-90, 90, 1), "time", 0.5f, "oncomplete", "ToSmallEnd");
         }
         bg.With<HeroChoice>(h => { h.Boy = equip.boyChange.gameObject; h.Girl = equip.girlChange.gameObject; });
         bg.With<SpiritChoice>(s => s.spirit = spirits);
     }
 
+    // The notice that AchToggle adds to the UI root. (The spirit prefabs serve HeroChangeEquip.spiritPos, which the scene leaves unset.)
     static void MainSPrefabs()
     {
-        foreach (string name in SpiritNames)
-        {
-            string n = name;
-            Engine.RegisterPrefab("Prefabs/" + n, () => SpiritFigure(n, null, 0, 0, 1));
-        }
         Engine.RegisterPrefab("Prefabs/TellLabel", () =>
         {
-            GameObject tell = Build.Node("TellLabel");
-            tell.With<UILabel>();
+            GameObject tell = Build.Label("TellLabel", null).gameObject;
             tell.With<TweenAlpha>(a => { a.from = 1; a.to = 0; a.duration = 2; });
             return tell;
         });
-    }
-
-    static iTweenEvent TweenEvent(GameObject go, string name, iTweenEvent.TweenType type, params object[] values)
-    {
-        return go.With<iTweenEvent>(e => { e.tweenName = name; e.type = type; e.Values = iTween.Hash(values); });
-    }
-
-    static GameObject SpiritFigure(string name, GameObject parent, float x, float y, float scale)
-    {
-        GameObject spirit = Build.Node(name, parent, x, y);
-        spirit.transform.localScale = new Vector3(scale, scale, 1);
-        Build.Sprite(spirit, "Spirit/" + name);
-        return spirit;
     }
 
     /// <summary>A hero (inactive until HeroChoice picks it): its renderers, and the tap reaction.</summary>
@@ -145,12 +128,7 @@ public static partial class Scenes
         GameObject hero = Build.Node(name, parent).Inactive();
         hero.With<BoxCollider2D>(c => c.size = new Vector2(1.6f, 3f));
         hero.With<AudioSource>();
-        hero.With<Animator>(a =>
-        {
-            a.defaultState = "idle";
-            a.clips["idle"] = new AnimationClip { loop = true };
-            a.clips["sucess"] = new AnimationClip { length = 1.5f, loop = true };
-        });
+        Build.Clips(hero.With<Animator>(), "idle", Build.Clip(1f, true), "sucess", Build.Clip(1.5f, true));
         hero.With<MainSceneHeroClick>(m => { m.cam = cam; m.heroclip = new[] { new AudioClip { name = "HeroIdle" }, new AudioClip { name = "HeroWin" } }; });
         return hero.With<HeroChangeEquip>(h =>
         {
@@ -163,34 +141,22 @@ public static partial class Scenes
     /// <summary>The item template of the equipment tables: a prefab asset, copied by EquipCtr for each item.</summary>
     static GameObject EquipTemplate()
     {
-        bool was = Engine.BuildingAsset;
-        Engine.BuildingAsset = true;
         GameObject item = Build.Node("Equip");
         item.With<UIWidget>();
         item.With<BoxCollider>(c => c.size = new Vector3(100, 100, 1));
         item.With<UIButton>();
         item.With<Equip>();
-        Build.Node("Checked", item).With<UISprite>(s => s.spriteName = "选中");
-        GameObject level = Build.Node("Level", item);
-        level.With<UISprite>();
-        Build.Label("SLVLab", level);
-        Build.Node("Icon", item).With<UISprite>();
-        Engine.BuildingAsset = was;
+        Build.Pic("Checked", item, "选中");
+        Build.Label("SLVLab", Build.Pic("Level", item, ""));
+        Build.Pic("Icon", item, "");
         return item;
     }
 
     static GameObject[] StarRow(string name, GameObject parent)
     {
         GameObject[] stars = new GameObject[6];
-        for (int i = 0; i < stars.Length; i++) stars[i] = Build.Node(name + i, parent, 40 * i, 0).With<UISprite>(s => s.spriteName = "星").gameObject;
+        for (int i = 0; i < stars.Length; i++) stars[i] = Build.Pic(name + i, parent, "星", 40 * i, 0);
         return stars;
-    }
-
-    static GameObject SpriteNode(string name, GameObject parent, float x = 0, float y = 0)
-    {
-        GameObject go = Build.Node(name, parent, x, y);
-        go.With<UISprite>();
-        return go;
     }
 
     static EquipToggle EquipPanel(GameObject panel)
@@ -202,7 +168,7 @@ public static partial class Scenes
         string[] slots = { "weapon", "armor", "shield", "spirit" };
         string[] keys = { "Weapon", "Armor", "Shiel", "Spirit" };
         string[] lists = { "WeaopnList", "ArmorList", "ShielList", "SpiritList" };
-        GameObject template = EquipTemplate();
+        GameObject template = Build.Asset(EquipTemplate);
         UIToggle[] slotToggles = new UIToggle[4];
         EquipCtr[] ctrs = new EquipCtr[4];
         Transform[] tables = new Transform[4];
@@ -210,8 +176,8 @@ public static partial class Scenes
         {
             int type = i + 1;
             GameObject tab = Build.Button(slots[i], node, -240 + 120 * i, 480).gameObject;
-            SpriteNode("Background", tab);
-            SpriteNode("Icon", tab);
+            Build.Pic("Background", tab, "");
+            Build.Pic("Icon", tab, "");
             slotToggles[i] = tab.With<UIToggle>(t => { t.group = 2; t.value = type == 1; });
             GameObject table = Build.Node(keys[i] + "Table", node, -240, 360);
             table.With<UITable>(t => t.columns = 5);
@@ -232,49 +198,38 @@ public static partial class Scenes
         GameObject sale = Build.Button("BtnSale", node, -100, 120).gameObject;
         GameObject strength = Build.Button("BtnStrength", node, 100, 120).gameObject;
         GameObject light = Build.Node("StrengthLight", node).Inactive();
-        SpriteNode("Success", light).GetComponent<UISprite>().spriteName = "强化成功";
-        SpriteNode("Fail", light).GetComponent<UISprite>().spriteName = "强化失败";
+        Build.Pic("Success", light, "强化成功");
+        Build.Pic("Fail", light, "强化失败");
         light.With<StrengthEquipAnimCtr>();
 
         // The strengthen book (BookCtr): pages, then top (the item), body (chance, diamonds slider, materials), buttons.
-        GameObject book = Build.Node("StrengthPanel", node);
-        GameObject[] pages = new GameObject[6];
-        for (int i = 0; i < 6; i++) pages[i] = Build.Node("book" + (i + 1), book).Inactive().With<UISprite>(s => s.spriteName = "书").gameObject;
-        GameObject top = Build.Node("Top", book).Inactive();
+        BookCtr book = Build.Book("StrengthPanel", node);
+        GameObject top = book.Top, body = book.Body, buttom = book.Buttom;
         GameObject[] strengthStars = StarRow("StrengthStar", top);
-        GameObject icon = SpriteNode("Equip", top);
-        SpriteNode("Icon", icon);
-        SpriteNode("WeaponIcon", icon);
-        SpriteNode("WeaponIcon", SpriteNode("NeedEquip", top));
+        GameObject icon = Build.Pic("Equip", top, "");
+        Build.Pic("Icon", icon, "");
+        Build.Pic("WeaponIcon", icon, "");
+        Build.Pic("WeaponIcon", Build.Pic("NeedEquip", top, ""), "");
         Build.Label("EquipName", Build.Node("EquipNameBG", top));
         Build.Label("Num", Build.Label("NowNum", top).gameObject);
         Build.Label("Num", Build.Label("NextNum", top).gameObject);
         Build.Label("GoldNum", Build.Node("GoldIcon", top));
-        GameObject body = Build.Node("Body", book).Inactive();
         GameObject slide = Build.Node("StrengthSlide", body, 0, 250);
         slide.With<BoxCollider>(c => c.size = new Vector3(300, 30, 1));
-        SpriteNode("Full", slide, 160).GetComponent<UISprite>().spriteName = "钻石";
-        GameObject buttom = Build.Node("Buttom", book).Inactive();
+        Build.Node("Full", slide, 160);
         GameObject cancel = Build.Button("BtnCancle", buttom, -150, 150).gameObject;
         GameObject strengthNow = Build.Button("BtnStrengthNow", buttom, 150, 150).gameObject;
-        GameObject back = Build.Button("BtnBack", book, 250, 450).gameObject.Inactive();
-        book.With<BookCtr>(b =>
-        {
-            b.book1 = pages[0]; b.book2 = pages[1]; b.book3 = pages[2]; b.book4 = pages[3]; b.book5 = pages[4]; b.book6 = pages[5];
-            b.Top = top; b.Body = body; b.Buttom = buttom; b.Btn = back;
-        });
+        book.Btn = Build.Button("BtnBack", book.gameObject, 250, 450).gameObject.Inactive();
 
         // Sale confirm and the notice box (AboutIn/AboutOut scale them in and out).
-        GameObject saleBlack = SpriteNode("SaleBlack", node).Inactive();
-        saleBlack.GetComponent<UISprite>().spriteName = "黑底";
-        GameObject saleSprite = SpriteNode("SaleSprite", node);
-        GameObject about = SpriteNode("AboutSprite", node);
+        GameObject saleBlack = Build.Pic("SaleBlack", node, "黑底").Inactive();
+        GameObject saleSprite = Build.Node("SaleSprite", node);
+        GameObject about = Build.Node("AboutSprite", node);
         foreach (GameObject box in new[] { saleSprite, about })
         {
-            box.GetComponent<UISprite>().spriteName = "对话框";
             box.transform.localScale = Vector3.zero;
-            TweenEvent(box, "AboutIn", iTweenEvent.TweenType.ScaleTo, "scale", Vector3.one, "time", 0.3f);
-            TweenEvent(box, "AboutOut", iTweenEvent.TweenType.ScaleTo, "scale", Vector3.zero, "time", 0.3f);
+            Build.Tween(box, "AboutIn", iTweenEvent.TweenType.ScaleTo, "scale", Vector3.one, "time", 0.3f);
+            Build.Tween(box, "AboutOut", iTweenEvent.TweenType.ScaleTo, "scale", Vector3.zero, "time", 0.3f);
         }
         GameObject saleYes = Build.Button("BtnSaleYes", saleSprite, -100, 200).gameObject;
         GameObject saleNo = Build.Button("BtnCancleSale", saleSprite, 100, 200).gameObject;
@@ -289,7 +244,7 @@ public static partial class Scenes
             e.HeroDefLife = Build.Label("HeroDefLife", info); e.HeroDef = Build.Label("HeroDef", info);
             e.EquipSlider = Build.Node("EquipSlider", node).With<UISlider>(s => s.value = 0);
             e.AboutLabel = aboutLabel; e.BtnSale = sale; e.BtnStrength = strength; e.StrengthLight = light;
-            e.StrengthPanel = book; e.StrengthPanelTop = top.transform; e.StrengthStar = strengthStars;
+            e.StrengthPanel = book.gameObject; e.StrengthPanelTop = top.transform; e.StrengthStar = strengthStars;
             e.SucessChance = Build.Label("SucessChance", body); e.NeedDiamond = Build.Label("NeedDiamond", body, "0");
             e.NeedEquipNum = Build.Label("NeedEquipNum", body); e.HasEquipNum = Build.Label("HasEquipNum", body);
             e.StrengthSlide = slide.With<UISlider>(s => s.value = 0);
@@ -300,58 +255,31 @@ public static partial class Scenes
         });
     }
 
-    /// <summary>A page-flip book (BookCtr): six flip frames, then its Top, Body and Buttom, hidden until it opens.</summary>
-    static BookCtr MainBook(string name, GameObject parent)
-    {
-        GameObject book = Build.Node(name, parent);
-        GameObject[] pages = new GameObject[6];
-        for (int i = 0; i < 6; i++) pages[i] = Build.Node("book" + (i + 1), book).Inactive().With<UISprite>(s => s.spriteName = "书").gameObject;
-        return book.With<BookCtr>(b =>
-        {
-            b.book1 = pages[0]; b.book2 = pages[1]; b.book3 = pages[2]; b.book4 = pages[3]; b.book5 = pages[4]; b.book6 = pages[5];
-            b.Top = Build.Node("Top", book, 0, 300).Inactive(); b.Body = Build.Node("Body", book, 0, 100).Inactive();
-            b.Buttom = Build.Node("Buttom", book, 0, -50).Inactive();
-        });
-    }
-
-    static UIButton SpriteButton(string name, GameObject parent, float x, float y, string sprite)
-    {
-        UIButton b = Build.Button(name, parent, x, y);
-        b.gameObject.With<UISprite>(s => s.spriteName = sprite);
-        return b;
-    }
-
-    /// <summary>The shop: a button per good with its price, arrows moving the list's slider, and the buy book.</summary>
+    /// <summary>The shop: a button per good, arrows moving the list's slider, and the buy book.</summary>
     static void ShopPanel(GameObject panel, GameObject root)
     {
         string[] names = { "BuyAnger", "BuyCross", "BuyChest", "BuyVIP", "BuyWeapon", "BuyArmor", "BuyDef", "BuySpirit" };
-        string[] icons = { "怒气药水", "十字架", "宝箱", "VIP卡", "eq15", "eq25", "eq35", "eq45" };
-        string[] prices = { "10", "20", "5", "100", "299", "299", "299", "299" };
         GameObject[] goods = new GameObject[names.Length];
-        for (int i = 0; i < goods.Length; i++)
-        {
-            goods[i] = SpriteButton(names[i], panel, -225 + 150 * (i % 4), 250 - 200 * (i / 4), icons[i]).gameObject;
-            Build.Label("Price", goods[i], prices[i]);
-        }
+        for (int i = 0; i < goods.Length; i++) goods[i] = Build.Button(names[i], panel, -225 + 150 * (i % 4), 250 - 200 * (i / 4)).gameObject;
         UISlider slider = Build.Node("ShopSlider", panel, 0, -250).With<UISlider>(s => s.value = 0);
 
-        BookCtr book = MainBook("BuyPanel", panel);
-        UISprite bg = SpriteNode("ItemBg", book.Top).GetComponent<UISprite>();
-        UISprite icon = SpriteNode("ItemIcon", bg.gameObject).GetComponent<UISprite>();
+        BookCtr book = Build.Book("BuyPanel", panel);
+        UISprite bg = Build.Node("ItemBg", book.Top).With<UISprite>();
+        UISprite icon = Build.Node("ItemIcon", bg.gameObject).With<UISprite>();
         UILabel num = Build.Label("ItemNum", book.Body, "1");
-        book.Btn = SpriteButton("BtnCloseBuy", book.Buttom, 280, 350, "关闭").gameObject;
+        book.Btn = Build.Button("BtnCloseBuy", book.Buttom, 280, 350).gameObject;
         panel.With<ShopBuy>(s =>
         {
             s.parent = root; s.BuyPanel = book.gameObject; s.slider = slider;
             s.BtnAnger = goods[0]; s.BtnCross = goods[1]; s.BtnChest = goods[2]; s.BtnVIP = goods[3];
             s.BtnBuyWeapon = goods[4]; s.BtnBuyArmor = goods[5]; s.BtnBuyDef = goods[6]; s.BtnBuySpirit = goods[7];
-            s.BtnLeft = SpriteButton("BtnLeft", panel, -280, -250, "左"); s.BtnRight = SpriteButton("BtnRight", panel, 280, -250, "右");
+            s.BtnLeft = Build.Button("BtnLeft", panel, -280, -250); s.BtnRight = Build.Button("BtnRight", panel, 280, -250);
             s.ItemBg = bg; s.ItemIcon = icon; s.ItemNameLabel = Build.Label("ItemNameLabel", book.Top); s.ItemNum = num;
             s.AboutItem = Build.Label("AboutItem", book.Body);
-            s.BtnMinusNum = SpriteButton("BtnMinusNum", book.Body, -150, -50, "减").gameObject;
-            s.BtnAddNum = SpriteButton("BtnAddNum", book.Body, 150, -50, "加").gameObject;
+            s.BtnMinusNum = Build.Button("BtnMinusNum", book.Body, -150, -50).gameObject;
+            s.BtnAddNum = Build.Button("BtnAddNum", book.Body, 150, -50).gameObject;
             s.CostNum = Build.Label("CostNum", book.Buttom);
-            s.BtnBuyItems = SpriteButton("BtnBuyItems", book.Buttom, 150, 0, "购买").gameObject;
+            s.BtnBuyItems = Build.Button("BtnBuyItems", book.Buttom, 150, 0).gameObject;
         });
     }
 
@@ -360,43 +288,31 @@ public static partial class Scenes
     {
         GameObject panel = Build.Node("ChestPanel", root).Inactive();
         EventDelegate.Add(btnChest.GetComponent<UIButton>().onClick, () => panel.SetActive(true)); // set in the scene
-        GameObject back = SpriteButton("ChestBack", panel, 250, 450, "返回").gameObject;
+        GameObject back = Build.Button("ChestBack", panel, 250, 450).gameObject;
         EventDelegate.Add(back.GetComponent<UIButton>().onClick, () => panel.SetActive(false));
-        GameObject box = SpriteNode("Chest", panel, 0, 250);
-        box.GetComponent<UISprite>().spriteName = "宝箱";
+        GameObject box = Build.Node("Chest", panel, 0, 250);
         GameObject[] trails = new GameObject[10], items = new GameObject[10];
         Transform[] targets = new Transform[10];
         for (int i = 0; i < 10; i++)
         {
             items[i] = Build.Node("Slot" + i, panel, -240 + 120 * (i % 5), -20 - 150 * (i / 5));
             targets[i] = items[i].transform;
-            foreach (string part in new[] { "Bg", "Item" }) SpriteNode(part, items[i]).SetActive(false);
+            foreach (string part in new[] { "Bg", "Item" }) Build.Pic(part, items[i], "").SetActive(false);
             Build.Label("Num", items[i]).gameObject.SetActive(false);
-            trails[i] = SpriteNode("Trail" + i, box).Inactive();
-            trails[i].GetComponent<UISprite>().spriteName = "拖尾";
+            trails[i] = Build.Pic("Trail" + i, box, "拖尾").Inactive();
             trails[i].With<BaoxiangTuowei>();
         }
-        bool was = Engine.BuildingAsset;
-        Engine.BuildingAsset = true;
-        GameObject burst = Build.Node("baoxiangExp");
-        burst.With<ParticleSystem>();
-        Engine.BuildingAsset = was;
+        GameObject burst = Build.Asset(() => { GameObject b = Build.Node("baoxiangExp"); b.With<ParticleSystem>(); return b; });
         Build.Node("BaoxiangPool", root).With<PathologicalGames.SpawnPool>(p => { p.poolName = "baoxiang"; p.prefabs.Add(burst.transform); });
         box.With<AudioSource>(a => a.clip = new AudioClip { name = "OpenChest" });
-        box.With<Animator>(a =>
-        {
-            a.defaultState = "idle";
-            a.clips["idle"] = new AnimationClip { loop = true };
-            a.clips["open"] = new AnimationClip { length = 1 }.Event(0.5f, "OpenChestEvent");
-        });
+        Build.Clips(box.With<Animator>(), "idle", Build.Clip(1f, true), "open", Build.Clip(1f).Event(0.5f, "OpenChestEvent"));
         return box.With<OpenChest>(o =>
         {
             o.equipToggle = equip; o.BtnBack = back; o.tuowei = trails; o.targetPos = targets; o.items = items;
-            o.OpenOneChest = SpriteButton("OpenOneChest", panel, 150, -350, "开1次").gameObject;
-            o.OpenTenChest = SpriteButton("OpenTenChest", panel, 290, -350, "开10次").gameObject;
-            o.GetChestItem = SpriteButton("GetChestItem", panel, 220, -450, "领取").gameObject.Inactive();
-            o.ChestNum = Build.Label("ChestNum", panel);
-            o.ChestNum.transform.localPosition = new Vector3(0, 150, 0);
+            o.OpenOneChest = Build.Button("OpenOneChest", panel, 150, -350).gameObject;
+            o.OpenTenChest = Build.Button("OpenTenChest", panel, 290, -350).gameObject;
+            o.GetChestItem = Build.Button("GetChestItem", panel, 220, -450).gameObject.Inactive();
+            o.ChestNum = Build.Label("ChestNum", panel, "", 0, 150);
         });
     }
 
@@ -404,48 +320,40 @@ public static partial class Scenes
     /// and the daily login book (LoginEveryDay), which opens the gift book after a claim.</summary>
     static void MainBooks(GameObject root, GameObject vip, GameObject gift)
     {
-        BookCtr vipBook = MainBook("VIPBook", root);
+        BookCtr vipBook = Build.Book("VIPBook", root, top: false);
         Build.Label("About", vipBook.Body, "购买VIP卡后，会有长期返利收益哟~");
-        vipBook.Btn = SpriteButton("BtnCloseVIP", vipBook.Buttom, 280, 350, "关闭").gameObject;
+        vipBook.Btn = Build.Button("BtnCloseVIP", vipBook.Buttom, 280, 350).gameObject;
         vip.With<BtnVIP>(v => v.vipBookCtr = vipBook);
 
-        BookCtr giftBook = MainBook("GiftBook", root);
+        BookCtr giftBook = Build.Book("GiftBook", root);
         EventDelegate.Add(gift.GetComponent<UIButton>().onClick, giftBook.showBook); // set in the scene
-        UIButton buy = SpriteButton("BtnBuy", giftBook.Buttom, 150, -250, "购买");
-        Build.Label("Price", buy.gameObject, "150");
+        UIButton buy = Build.Button("BtnBuy", giftBook.Buttom, 150, -250);
         giftBook.gameObject.With<BuyGift>(b => b.BtnBuy = buy);
         giftBook.gameObject.With<SucessBuy>(s =>
         {
-            s.BuyPanel = giftBook.gameObject; s.BtnBuy = buy; s.BtnCancle = SpriteButton("BtnCancle", giftBook.Buttom, 280, -250, "取消");
-            s.Icon = SpriteNode("Icon", giftBook.Top).GetComponent<UISprite>(); s.ItemName = Build.Label("ItemName", giftBook.Top);
+            s.BuyPanel = giftBook.gameObject; s.BtnBuy = buy; s.BtnCancle = Build.Button("BtnCancle", giftBook.Buttom, 280, -250);
+            s.Icon = Build.Node("Icon", giftBook.Top).With<UISprite>(); s.ItemName = Build.Label("ItemName", giftBook.Top);
             s.ItemNum = Build.Label("ItemNum", giftBook.Body); s.labname = Build.Label("About", giftBook.Body);
         });
 
-        BookCtr login = MainBook("LoginBook", root);
+        BookCtr login = Build.Book("LoginBook", root);
         Build.Label("Title", login.Top, "每日登录");
         UIToggle[] days = new UIToggle[5];
-        for (int i = 0; i < days.Length; i++)
-        {
-            GameObject day = Build.Node("Day" + (i + 1), login.Body, -240 + 120 * i, 0);
-            Build.Label("Reward", day, "钻石x" + 2 * (i + 1));
-            days[i] = day.With<UIToggle>();
-        }
-        GameObject get = SpriteButton("BtnGet", login.Buttom, 150, -250, "领取").gameObject;
+        for (int i = 0; i < days.Length; i++) days[i] = Build.Node("Day" + (i + 1), login.Body, -240 + 120 * i, 0).With<UIToggle>();
+        GameObject get = Build.Button("BtnGet", login.Buttom, 150, -250).gameObject;
         login.gameObject.With<LoginEveryDay>(l => { l.loginObjects = days; l.BtnGet = get; l.GiftBook = giftBook; });
     }
 
     /// <summary>The fight button: a press flashes it (sharkColor) and stirs its particles; a click fades to white, then loads.</summary>
     static GameObject FightButton(GameObject root)
     {
-        GameObject fight = SpriteButton("BtnFight", root, 0, -380, "开始冒险").gameObject;
-        GameObject shark = SpriteNode("SharkColor", fight).Inactive();
-        shark.GetComponent<UISprite>().spriteName = "按钮高光";
+        GameObject fight = Build.Button("BtnFight", root, 0, -380).gameObject;
+        GameObject shark = Build.Pic("SharkColor", fight, "按钮高光").Inactive();
         shark.With<TweenColor>(t => { t.from = Color.white; t.to = Color.red; t.duration = 0.3f; });
-        GameObject white = SpriteNode("WhiteSprite", root).Inactive();
+        GameObject white = Build.Pic("WhiteSprite", root, "白色").Inactive();
         white.With<TweenAlpha>(t => { t.from = 0; t.to = 1; t.duration = 0.5f; });
-        GameObject whiteIn = SpriteNode("WhiteSpriteIN", root);
+        GameObject whiteIn = Build.Pic("WhiteSpriteIN", root, "白色");
         whiteIn.With<TweenAlpha>(t => { t.from = 1; t.to = 0; t.duration = 0.5f; });
-        foreach (GameObject w in new[] { white, whiteIn }) w.GetComponent<UISprite>().spriteName = "白色";
         ParticleSystem ps = Build.Node("Particle", fight).With<ParticleSystem>(p => p.emissionRate = 15);
         fight.With<BtnFight>(b => { b.whiteSprite = white; b.whiteSpriteIN = whiteIn; b.sharkColor = shark; b.ps = ps; });
         return fight;
@@ -457,23 +365,22 @@ public static partial class Scenes
     {
         GameObject old = Build.Node("OldMain", root);
         foreach (string card in new[] { "nan", "nv" })
-            SpriteButton(card, old, card == "nan" ? -300 : -140, 150, "hero_" + card).GetComponent<BoxCollider>().size = new Vector3(150, 200, 1);
+            Build.Button(card, old, card == "nan" ? -300 : -140, 150).GetComponent<BoxCollider>().size = new Vector3(150, 200, 1);
         GameObject[] panels = new GameObject[3];
         UIButton[] backs = new UIButton[3];
         string[] names = { "Lucky", "Sign", "Login" }, titles = { "幸运转盘", "每日签到", "登录公告" };
         for (int i = 0; i < 3; i++)
         {
-            panels[i] = SpriteNode(names[i] + "Panel", old, 0, 400);
-            panels[i].GetComponent<UISprite>().spriteName = "面板";
+            panels[i] = Build.Node(names[i] + "Panel", old, 0, 400);
             Build.Label("Title", panels[i], titles[i]);
-            backs[i] = SpriteButton("Btn" + names[i] + "Back", panels[i], 250, 0, "返回");
+            backs[i] = Build.Button("Btn" + names[i] + "Back", panels[i], 250, 0);
             if (i < 2) panels[i].SetActive(false);
         }
         old.With<MainScreenListerner>(m =>
         {
             m.checkTransform = Build.Node("CheckPoint", old, -300, 150).transform;
-            m.btn_lucky = SpriteButton("BtnLucky", old, -280, 300, "幸运"); m.btn_sign = SpriteButton("BtnSign", old, -160, 300, "签到");
-            m.btn_fight = SpriteButton("BtnOldFight", old, -40, 300, "出战");
+            m.btn_lucky = Build.Button("BtnLucky", old, -280, 300); m.btn_sign = Build.Button("BtnSign", old, -160, 300);
+            m.btn_fight = Build.Button("BtnOldFight", old, -40, 300);
             m.LuckyPanel = panels[0]; m.SignPanel = panels[1]; m.LoginPanel = panels[2];
             m.btn_lucky_back = backs[0]; m.btn_sign_back = backs[1]; m.btn_login_back = backs[2];
         });
@@ -483,15 +390,10 @@ public static partial class Scenes
     static void MainGuide(GameObject root, GameObject fight, OpenChest chests, EquipToggle equip, ButtomTonggle tabs)
     {
         GameObject guide = Build.Node("MainGuide", root);
-        GameObject sprite = Build.Node("GuideSprite", guide, 200, -500);
-        sprite.transform.localScale = Vector3.one * 113.6f;
-        Build.Sprite(sprite, "Guide/jingling");
-        sprite.With<Animator>(a => { a.defaultState = "idle"; a.clips["idle"] = new AnimationClip { loop = true }; a.clips["fly"] = new AnimationClip { loop = true }; });
-        UISprite frame = SpriteNode("RemindFrame", guide, -1000, 0).GetComponent<UISprite>();
-        frame.spriteName = "提示框";
+        GameObject sprite = Build.GuideSprite(guide, 200, -500);
+        UISprite frame = Build.Pic("RemindFrame", guide, "提示框", -1000, 0).GetComponent<UISprite>();
         frame.alpha = 0.02f;
-        GameObject qipao = SpriteNode("Qipao", guide, 0, 200).Inactive();
-        qipao.GetComponent<UISprite>().spriteName = "气泡";
+        GameObject qipao = Build.Node("Qipao", guide, 0, 200).Inactive();
         GameObject heroTab = tabs.toggle[0].gameObject;
         heroTab.With<UIButton>(); // the guide listens to the equipment tab's button
         guide.With<MianScenceGuideManager>(m =>

@@ -3,14 +3,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>The prefabs that Resources.Load finds, registered by each area's builder.</summary>
-    static void Prefabs()
-    {
-        MainSPrefabs();
-        LevelPrefabs();
-        World1Prefabs();
-    }
-
+    /// <summary>The scenes in build order, then the prefabs that Resources.Load finds, registered by each area's builder.</summary>
     public static void Register()
     {
         Engine.RegisterScene("Loading", Loading);
@@ -19,7 +12,9 @@ public static partial class Scenes
         Engine.RegisterScene("Guide", Guide);
         Engine.RegisterScene("Level", Level);
         Engine.RegisterScene("GuideZhandou", GuideZhandou);
-        Prefabs();
+        MainSPrefabs();
+        LevelPrefabs();
+        World1Prefabs();
     }
 
     /// <summary>The title: tap anywhere (the Title object's collider) to go on.</summary>

@@ -11,7 +11,7 @@ public class EventDelegate
 
     readonly Callback callback;
 
-    public EventDelegate(Callback call) { callback = call; }
+    EventDelegate(Callback call) { callback = call; }
 
     // Adds the callback unless the list already holds it.
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
@@ -22,17 +22,14 @@ public class EventDelegate
         return e;
     }
 
-    public void Execute()
-    {
-        // A callback on a destroyed component is skipped.
-        if (callback == null || (callback.Target is Object && !(Object)callback.Target)) return;
-        callback();
-    }
-
+    // Runs each callback, skipping one on a destroyed component.
     public static void Execute(List<EventDelegate> list)
     {
-        if (list == null) return;
-        for (int i = 0; i < list.Count; i++) list[i].Execute();
+        for (int i = 0; i < list.Count; i++)
+        {
+            Callback c = list[i].callback;
+            if (c != null && !(c.Target is Object && !(Object)c.Target)) c();
+        }
     }
 }
 
@@ -62,7 +59,6 @@ public class UIToggle : MonoBehaviour
     static readonly List<UIToggle> list = new List<UIToggle>();
 
     public int group;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
     bool mValue;
 
     public bool value
@@ -75,7 +71,6 @@ public class UIToggle : MonoBehaviour
             if (value && group != 0)
                 foreach (UIToggle t in list.ToArray())
                     if (t != this && t && t.group == group) t.value = false;
-            EventDelegate.Execute(onChange);
         }
     }
 
@@ -116,7 +111,7 @@ public class UISlider : UIProgressBar
     {
         BoxCollider box = GetComponent<BoxCollider>();
         if (box == null || UICamera.currentCamera == null) return;
-        Vector3 local = transform.InverseTransformPoint(UICamera.currentCamera.ScreenToWorldPoint(Input.mousePosition)) - box.center;
+        Vector3 local = transform.InverseTransformPoint(UICamera.currentCamera.ScreenToWorldPoint(Input.mousePosition));
         value = local.x / box.size.x + 0.5f;
     }
 }
@@ -139,13 +134,12 @@ public class UIEventListener : MonoBehaviour
     void OnPress(bool pressed) { if (enabled && onPress != null) onPress(gameObject, pressed); }
 }
 
-// Lays out its active children in a grid of `columns` (0: one column), cells as big as the largest child widget plus padding.
+// Lays out its active children in a grid of `columns` (0: one column), cells as big as the largest child widget.
 public class UITable : MonoBehaviour
 {
-    public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
+    public enum Sorting { None, Custom }
 
     public int columns;
-    public Vector2 padding;
     public Sorting sorting = Sorting.None;
     public bool repositionNow;
     int lastCount = -1;
@@ -163,8 +157,6 @@ public class UITable : MonoBehaviour
             w = Mathf.Max(w, widget.width * t.localScale.x);
             h = Mathf.Max(h, widget.height * t.localScale.y);
         }
-        w += padding.x * 2;
-        h += padding.y * 2;
         int cols = columns > 0 ? columns : 1;
         for (int i = 0; i < items.Count; i++)
             items[i].localPosition = new Vector3((i % cols) * w, -(i / cols) * h, items[i].localPosition.z);
@@ -188,11 +180,7 @@ public static class NGUITools
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = (GameObject)Object.Instantiate(prefab);
-        if (parent != null)
-        {
-            go.transform.SetParent(parent.transform, false);
-            go.layer = parent.layer;
-        }
+        if (parent != null) go.transform.SetParent(parent.transform, false);
         return go;
     }
 

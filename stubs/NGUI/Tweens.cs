@@ -1,17 +1,12 @@
 // Stand-in for NGUI's tweens (UITweener, TweenPosition, TweenScale, TweenAlpha, TweenColor), written from the game's calls (not NGUI's code).
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Runs while enabled: moves its factor 0..1 over `duration` seconds and applies it; a Once tween then
-// disables itself and runs onFinished. Enabling the component (or Play) plays it from where it is.
+// Runs while enabled: moves its factor 0..1 over `duration` seconds and applies it, then disables itself
+// and runs onFinished. Enabling the component (or Play) plays it from where it is.
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public Style style = Style.Once;
     public float duration = 1f;
-    public bool ignoreTimeScale;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     float factor;
     int direction = 1;
@@ -32,23 +27,8 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        factor += (duration > 0f ? dt / duration : 1f) * direction;
-        bool done = false;
-        if (style == Style.Loop)
-        {
-            if (factor > 1f || factor < 0f) factor -= (float)Math.Floor(factor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (factor > 1f) { factor = 2f - factor; direction = -1; }
-            else if (factor < 0f) { factor = -factor; direction = 1; }
-        }
-        else
-        {
-            factor = Mathf.Clamp01(factor);
-            done = direction > 0 ? factor >= 1f : factor <= 0f;
-        }
+        factor = Mathf.Clamp01(factor + (duration > 0f ? Time.deltaTime / duration : 1f) * direction);
+        bool done = direction > 0 ? factor >= 1f : factor <= 0f;
         Sample(factor);
         if (done)
         {
@@ -74,7 +54,7 @@ public class TweenScale : UITweener
     protected override void Sample(float f) { transform.localScale = Vector3.Lerp(from, to, f); }
 }
 
-// Fades the widget on its object, else its panel, else its SpriteRenderer.
+// Fades the widget on its object, else its SpriteRenderer.
 public class TweenAlpha : UITweener
 {
     public float from = 1f, to = 1f;
@@ -83,10 +63,8 @@ public class TweenAlpha : UITweener
     {
         float a = Mathf.Lerp(from, to, f);
         UIWidget widget = GetComponent<UIWidget>();
-        UIPanel panel = GetComponent<UIPanel>();
         SpriteRenderer sprite = GetComponent<SpriteRenderer>();
         if (widget != null) widget.alpha = a;
-        else if (panel != null) panel.alpha = a;
         else if (sprite != null)
         {
             Color c = sprite.color;

@@ -24,7 +24,6 @@ public class UISprite : UIWidget
 
 public class UIPanel : MonoBehaviour
 {
-    public float alpha = 1f;
     public Vector4 baseClipRegion;
     public Vector2 clipOffset;
 

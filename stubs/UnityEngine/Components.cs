@@ -10,22 +10,20 @@ namespace UnityEngine
     public class AudioClip : Object { }
     public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 
+    // Nothing is drawn here, so a material's properties go nowhere.
     public class Material : Object
     {
-        public Shader shader;
-        readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
-        public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
-        public void SetVector(string propertyName, Vector4 vector) { vectors[propertyName] = vector; }
+        public Material(Shader shader) { name = shader == null ? "" : shader.name; }
+        public void SetVector(string propertyName, Vector4 vector) { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture;
         public Rect rect;
         public float pixelsPerUnit = 100;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
+            return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
         }
     }
 
@@ -35,7 +33,7 @@ namespace UnityEngine
         public Material material;
         public string sortingLayerName = "Default";
         public int sortingOrder;
-        public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+        public virtual Bounds bounds { get { return new Bounds { size = transform.lossyScale }; } }
     }
 
     public class SpriteRenderer : Renderer
@@ -48,7 +46,7 @@ namespace UnityEngine
             {
                 if (sprite == null) return base.bounds;
                 Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(sprite.rect.width / sprite.pixelsPerUnit * s.x, sprite.rect.height / sprite.pixelsPerUnit * s.y, 0));
+                return new Bounds { size = new Vector3(sprite.rect.width / sprite.pixelsPerUnit * s.x, sprite.rect.height / sprite.pixelsPerUnit * s.y, 0) };
             }
         }
     }
@@ -60,7 +58,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main
@@ -84,11 +81,11 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public Vector3 center, size = Vector3.one;
+        public Vector3 size = Vector3.one;
         /// <summary>Whether the world point lies in the box (a flat box ignores z).</summary>
         public bool Contains(Vector3 p)
         {
-            Vector3 l = transform.InverseTransformPoint(p) - center;
+            Vector3 l = transform.InverseTransformPoint(p);
             return Math.Abs(l.x) <= size.x / 2 && Math.Abs(l.y) <= size.y / 2;
         }
     }
@@ -97,16 +94,16 @@ namespace UnityEngine
     public class Collider2D : Component
     {
         public bool enabled = true;
-        public Vector2 offset, size = new Vector2(1, 1);
+        public Vector2 size = new Vector2(1, 1);
         public bool OverlapPoint(Vector2 point)
         {
             Vector3 l = transform.InverseTransformPoint(new Vector3(point.x, point.y, transform.position.z));
-            return Math.Abs(l.x - offset.x) <= size.x / 2 && Math.Abs(l.y - offset.y) <= size.y / 2;
+            return Math.Abs(l.x) <= size.x / 2 && Math.Abs(l.y) <= size.y / 2;
         }
     }
     public class BoxCollider2D : Collider2D { }
 
-    public struct RaycastHit { public Collider collider; public Vector3 point; }
+    public struct RaycastHit { public Collider collider; }
 
     public static class Physics
     {
@@ -118,7 +115,6 @@ namespace UnityEngine
                 .Where(c => c.enabled && c.Contains(ray.origin)).OrderBy(c => c.transform.position.z).FirstOrDefault();
             if (best == null) return false;
             hit.collider = best;
-            hit.point = new Vector3(ray.origin.x, ray.origin.y, best.transform.position.z);
             return true;
         }
     }
@@ -159,7 +155,8 @@ namespace UnityEngine
 
         void PlayClip(string name) { state = name; clipTime = 0; Fire(-1, 0); }
 
-        void OnEnable() { if (state == null && defaultState != null) PlayClip(defaultState); }
+        // As Unity's, an animator starts again from its default state each time it is enabled or its object shown.
+        void OnEnable() { if (defaultState != null) PlayClip(defaultState); }
 
         void Update()
         {
@@ -168,7 +165,7 @@ namespace UnityEngine
             float before = clipTime;
             clipTime += Time.deltaTime * speed;
             Fire(before, clipTime);
-            if (clipTime < clip.length || state == null) return;
+            if (clipTime < clip.length) return;
             if (clip.loop) { clipTime -= clip.length; Fire(-1, clipTime); }
             else if (clip.next != null) PlayClip(clip.next);
         }
@@ -184,15 +181,13 @@ namespace UnityEngine
         }
     }
 
+    // No sound is heard here: playing does nothing.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, isPlaying;
-        /// <summary>Every clip started here, by name (a missing clip as "").</summary>
-        public readonly List<string> played = new List<string>();
-        public void Play() { isPlaying = true; played.Add(clip == null ? "" : clip.name); }
-        public void PlayOneShot(AudioClip c) { played.Add(c == null ? "" : c.name); }
-        public void Stop() { isPlaying = false; }
+        public bool loop;
+        public void Play() { }
+        public void PlayOneShot(AudioClip c) { }
     }
 
     public class AndroidJavaObject

@@ -1,4 +1,4 @@
-// The stand-in engine's core: the frame loop, lifecycle messages, coroutines, Invoke, SendMessage,
+// The stand-in engine's core: the frame loop, lifecycle messages, coroutines, InvokeRepeating, SendMessage,
 // Instantiate, Destroy and scene loading. The host (host/) drives it through the public members here.
 using System;
 using System.Collections;
@@ -25,7 +25,7 @@ namespace UnityEngine
         static string pendingScene;
 
         public static IEnumerable<GameObject> Objects { get { return objects.ToArray(); } }
-        public static int frame;
+        internal static int frame;
         public static string sceneName = "";
         public static bool BuildingAsset;
         /// <summary>Called once a scene has been built (the host uses it to log scene changes).</summary>
@@ -43,13 +43,16 @@ namespace UnityEngine
             finally { BuildingAsset = was; }
         }
 
-        /// <summary>Clears every object, timer, pref and registration: a new run of the game.</summary>
+        /// <summary>Destroys the last run's objects (so components leave their registries, as on a scene change) and clears
+        /// every timer, pref, record and registration: a new run of the game.</summary>
         public static void Reset()
         {
+            DestroyAll();
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear();
             scenes.Clear(); sceneOrder.Clear(); assets.Clear();
             pendingScene = null; pendingLoad = null; pendingAwake = null; sceneName = ""; frame = 0;
             Time.Reset(); Input.Reset(); PlayerPrefs.Reset(); Application.quitRequested = false;
+            AndroidJavaObject.calls.Clear(); AndroidJavaObject.sound = true; Debug.exceptions.Clear();
             SceneLoaded = null;
         }
 
@@ -61,16 +64,15 @@ namespace UnityEngine
             frame++;
             Time.Advance(dt);
             foreach (MonoBehaviour b in behaviours.ToArray())
-                if (Live(b) && !b.started) { b.started = true; Run(b, Call(b, "Start", null)); }
+                if (Live(b) && !b.started) { b.started = true; Call(b, "Start", null); }
             foreach (string message in new[] { "FixedUpdate", "Update" })
                 foreach (MonoBehaviour b in behaviours.ToArray())
                     if (Live(b) && b.started) Call(b, message, null);
             foreach (Invocation i in invokes.ToArray())
             {
-                if (!invokes.Contains(i) || Time.time < i.at) continue;
-                if (i.owner.destroyed) { invokes.Remove(i); continue; }
-                if (i.repeat < 0) invokes.Remove(i); else i.at += Math.Max(i.repeat, 0.0001f);
-                if (i.owner.isActiveAndEnabled) Run(i.owner, Call(i.owner, i.method, null));
+                if (Time.time < i.at) continue;
+                i.at += Math.Max(i.repeat, 0.0001f);
+                if (i.owner.isActiveAndEnabled) Call(i.owner, i.method, null);
             }
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.frame < frame && (c.wait == null || c.wait())) Advance(c);
@@ -102,16 +104,21 @@ namespace UnityEngine
             string name = pendingScene;
             AsyncOperation op = pendingLoad;
             pendingScene = null; pendingLoad = null;
-            foreach (GameObject g in objects.ToArray())
-                if (g.transform.parent == null) DestroyNow(g);
+            DestroyAll();
             sceneName = name;
             BuildScene(scenes[name]);
             if (op != null) op.isDone = true;
             SceneLoaded?.Invoke(name);
         }
 
+        static void DestroyAll()
+        {
+            foreach (GameObject g in objects.ToArray())
+                if (g.transform.parent == null) DestroyNow(g);
+        }
+
         /// <summary>Builds objects with Awake and OnEnable held back until all are made, as a scene load does.</summary>
-        public static void BuildScene(Action build)
+        static void BuildScene(Action build)
         {
             bool outer = pendingAwake == null;
             if (outer) pendingAwake = new List<MonoBehaviour>();
@@ -158,6 +165,8 @@ namespace UnityEngine
             Component comp = obj as Component;
             if (comp != null && !(comp is Transform))
             {
+                MonoBehaviour b = comp as MonoBehaviour;
+                if (b != null && b.awoken && b.enabled && b.go.activeInHierarchy) Call(b, "OnDisable", null);
                 Bury(comp);
                 comp.go.components.Remove(comp);
                 return;
@@ -178,7 +187,6 @@ namespace UnityEngine
             MonoBehaviour b = c as MonoBehaviour;
             if (b != null)
             {
-                if (b.awoken && b.enabled && b.go.activeInHierarchy && !b.go.destroyed) Call(b, "OnDisable", null);
                 if (b.awoken) Call(b, "OnDestroy", null);
                 behaviours.Remove(b);
                 coroutines.ForEach(co => { if (co.owner == b) co.done = true; });
@@ -188,33 +196,34 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+        // A type's receiver of a message, and the type of its one parameter (null if it takes none); looked up once.
+        static readonly Dictionary<(Type, string), (MethodInfo method, Type parameter)> receivers = new Dictionary<(Type, string), (MethodInfo, Type)>();
 
-        internal static MethodInfo Method(Type type, string name)
+        static (MethodInfo method, Type parameter) Receiver(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
-            MethodInfo m;
-            if (methodCache.TryGetValue(key, out m)) return m;
+            (MethodInfo method, Type parameter) r;
+            if (receivers.TryGetValue((type, name), out r)) return r;
+            MethodInfo m = null;
             for (Type t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
-            return methodCache[key] = m;
+            ParameterInfo[] ps = m == null ? new ParameterInfo[0] : m.GetParameters();
+            return receivers[(type, name)] = (m, ps.Length == 1 ? ps[0].ParameterType : null);
         }
+
+        internal static MethodInfo Method(Type type, string name) { return Receiver(type, name).method; }
 
         /// <summary>Calls a method by name as Unity's messages do; an IEnumerator result is started as a coroutine.</summary>
-        internal static object Call(Component target, string name, object value)
+        internal static void Call(Component target, string name, object value)
         {
-            MethodInfo m = Method(target.GetType(), name);
-            if (m == null) return null;
-            object[] args = m.GetParameters().Length == 0 ? null : new[] { Convert(value, m.GetParameters()[0].ParameterType) };
+            (MethodInfo method, Type parameter) r = Receiver(target.GetType(), name);
+            if (r.method == null) return;
+            object[] args = r.parameter == null ? null : new[] { Convert(value, r.parameter) };
             object result;
-            try { result = m.Invoke(target, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
-            if (result is IEnumerator && target is MonoBehaviour && name != "Start") ((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
-            return result;
+            try { result = r.method.Invoke(target, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return; }
+            if (result is IEnumerator && target is MonoBehaviour) ((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
         }
-
-        static void Run(MonoBehaviour b, object result) { if (result is IEnumerator) b.StartCoroutine((IEnumerator)result); }
 
         static object Convert(object value, Type type)
         {
@@ -265,10 +274,7 @@ namespace UnityEngine
             GameObject copy = null;
             BuildScene(() =>
             {
-                bool was = BuildingAsset;
-                BuildingAsset = false;
-                try { copy = CopyTree(src, null, map); }
-                finally { BuildingAsset = was; }
+                copy = CopyTree(src, null, map);
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
                 copy.name = src.name + "(Clone)";
@@ -282,7 +288,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer, activeSelfFlag = src.activeSelfFlag };
+            GameObject g = new GameObject(src.name) { tag = src.tag, activeSelfFlag = src.activeSelfFlag };
             map[src] = g;
             map[src.transform] = g.transform;
             if (parent != null) g.transform.SetParent(parent, false);
@@ -299,13 +305,22 @@ namespace UnityEngine
             return g;
         }
 
-        static readonly HashSet<string> internalFields = new HashSet<string> { "go", "destroyed", "awoken", "started" };
+        // A component type's copied fields: its own and its bases', less the engine's bookkeeping (Object, Component and
+        // MonoBehaviour's; Behaviour's enabled flag is copied); looked up once.
+        static readonly Dictionary<Type, FieldInfo[]> copiedFields = new Dictionary<Type, FieldInfo[]>();
 
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!internalFields.Contains(f.Name) && !f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
+            FieldInfo[] fields;
+            if (!copiedFields.TryGetValue(from.GetType(), out fields))
+            {
+                List<FieldInfo> list = new List<FieldInfo>();
+                for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
+                    if (t != typeof(Component) && t != typeof(MonoBehaviour))
+                        list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsInitOnly));
+                copiedFields[from.GetType()] = fields = list.ToArray();
+            }
+            foreach (FieldInfo f in fields) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)
@@ -331,7 +346,7 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation { public bool isDone; public float progress { get { return isDone ? 1 : 0; } } }
+    public class AsyncOperation { public bool isDone; }
 
     public class WaitForSeconds
     {

@@ -9,19 +9,18 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, timeScale = 1;
+        public static float time, deltaTime, unscaledDeltaTime, timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; }
+        internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0; timeScale = 1; }
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += dt;
         }
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
@@ -34,7 +33,7 @@ namespace UnityEngine
 
         // The host's side: what the player does this frame.
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
-        public static void SetMouseButton(int button, bool down) { if (!down) buttonsUp.Add(button); }
+        public static void ReleaseMouseButton(int button) { buttonsUp.Add(button); }
         internal static void EndFrame() { keysDown.Clear(); buttonsUp.Clear(); }
         internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
     }
@@ -45,7 +44,6 @@ namespace UnityEngine
         public static int seed { set { rng = new System.Random(value); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     public static class Debug
@@ -59,6 +57,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, JsonElement> prefs;
+        static readonly JsonSerializerOptions fileOptions = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         static string File { get { return Environment.GetEnvironmentVariable("GAME_PREFS"); } }
 
         static Dictionary<string, JsonElement> Prefs
@@ -75,8 +74,8 @@ namespace UnityEngine
 
         static void Set(string key, object value)
         {
-            Prefs[key] = JsonSerializer.SerializeToElement(value);
-            if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+            Prefs[key ?? ""] = JsonSerializer.SerializeToElement(value); // the engine passes a null key on as an empty one
+            if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs, fileOptions));
         }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
@@ -93,14 +92,13 @@ namespace UnityEngine
         }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static void Save() { }
         internal static void Reset() { prefs = null; }
     }
 
     public static class Resources
     {
-        /// <summary>The folder that holds the game's Resources (copied beside the build).</summary>
-        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        // The folder that holds the game's Resources (copied beside the build).
+        static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, Object> files = new Dictionary<string, Object>();
 
         public static Object Load(string path)
@@ -118,7 +116,7 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { Android }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -155,14 +153,14 @@ namespace UnityEngine
     public class WWW
     {
         static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
-        public string text = "", error;
+        public string text = "";
         readonly int madeAt = Engine.frame;
         public bool isDone { get { return Engine.frame > madeAt; } }
 
         public WWW(string url)
         {
             try { text = client.GetStringAsync(url).GetAwaiter().GetResult(); }
-            catch (Exception e) { error = e.Message; }
+            catch (Exception) { } // a failed request answers no text, as in Unity
         }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }

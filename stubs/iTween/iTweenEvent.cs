@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class iTweenEvent : MonoBehaviour
 {
-    public enum TweenType { MoveTo, ScaleTo, ScaleFrom, RotateTo, RotateAdd, ValueTo, ShakeRotation, PunchScale, PunchPosition }
+    public enum TweenType { MoveTo, ScaleTo, ScaleFrom, RotateTo }
 
     public string tweenName = "";
     public TweenType type;

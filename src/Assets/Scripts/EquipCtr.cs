@@ -175,7 +175,7 @@ public class EquipCtr : MonoBehaviour {
 
 	public void SaveEquip(){
 		foreach (EquipInfo item in equip_list) {
-			if(item.Equiped && ToggleLevel != null){
+			if(item.Equiped){
 				PlayerPrefs.SetString(ToggleLevel,item.EquipLevel.ToString());
 				PlayerPrefs.SetString(ToggleType,item.EquipType.ToString());
 				PlayerPrefs.SetString(ToggleStrengthLevel,item.SLV.ToString());

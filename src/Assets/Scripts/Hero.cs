@@ -100,10 +100,7 @@ public class Hero : MonoBehaviour {
 		if (nowSkill == "7") {
 			gameCtrl.IsPlayingAngerSkill = false;
 			gameCtrl.RusumeChessBoard();
-			gameCtrl.MonsterStopHit = false;
-			if (gameCtrl.GetNowMonster() != null) {
-				gameCtrl.MonsterPlay();
-			}
+			gameCtrl.GamePlay();
 			gameCtrl.HideHeroButtonAnger();
 			gameCtrl.UpdateAngerLab();
 		} else if (gameCtrl.actList.Count > 0 && gameCtrl.actList[0].Equals("hero_skill" + nowSkill)) {
@@ -119,9 +116,6 @@ public class Hero : MonoBehaviour {
 	 * 怪物的普通攻击
 	 * */
 	public void OnHit(int atkNum) {
-		if (health.nowHealth <= 0) {
-			return;
-		}
 		if (isIdle) {
 			anim.SetTrigger("hit");
 		}
@@ -233,9 +227,6 @@ public class Hero : MonoBehaviour {
 	}
 
 	public float getDefPer() {
-		if (defHealth.maxDefHealth <= 0) {
-			return 0;
-		}
 		return defHealth.nowDefHealth / defHealth.maxDefHealth;
 	}
 
@@ -278,7 +269,6 @@ public class Hero : MonoBehaviour {
 		isIdle = true;
 		hasHitMonster = false;
 		anim.SetTrigger("idle");
-		CheckWillDie();
 		gameCtrl.HeroPickUpBaoxiang();
 	}
 }

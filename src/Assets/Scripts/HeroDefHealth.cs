@@ -26,9 +26,6 @@ public class HeroDefHealth : MonoBehaviour {
 	 * */
 	private void UpdateDefHealth(){
 		float from = nowDefHealth + defChangeNum;
-		if(nowDefHealth <= 0){
-			nowDefHealth = 0;
-		}
 		if(nowDefHealth > maxDefHealth){
 			nowDefHealth = maxDefHealth;
 		}

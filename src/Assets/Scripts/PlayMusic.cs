@@ -5,23 +5,27 @@ using UnityEngine;
  */
 public class PlayMusic : MonoBehaviour {
 
+	public AudioClip battleMusic;// 战斗音乐
+	public AudioClip bossMusic;// Boss 出场音乐
+	public AudioClip sucessMusic;// 胜利音乐
+
 	void Start () {
-		Play("Sounds/battle", true);
+		Play(battleMusic, true);
 	}
 
 	public void PlayBossMusic() {
-		Play("Sounds/boss", true);
+		Play(bossMusic, true);
 	}
 
 	public void PlaySucessMusic() {
-		Play("Sounds/sucess", false);
+		Play(sucessMusic, false);
 	}
 
-	private void Play(string path, bool loop) {
+	private void Play(AudioClip clip, bool loop) {
 		if (!DataManager.GetBGMusic()) {
 			return;
 		}
-		audio.clip = Resources.Load(path) as AudioClip;
+		audio.clip = clip;
 		audio.loop = loop;
 		audio.Play();
 	}

@@ -21,7 +21,7 @@ public class CoolDown : MonoBehaviour {
 	}
 
 	void Update () {
-		if (gameCtrl.sucess || gameCtrl.stop || gameCtrl.MonsterStopHit || gameCtrl.hero.health.nowHealth <= 0) {
+		if (gameCtrl.stop || gameCtrl.MonsterStopHit) {// 出场前、怪物死后（stop），暂停、怒气技能、英雄死亡（MonsterStopHit）时不计时
 			return;
 		}
 		hitTime += Time.deltaTime;

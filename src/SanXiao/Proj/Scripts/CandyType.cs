@@ -1,8 +1,5 @@
-// 武器盒种类（candyKind 1..6）；4 水晶剑在代码里没有名字
+// 武器盒种类（即 candyKind）：代码只用到 2 盾、5 血
 public enum CandyType {
-	gongji = 1,
 	dun = 2,
-	jinbi = 3,
-	xue = 5,
-	jinzhuan = 6
+	xue = 5
 }
