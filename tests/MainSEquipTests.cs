@@ -97,7 +97,9 @@ public class MainSEquipTests
         Open(host);
         host.Execute("wait 0.5");
         Assert.Equal(0, Y("EquipSprite"), 1);
-        DataManager.BianQiang = false;
+        Open(host);
+        host.Execute("wait 0.5");
+        Assert.Contains("BtnVIP", host.Look());
     }
 
     [Fact]

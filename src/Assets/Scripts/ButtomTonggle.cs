@@ -258,7 +258,7 @@ public class ButtomTonggle : MonoBehaviour {
 
 	void Bianqiang(){
 		if(DataManager.BianQiang){
-			DataManager.BianQiang = true;
+			DataManager.BianQiang = false;
 			BtnVIP.SetActive (false);
 			BtnChest.SetActive (false);
 			BtnGift.SetActive (false);
