@@ -74,15 +74,6 @@ public static class Build
         return root;
     }
 
-    /// <summary>Builds an asset: a prefab that a script or pool copies, in no scene (no lifecycle until Instantiate).</summary>
-    public static GameObject Asset(Func<GameObject> build)
-    {
-        bool was = Engine.BuildingAsset;
-        Engine.BuildingAsset = true;
-        try { return build(); }
-        finally { Engine.BuildingAsset = was; }
-    }
-
     /// <summary>An iTweenEvent that a script plays by name.</summary>
     public static iTweenEvent Tween(GameObject go, string name, iTweenEvent.TweenType type, params object[] values)
     {

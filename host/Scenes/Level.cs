@@ -291,7 +291,7 @@ public static partial class Scenes
     /// <summary>A pool's prefabs: assets (in no scene) that the SpawnPool copies.</summary>
     static List<Transform> PoolPrefabs(string[] names, Func<string, GameObject> build)
     {
-        return names.Select(n => Build.Asset(() => build(n)).transform).ToList();
+        return names.Select(n => Engine.BuildAsset(() => build(n)).transform).ToList();
     }
 
     /// <summary>The sanxiaopool's prefabs: gems, then effects and hazard overlays.</summary>

@@ -168,7 +168,7 @@ public static partial class Scenes
         string[] slots = { "weapon", "armor", "shield", "spirit" };
         string[] keys = { "Weapon", "Armor", "Shiel", "Spirit" };
         string[] lists = { "WeaopnList", "ArmorList", "ShielList", "SpiritList" };
-        GameObject template = Build.Asset(EquipTemplate);
+        GameObject template = Engine.BuildAsset(EquipTemplate);
         UIToggle[] slotToggles = new UIToggle[4];
         EquipCtr[] ctrs = new EquipCtr[4];
         Transform[] tables = new Transform[4];
@@ -302,7 +302,7 @@ public static partial class Scenes
             trails[i] = Build.Pic("Trail" + i, box, "拖尾").Inactive();
             trails[i].With<BaoxiangTuowei>();
         }
-        GameObject burst = Build.Asset(() => { GameObject b = Build.Node("baoxiangExp"); b.With<ParticleSystem>(); return b; });
+        GameObject burst = Engine.BuildAsset(() => { GameObject b = Build.Node("baoxiangExp"); b.With<ParticleSystem>(); return b; });
         Build.Node("BaoxiangPool", root).With<PathologicalGames.SpawnPool>(p => { p.poolName = "baoxiang"; p.prefabs.Add(burst.transform); });
         box.With<AudioSource>(a => a.clip = new AudioClip { name = "OpenChest" });
         Build.Clips(box.With<Animator>(), "idle", Build.Clip(1f, true), "open", Build.Clip(1f).Event(0.5f, "OpenChestEvent"));

@@ -27,21 +27,24 @@ namespace UnityEngine
         public static IEnumerable<GameObject> Objects { get { return objects.ToArray(); } }
         internal static int frame;
         public static string sceneName = "";
-        public static bool BuildingAsset;
+        internal static bool BuildingAsset;
         /// <summary>Called once a scene has been built (the host uses it to log scene changes).</summary>
         public static event Action<string> SceneLoaded;
 
         // ---- the host's side ----
         public static void RegisterScene(string name, Action build) { scenes[name] = build; sceneOrder.Add(name); }
 
-        /// <summary>Builds a prefab (not in any scene, no lifecycle) that Resources.Load(path) returns.</summary>
-        public static GameObject RegisterPrefab(string path, Func<GameObject> build)
+        /// <summary>Builds a prefab: an object tree in no scene, with no lifecycle until Instantiate copies it.</summary>
+        public static GameObject BuildAsset(Func<GameObject> build)
         {
             bool was = BuildingAsset;
             BuildingAsset = true;
-            try { GameObject go = build(); assets[path] = go; return go; }
+            try { return build(); }
             finally { BuildingAsset = was; }
         }
+
+        /// <summary>Builds a prefab that Resources.Load(path) returns.</summary>
+        public static void RegisterPrefab(string path, Func<GameObject> build) { assets[path] = BuildAsset(build); }
 
         /// <summary>Destroys the last run's objects (so components leave their registries, as on a scene change) and clears
         /// every timer, pref, record and registration: a new run of the game.</summary>
