@@ -40,7 +40,7 @@ public class Host
             case "look": return Look(rest);
             case "click": return Click(rest);
             case "drag": { string[] p = rest.Split(' '); return Drag(p[0], p[p.Length - 1]); }
-            case "type": { int space = rest.IndexOf(' '); return Type(rest.Substring(0, space), rest.Substring(space + 1)); }
+            case "type": { string[] p = rest.Split(new[] { ' ' }, 2); return Type(p[0], p.Length > 1 ? p[1] : ""); }
             case "key": Input.PressKey(KeyCode.Escape); Frames(1); return "";
             case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
             default: return "unknown command: " + words[0];
@@ -126,15 +126,39 @@ public class Host
     }
 
     static readonly Vector3 Away = new Vector3(-10000, -10000, 0);
-    static bool Hit(GameObject g, Vector3 world) { Collider c = g.GetComponent<Collider>(); return c != null && c.enabled && c.Contains(world); }
-    static int Depth(GameObject g) { UIWidget w = g.GetComponent<UIWidget>(); return w == null ? 0 : w.depth; }
+    static bool Hit(GameObject g, Vector3 world)
+    {
+        Collider c = g.GetComponent<Collider>();
+        Collider2D c2 = g.GetComponent<Collider2D>();
+        return (c != null && c.enabled && c.Contains(world)) || (c2 != null && c2.enabled && c2.OverlapPoint(world));
+    }
+    // A widget's depth; an object with none is drawn by the widgets under it, and is as high as the highest of them.
+    static int Depth(GameObject g)
+    {
+        UIWidget w = g.GetComponent<UIWidget>();
+        if (w != null) return w.depth;
+        UIWidget[] under = g.GetComponentsInChildren<UIWidget>();
+        return under.Length == 0 ? 0 : under.Max(u => u.depth);
+    }
+
+    /// <summary>As NGUI, a press at the object's point goes to the highest collider there (none off screen): "covered by"
+    /// another, "not clickable" if the object is not there to take it, else "".</summary>
+    static string PressTarget(GameObject g, string path)
+    {
+        Vector3 point = ScreenPoint(g);
+        if (point.x < 0 || point.y < 0 || point.x > Screen.width || point.y > Screen.height) return "not clickable " + path;
+        Vector3 world = CameraFor(g).ScreenToWorldPoint(point);
+        GameObject top = Active().Where(o => Hit(o, world)).OrderBy(Depth).LastOrDefault();
+        if (top != null && Depth(top) > Depth(g)) return "covered by " + top.name;
+        return Hit(g, world) ? "" : "not clickable " + path;
+    }
 
     public string Click(string path)
     {
         GameObject g = Find(path);
         if (g == null) return "no active object " + path;
-        Collider c = g.GetComponent<Collider>();
-        if (c != null && !c.enabled) return "not clickable " + path;
+        string refused = PressTarget(g, path);
+        if (refused != "") return refused;
         Input.mousePosition = ScreenPoint(g);
         g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
@@ -152,9 +176,8 @@ public class Host
         if (a == null || b == null) return "no active object " + (a == null ? from : to);
         Vector3 start = ScreenPoint(a), end = ScreenPoint(b);
         Camera cam = CameraFor(a);
-        // As NGUI, the press goes to the highest widget under the pointer: a mask over the named object takes it.
-        GameObject top = Active().Where(g => Hit(g, cam.ScreenToWorldPoint(start))).OrderBy(Depth).LastOrDefault();
-        if (top != null && Depth(top) > Depth(a)) return "covered by " + top.name;
+        string refused = PressTarget(a, from);
+        if (refused.StartsWith("covered")) return refused;
         Input.mousePosition = start;
         a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);

@@ -14,6 +14,7 @@ public static class Program
             Environment.SetEnvironmentVariable("TIME_URL", TimeServer.Start());
         Host host = new Host(seed);
         UnityEngine.Engine.SceneLoaded += name => Console.WriteLine("loaded scene " + name);
+        UnityEngine.AndroidJavaObject.Called += call => Console.WriteLine("bridge: " + string.Join(" ", call));
         host.Start();
         string line;
         while (!UnityEngine.Application.quitRequested && (line = Console.ReadLine()) != null)

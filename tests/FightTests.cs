@@ -89,6 +89,7 @@ public class FightTests
         string timer = Value(host, "MonCD");
         host.Wait(2);
         Assert.Equal(timer, Value(host, "MonCD")); // the monster's attack timer stands still
+        Assert.Equal("covered by Body", host.Execute("drag gem0,0 gem1,0")); // the book covers the board
 
         host.Execute("click BtnBuy"); // 10 diamonds for an anger bead
         Assert.Equal("1", Battle.Text(host, "HasAngerNum"));

@@ -47,6 +47,7 @@ public class GuideBattleTests
                 foreach (string part in new[] { "Guide/Mengban1", "Guide/SanxiaoFrame", "Guide/SingleFrame", "Guide/PointRight" }) Assert.Contains(part, look);
                 int[,] board = Battle.Read(host);
                 Assert.StartsWith("covered by Mengban1", host.Execute("drag gem6,1 gem5,1")); // three swords in row 1, not the guided swap
+                Assert.StartsWith("covered by Mengban1", host.Execute("click AddAnger"));
                 Do(host, "drag gem0,5 gem0,4", "wait 1"); // the guided gem, the wrong way
                 Assert.Equal(board, Battle.Read(host));
                 Assert.StartsWith(Texts[0], Bubble(host));
@@ -58,7 +59,7 @@ public class GuideBattleTests
                 Assert.Equal("True", PlayerPrefs.GetString("startGuide"));
                 Assert.Contains("Guide/SuccessFrame", host.Look());
             }
-            Do(host, Moves[i]);
+            Do(host, "wait 0.3", Moves[i]); // the bubble grows in
         }
         host.Wait(0.5f);
         Assert.Equal("MainS", host.Scene);

@@ -66,5 +66,7 @@ public class GuideTests
         host.Execute("type NameInput 亚瑟");
         host.Frames(5);
         Assert.Contains("NameInput: input \"亚瑟\"", host.Look());
+        host.Execute("type NameInput"); // no text: the field is cleared
+        Assert.Contains("NameInput: input \"\"", host.Look());
     }
 }

@@ -77,7 +77,7 @@ public class MainSEquipTests
         foreach (string[] tab in new[] { new[] { "HeroToggle", "EquipSprite", "HeroToggle" }, new[] { "WeekToggle", "ShopSprite", "BtnClose" }, new[] { "SetToggle", "SetSprite", "BtnClose" } })
         {
             host.Execute("click " + tab[0]);
-            host.Execute("wait 0.5");
+            host.Execute("wait 1.2"); // the close button flies in
             Assert.Equal(0, Y(tab[1]), 1);
             Assert.Contains(tab[0] + ": on", host.Look());
             Assert.DoesNotContain("BtnVIP", host.Look());
@@ -111,7 +111,7 @@ public class MainSEquipTests
         SaveSlot(3, (0, 1), (4, 7));
         SaveSlot(4, (0, 1), (5, 1));
         Open(host);
-        host.Execute("click HeroToggle");
+        Do(host, "click HeroToggle", "wait 0.5");
         Assert.Contains("WeaponTable/409(Clone)", host.Look("WeaponTable"));
         // slot tab, item, name label, stat label, what the hero shows
         string[][] slots =
@@ -146,7 +146,7 @@ public class MainSEquipTests
         SaveGold(5000);
         SaveDiamonds(90);
         Open(host);
-        host.Execute("click HeroToggle");
+        Do(host, "click HeroToggle", "wait 0.5");
         host.Execute("click BtnStrength");
         host.Execute("wait 0.5");
         string book = host.Look("StrengthPanel");
@@ -190,7 +190,7 @@ public class MainSEquipTests
         SaveGold(gold);
         SaveDiamonds(diamonds);
         Open(host);
-        host.Execute("click HeroToggle");
+        Do(host, "click HeroToggle", "wait 0.5");
         host.Execute("click BtnStrength");
         host.Execute("wait 0.5");
         if (slide) host.Execute("drag StrengthSlide Full");
@@ -209,7 +209,7 @@ public class MainSEquipTests
         SaveGold(5000);
         SaveDiamonds(0);
         Open(host);
-        host.Execute("click HeroToggle");
+        Do(host, "click HeroToggle", "wait 0.5");
         host.Execute("click BtnSale");
         Assert.Equal(5020, SavedGold());
         Assert.Equal("3", PlayerPrefs.GetString("WeaponLevel"));

@@ -40,7 +40,7 @@ public static partial class Scenes
         UILabel nameLab = Build.Label("NameLab", input);
         UIInput field = input.With<UIInput>(i => i.label = nameLab);
         input.With<Mingan>(m => m.intput = field);
-        UIButton rand = Build.Button("RandName", scroll, 170, 120);
+        UIButton rand = Build.Button("RandName", scroll, 130, 120);
         UIToggle Toggle(string name, float x, bool on)
         {
             GameObject go = Build.Node(name, scroll, x, 30);

@@ -27,6 +27,7 @@ public static partial class Scenes
         GameObject qipao = Build.Node("Qipao", sprite, 0, 1.6f).Inactive();
         qipao.transform.localScale = Vector3.one / 113.6f;
         qipao.With<BoxCollider>(c => c.size = new Vector3(420, 160, 1));
+        qipao.With<UIWidget>(w => w.depth = 1001); // the bubble shows over the step's mask
         UIButton qipaoConfirm = qipao.With<UIButton>();
 
         GameObject rage = ctrl.fireNuqi.transform.parent.gameObject, potion = ctrl.HasAngerNum.transform.parent.gameObject;

@@ -116,11 +116,11 @@ public static partial class Scenes
             b.With<UISlider>(s => s.value = label == null ? 0 : 1);
             return label == null ? null : Build.Label(label, b);
         };
-        bar("HeroHealth", "HeroHealth", -160, 480, "HeroBloodLabel");
-        ctrl.defLab = bar("DefBar", "Untagged", -160, 450, "DefLabel");
-        ctrl.angerLab = bar("AngerBar", "AngerBar", -160, 420, "AngerLabel");
-        bar("MonHealth", "MonHealth", 160, 480, "MonHealthLabel");
-        bar("MonCD", "MonCD", 160, 450, null);
+        bar("HeroHealth", "HeroHealth", -160, 120, "HeroBloodLabel");
+        ctrl.defLab = bar("DefBar", "Untagged", -160, 90, "DefLabel");
+        ctrl.angerLab = bar("AngerBar", "AngerBar", -160, 60, "AngerLabel");
+        bar("MonHealth", "MonHealth", 160, 120, "MonHealthLabel");
+        bar("MonCD", "MonCD", 160, 90, null);
         ctrl.LevelProgress = Build.Label("LevelProgress", ui, "", 0, 540);
         ctrl.MonLevelLab = Build.Label("MonLevelLab", ui, "", 160, 510);
         ctrl.MonNamelab = Build.Label("MonNamelab", ui, "", 160, 510);
@@ -140,6 +140,8 @@ public static partial class Scenes
         ctrl.BtnResume = Build.Button("BtnResume", body, 0, 100);
         ctrl.BtnBuy = Build.Button("BtnBuy", body, 0, 0);
         ctrl.BtnExit = Build.Button("BtnExit", body, 0, -100);
+        body.With<BoxCollider>(c => c.size = new Vector3(2272, 2272, 1)); // a modal book: it covers the board, under its own buttons
+        foreach (GameObject g in new[] { body, ctrl.BtnResume.gameObject, ctrl.BtnBuy.gameObject, ctrl.BtnExit.gameObject }) g.With<UIWidget>(w => w.depth = 10);
 
         GameObject rage = Build.Button("BtnAnger", ui, -230, 20).gameObject;
         rage.With<BtnAnger>();

@@ -58,8 +58,7 @@ public static partial class Scenes
             panels[i].With<ButtonSpriteCtr>();
             Build.Tween(panels[i], "SpriteBack", iTweenEvent.TweenType.MoveTo, "position", new Vector3(0, -1054, 0), "islocal", true, "time", 0.2f);
         }
-        GameObject close = Build.Button("BtnClose", root).gameObject;
-        close.transform.position = new Vector3(-10f, -0.2164718f, 0);
+        GameObject close = Build.Button("BtnClose", root, -5680, -122.96f).gameObject; // parked off screen as the game parks it (world -10, -0.2164718)
         close.With<ButtonSpriteCtr>();
         Build.Tween(close, "BtnCloseRotate", iTweenEvent.TweenType.RotateTo, "rotation", Vector3.zero, "time", 0.3f);
         GameObject bar = Build.Node("ButtomTonggle", root, 0, -520);

@@ -32,7 +32,7 @@ public static partial class Scenes
         Build.Button("BtnGoldOne", ui, 40, 500).gameObject.With<BtnGoldOne>(b => b.onebox = oneBox);
         Build.Button("BtnGoldTen", ui, 120, 500).gameObject.With<BtnGoldTen>(b => b.tenbox = tenBox);
         string[] packs = { "Buy5", "Buy10", "Buy20", "Buy30" };
-        for (int i = 0; i < packs.Length; i++) Build.Button(packs[i], ui, 200 + 60 * i, 420).gameObject.With<BtnBuyDiamond>();
+        for (int i = 0; i < packs.Length; i++) Build.Button(packs[i], ui, 100 + 60 * i, 420).gameObject.With<BtnBuyDiamond>();
         BookCtr vipBook = WorldBook(ui, "VIPBook", "VIP", "VIP卡：每天领取奖励");
         Build.Button("BtnVIP", ui, -250, 500).gameObject.With<BtnVIP>(v => v.vipBookCtr = vipBook);
         WorldBook(ui, "EneryBook", "体力不足", "每20分钟恢复1点体力").gameObject.tag = "Book";

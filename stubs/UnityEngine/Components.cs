@@ -82,9 +82,10 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Vector3 size = Vector3.one;
-        /// <summary>Whether the world point lies in the box (a flat box ignores z).</summary>
+        /// <summary>Whether the world point lies in the box (a flat box ignores z; a box scaled to nothing holds none).</summary>
         public bool Contains(Vector3 p)
         {
+            if (transform.lossyScale.x == 0 || transform.lossyScale.y == 0) return false;
             Vector3 l = transform.InverseTransformPoint(p);
             return Math.Abs(l.x) <= size.x / 2 && Math.Abs(l.y) <= size.y / 2;
         }
@@ -196,10 +197,14 @@ namespace UnityEngine
         public static readonly List<string[]> calls = new List<string[]>();
         /// <summary>The shell's sound setting: on unless set off.</summary>
         public static bool sound = true;
+        /// <summary>Told of each call as it is made (the host prints them).</summary>
+        public static event Action<string[]> Called;
 
         public void Call(string methodName, params object[] args)
         {
-            calls.Add(new[] { methodName }.Concat(args.Select(a => a == null ? "" : a.ToString())).ToArray());
+            string[] call = new[] { methodName }.Concat(args.Select(a => a == null ? "" : a.ToString())).ToArray();
+            calls.Add(call);
+            Called?.Invoke(call);
         }
 
         public T Call<T>(string methodName, params object[] args)
