@@ -163,6 +163,9 @@ public class MainSMenuTests
         Assert.Equal(new[] { "Pay", "<PAYCODE_GIFT>" }, Pays().Single());
         Assert.DoesNotContain("GiftBook/Top", host.Look());
         Assert.Equal(50, SavedDiamonds());
+        Do(host, "click HeroToggle", "wait 0.5", "click armor", "wait 0.3");
+        Assert.Equal(seed == 1, host.Look().Contains("ArmorTable/110(Clone)/Icon: sprite eq25"));
+        Assert.Equal(seed == 1 ? new[] { "0 True", "5 False" } : new[] { "0 True" }, SavedList("ArmorList").Select(e => e.EquipLevel + " " + e.Equiped));
         Assert.Empty(Debug.exceptions);
     }
 

@@ -79,7 +79,10 @@ public class SucessBuy : MonoBehaviour {
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				EquipCtr equip = new EquipCtr ();
-				equip.BuyEquip ("WeaopnList", 1, 5);
+				if (null != GameObject.FindGameObjectWithTag("EquipToggle"))
+					GameObject.FindGameObjectWithTag("EquipToggle").GetComponent<EquipToggle>().AddEquip(1, 5);
+				else
+					equip.BuyEquip ("WeaopnList", 1, 5);
 			GetComponent<BookCtr>().BackOnClick();
 			}else{
 				//弹出兑换钻石界面
@@ -90,7 +93,10 @@ public class SucessBuy : MonoBehaviour {
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				EquipCtr equip = new EquipCtr ();
-				equip.BuyEquip ("ArmorList", 2, 5);
+				if (null != GameObject.FindGameObjectWithTag("EquipToggle"))
+					GameObject.FindGameObjectWithTag("EquipToggle").GetComponent<EquipToggle>().AddEquip(2, 5);
+				else
+					equip.BuyEquip ("ArmorList", 2, 5);
 			GetComponent<BookCtr>().BackOnClick();
 			}else{
 				//弹出兑换钻石界面
@@ -101,7 +107,10 @@ public class SucessBuy : MonoBehaviour {
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				EquipCtr equip = new EquipCtr ();
-				equip.BuyEquip ("ShielList", 3, 5);
+				if (null != GameObject.FindGameObjectWithTag("EquipToggle"))
+					GameObject.FindGameObjectWithTag("EquipToggle").GetComponent<EquipToggle>().AddEquip(3, 5);
+				else
+					equip.BuyEquip ("ShielList", 3, 5);
 			GetComponent<BookCtr>().BackOnClick();
 			}else{
 				//弹出兑换钻石界面
@@ -112,7 +121,10 @@ public class SucessBuy : MonoBehaviour {
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				EquipCtr equip = new EquipCtr ();
-				equip.BuyEquip ("SpiritList", 4, 5);
+				if (null != GameObject.FindGameObjectWithTag("EquipToggle"))
+					GameObject.FindGameObjectWithTag("EquipToggle").GetComponent<EquipToggle>().AddEquip(4, 5);
+				else
+					equip.BuyEquip ("SpiritList", 4, 5);
 			GetComponent<BookCtr>().BackOnClick();
 			}else{
 				//弹出兑换钻石界面
