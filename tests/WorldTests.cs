@@ -75,21 +75,25 @@ public class WorldTests
         // 5 of the 20 minutes have gone (the saved time drops its fraction of a second, so maybe one more second).
         int left = DataManager.Seconds;
         Assert.InRange(left, 898, 899);
-        Assert.Equal("14", DataManager.MinNum);
+        host.Frames(1);
+        Assert.Contains("EneryCount: \"17/20\"", host.Look());
+        Assert.Contains("EneryTime: \"14:" + left % 60 + "\"", host.Look());
         host.Execute("wait 2.5");
-        Assert.Equal(left - 2, DataManager.Seconds);
+        Assert.Contains("EneryTime: \"14:" + (left - 2) % 60 + "\"", host.Look());
 
-        // One short of full with the next point due in 2 s: it fills, and stays at 20 after the next.
-        PlayerPrefs.SetInt("EneryNum", 19);
-        PlayerPrefs.SetString("LastPlay", Ago(19 * 60 + 58));
+        // The next point comes while on the map and the countdown starts again.
+        PlayerPrefs.SetInt("EneryNum", 18);
+        PlayerPrefs.SetString("LastPlay", Ago(19 * 60 + 30));
         Engine.LoadScene("world1");
-        host.Wait(2.5f);
-        Assert.Equal(20, PlayerPrefs.GetInt("EneryNum"));
-        Assert.Equal("19", DataManager.MinNum);
+        host.Execute("wait 40");
+        Assert.Contains("EneryCount: \"19/20\"", host.Look());
+        Assert.Contains("EneryTime: \"19:", host.Look());
+        // One short of full with a point due: it fills on arrival, and stays at 20 after the next.
         PlayerPrefs.SetString("LastPlay", Ago(39 * 60 + 58));
         Engine.LoadScene("world1");
         host.Wait(2.5f);
         Assert.Equal(20, PlayerPrefs.GetInt("EneryNum"));
+        Assert.Contains("EneryCount: \"20/20\"", host.Look());
     }
 
     // The rule: energy comes back one point per 20 minutes after it was spent. A full bar spent long after

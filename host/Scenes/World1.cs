@@ -18,6 +18,7 @@ public static partial class Scenes
 
         GameObject ui = Build.UIRoot();
         ui.With<RecoveryEnery>();
+        ui.With<ShowEnery>(s => { s.eneryLab = Build.Label("EneryCount", ui, "", -120, 500); s.timeLab = Build.Label("EneryTime", ui, "", -120, 460); });
         UIButton[] buttons = new UIButton[worldLevelSpots.Length];
         for (int n = 1; n <= buttons.Length; n++)
         {
