@@ -13,7 +13,8 @@ public class iTween : MonoBehaviour
     Hashtable args;
     EaseType ease;
     float time = 1, elapsed, punched;
-    bool started, done, local, realTime;
+    new bool started;
+    bool done, local, realTime;
     Vector3 a, b;
     Vector3[] path;
 
