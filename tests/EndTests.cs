@@ -25,7 +25,7 @@ public class EndTests
         SaveDiamonds(150);
         Battle.Play(host, 3); // coins
         PlayUntil(host, "sucessPanel");
-        int gold = PlayerPrefs.GetInt("goldNum"); // gold is saved as it is won
+        int gold = PlayerPrefs.GetInt("goldNum", 0); // gold is saved as it is won
         Assert.True(gold > 200);
 
         Assert.True(Battle.Within(host, 2, () => host.Look().Contains("Upgread(Clone): sprite Effect/Upgread"))); // the counters run, the hero levels up
@@ -35,18 +35,18 @@ public class EndTests
         Assert.Contains("Rewards/GoldValue: \"+" + (gold - 200) + "\"", look);
         Assert.Contains("baoxiang/ChestLabel: \"X2\"", look);
         Assert.Equal(new[] { "star1", "star2", "star3" }, Regex.Matches(look, @"successAni/(star\d):").Select(m => m.Groups[1].Value).OrderBy(n => n));
-        Assert.Equal(gold, PlayerPrefs.GetInt("goldNum")); // not a second time
-        Assert.Equal(5, PlayerPrefs.GetInt("ChestNum"));
-        Assert.Equal(2, PlayerPrefs.GetInt("herolevel"));
-        Assert.Equal(30, PlayerPrefs.GetInt("nowexp"));
-        Assert.Equal(3, PlayerPrefs.GetInt("StarNum1")); // full health
-        Assert.Equal(2, PlayerPrefs.GetInt("MaxLevel"));
+        Assert.Equal(gold, PlayerPrefs.GetInt("goldNum", 0)); // not a second time
+        Assert.Equal(5, PlayerPrefs.GetInt("ChestNum", 0));
+        Assert.Equal(2, PlayerPrefs.GetInt("herolevel", 0));
+        Assert.Equal(30, PlayerPrefs.GetInt("nowexp", 0));
+        Assert.Equal(3, PlayerPrefs.GetInt("StarNum1", 0)); // full health
+        Assert.Equal(2, PlayerPrefs.GetInt("MaxLevel", 0));
 
         Assert.Equal("圣剑", Battle.Text(host, "ItemName")); // the gift offered, for 150 diamonds
         host.Execute("click BtnBuyGift");
         host.Wait(0.5f);
-        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
-        Assert.Contains("\"EquipType\":1,\"EquipLevel\":5", PlayerPrefs.GetString("WeaopnList"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum", 0));
+        Assert.Contains("\"EquipType\":1,\"EquipLevel\":5", PlayerPrefs.GetString("WeaopnList", ""));
         Assert.DoesNotContain("GiftBook/Body", host.Look());
 
         host.Execute("click BtnAgain"); // the same level again
@@ -71,9 +71,9 @@ public class EndTests
         SaveCrosses(1);
         SaveDiamonds(20);
         Assert.True(Battle.Within(host, 10, () => host.Look().Contains("faildAnimation/BtnFuhuo")));
-        Assert.Equal(1, PlayerPrefs.GetInt("ReLiveNum")); // the scroll has fallen: the cross is still there
+        Assert.Equal(1, PlayerPrefs.GetInt("ReLiveNum", 0)); // the scroll has fallen: the cross is still there
         host.Execute("click BtnFuhuo");
-        Assert.Equal(0, PlayerPrefs.GetInt("ReLiveNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("ReLiveNum", 0));
         Assert.Equal("500/500", Battle.Text(host, "HeroBloodLabel"));
         Assert.Contains("Fuhuo(Clone): sprite Effect/Fuhuo", host.Look());
         host.Wait(1.5f);
@@ -86,7 +86,7 @@ public class EndTests
         host.Execute("click BtnFuhuo"); // no cross: the revive book, for 20 diamonds
         Assert.True(Battle.Within(host, 1, () => host.Look().Contains("FuhuoBook/Body/BtnBuyFuhuo")));
         host.Execute("click BtnBuyFuhuo");
-        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum", 0));
         Assert.Equal("500/500", Battle.Text(host, "HeroBloodLabel"));
         host.Wait(1.5f);
         Assert.DoesNotContain("failedPanel", host.Look());

@@ -22,7 +22,7 @@ public class FightTests
         Assert.Equal("96/100", Battle.Text(host, "DefLabel"));
         Assert.True(Battle.Within(host, 3, () => host.Look().Contains("/du: sprite du"))); // its 2nd attack: poison on gems
         Battle.Play(host, 3); // coins: +30 gold, saved
-        Assert.Equal(230, PlayerPrefs.GetInt("goldNum"));
+        Assert.Equal(230, PlayerPrefs.GetInt("goldNum", 0));
 
         for (int i = 0; i < 10 && !host.Look().Contains("passPanel"); i++) Battle.Play(host, 1);
         Assert.Equal(20, DataManager.HaveExp); // the first monster is dead: its exp, and a chest (100 % chance) flown to the hero
@@ -54,7 +54,7 @@ public class FightTests
 
         host.Execute("click AddAnger"); // the potion fills it
         Assert.Equal("100/100", Battle.Text(host, "AngerLabel"));
-        Assert.Equal(0, PlayerPrefs.GetInt("AngerNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("AngerNum", 0));
         Assert.True(Battle.Within(host, 1, () => host.Look().Contains("BtnAnger/fireNuqi"))); // full: the rage button burns
         host.Execute("click BtnAnger");
         Assert.Contains("angerIcon/HeroAngerIcon", host.Look());
@@ -68,7 +68,7 @@ public class FightTests
         Assert.True(Battle.Within(host, 1, () => host.Look().Contains("AngerBook/Body/BtnBuyAnger")));
         host.Execute("click BtnBuyAnger");
         Assert.Equal("100/100", Battle.Text(host, "AngerLabel"));
-        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum", 0));
         host.Wait(0.5f);
         Assert.DoesNotContain("AngerBook/Body", host.Look());
         Assert.Empty(Debug.exceptions);
@@ -93,8 +93,8 @@ public class FightTests
 
         host.Execute("click BtnBuy"); // 10 diamonds for an anger bead
         Assert.Equal("1", Battle.Text(host, "HasAngerNum"));
-        Assert.Equal(1, PlayerPrefs.GetInt("AngerNum"));
-        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+        Assert.Equal(1, PlayerPrefs.GetInt("AngerNum", 0));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum", 0));
 
         host.Execute("click BtnResume");
         host.Wait(0.5f);
@@ -120,7 +120,7 @@ public class FightTests
         host.Execute("click BtnAddBlood");
         host.Wait(0.5f);
         Assert.Equal("500/500", Battle.Text(host, "HeroBloodLabel"));
-        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum", 0));
         Assert.DoesNotContain("BtnAddBlood", host.Look());
 
         Assert.True(Battle.Within(host, 4, () => host.Look().Contains("BtnAddBlood")));

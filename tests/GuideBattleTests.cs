@@ -56,7 +56,7 @@ public class GuideBattleTests
             if (i == Texts.Length - 1)
             {
                 Assert.Equal("0/740", Battle.Text(host, "MonHealthLabel"));
-                Assert.Equal("True", PlayerPrefs.GetString("startGuide"));
+                Assert.Equal("True", PlayerPrefs.GetString("startGuide", ""));
                 Assert.Contains("Guide/SuccessFrame", host.Look());
             }
             Do(host, "wait 0.3", Moves[i]); // the bubble grows in

@@ -44,9 +44,9 @@ public class GuideTests
         host.Execute("click BtnYes");
         host.Execute("wait 3");
         Assert.Equal("MainS", host.Scene);
-        Assert.Equal(sex, PlayerPrefs.GetInt("playersex"));
-        Assert.Equal(name, Uri.UnescapeDataString(PlayerPrefs.GetString("playername")));
-        Assert.Equal("yes", PlayerPrefs.GetString("havehero"));
+        Assert.Equal(sex, PlayerPrefs.GetInt("playersex", 0));
+        Assert.Equal(name, Uri.UnescapeDataString(PlayerPrefs.GetString("playername", "")));
+        Assert.Equal("yes", PlayerPrefs.GetString("havehero", ""));
         Assert.Contains(AndroidJavaObject.calls, c => c.SequenceEqual(new[] { "Sex", code }));
     }
 

@@ -130,8 +130,8 @@ public class MainSEquipTests
             Assert.Contains(slots[i][3], look);
             Assert.Contains(slots[i][4], look);
             EquipInfo worn = SavedList(Lists[i]).Single(e => e.Equiped);
-            Assert.Equal(worn.EquipLevel.ToString(), PlayerPrefs.GetString(Keys[i] + "Level"));
-            Assert.Equal(worn.SLV.ToString(), PlayerPrefs.GetString(Keys[i] + "StrengthLevel"));
+            Assert.Equal(worn.EquipLevel.ToString(), PlayerPrefs.GetString(Keys[i] + "Level", ""));
+            Assert.Equal(worn.SLV.ToString(), PlayerPrefs.GetString(Keys[i] + "StrengthLevel", ""));
             Assert.Equal(slots[i][2].Split('+')[1], worn.SLV.ToString());
         }
         Assert.Equal(3, SavedList("WeaopnList").Single(e => e.Equiped).EquipLevel);
@@ -212,7 +212,7 @@ public class MainSEquipTests
         Do(host, "click HeroToggle", "wait 0.5");
         host.Execute("click BtnSale");
         Assert.Equal(5020, SavedGold());
-        Assert.Equal("3", PlayerPrefs.GetString("WeaponLevel"));
+        Assert.Equal("3", PlayerPrefs.GetString("WeaponLevel", ""));
         Assert.Contains("Boy/weapon: sprite Weapon/common/圣骑锤", host.Look("Boy"));
         Assert.Equal(2, SavedList("WeaopnList").Count);
 
@@ -221,7 +221,7 @@ public class MainSEquipTests
         Assert.Equal(5020, SavedGold());
         host.Execute("click BtnSaleYes");
         Assert.Equal(5100, SavedGold());
-        Assert.Equal("2", PlayerPrefs.GetString("WeaponLevel"));
+        Assert.Equal("2", PlayerPrefs.GetString("WeaponLevel", ""));
         Assert.Contains("Boy/weapon: sprite Weapon/common/精灵之风斧", host.Look("Boy"));
         Assert.DoesNotContain("SaleBlack", host.Look());
         host.Execute("click BtnSale"); // the last item stays

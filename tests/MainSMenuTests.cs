@@ -44,7 +44,7 @@ public class MainSMenuTests
         Do(host, "click BuyVIP", "wait 0.3");
         Assert.DoesNotContain("BtnAddNum", host.Look());
         Do(host, "click BtnBuyItems", "wait 0.3");
-        Assert.Equal("True", PlayerPrefs.GetString("IsVIP"));
+        Assert.Equal("True", PlayerPrefs.GetString("IsVIP", ""));
         Do(host, "click BuyWeapon", "wait 0.3", "click BtnBuyItems", "wait 0.5");
         Assert.Contains("ConfirmLabel: \"购买成功\"", host.Look());
         Assert.Contains(SavedList("WeaopnList"), e => e.EquipLevel == 5 && !e.Equiped);
@@ -77,7 +77,7 @@ public class MainSMenuTests
         Assert.Contains("ChestNum: \"0\"", look);
         Assert.Contains(SavedList("WeaopnList"), e => e.EquipLevel == 1);
         Assert.Equal(2, Host.Find("WeaponTable").transform.childCount);
-        Assert.Equal(1, PlayerPrefs.GetInt("TotalChest"));
+        Assert.Equal(1, PlayerPrefs.GetInt("TotalChest", 0));
 
         Do(host, "click GetChestItem");
         Assert.DoesNotContain("Slot0/", host.Look("ChestPanel"));
@@ -104,7 +104,7 @@ public class MainSMenuTests
         Assert.Equal(before.Zip(shown, (a, b) => a + b), new[] { SavedGold(), SavedDiamonds(), SavedPotions(), SavedCrosses() });
         Assert.Equal(items + equipment, SavedList("WeaopnList").Count + SavedList("ArmorList").Count + SavedList("ShielList").Count + SavedList("SpiritList").Count);
         Assert.Equal(0, SavedChests());
-        Assert.Equal(11, PlayerPrefs.GetInt("TotalChest"));
+        Assert.Equal(11, PlayerPrefs.GetInt("TotalChest", 0));
         Assert.DoesNotContain("Trail", look);
         Do(host, "click GetChestItem", "click ChestBack");
         Assert.DoesNotContain("ChestPanel", host.Look());
@@ -127,8 +127,8 @@ public class MainSMenuTests
         Do(host, "click BtnGet");
         Assert.Contains("Day3: on", host.Look("LoginBook"));
         Assert.Equal(16, SavedDiamonds());
-        Assert.Equal(3, PlayerPrefs.GetInt("loginTimes"));
-        Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("lastLogin")).Date);
+        Assert.Equal(3, PlayerPrefs.GetInt("loginTimes", 0));
+        Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("lastLogin", "")).Date);
         Do(host, "wait 1.3");
         Assert.DoesNotContain("LoginBook/Body", host.Look());
         Do(host, "wait 1");
@@ -207,16 +207,16 @@ public class MainSMenuTests
 
         host = Open(1, () => { PlayerPrefs.SetString("startGuide", "True"); SaveChests(1); SaveGold(5000); });
         FollowGuide(host, 0);
-        Assert.Equal("True", PlayerPrefs.GetString("completeGuide"));
-        Assert.Equal("False", PlayerPrefs.GetString("startGuide"));
+        Assert.Equal("True", PlayerPrefs.GetString("completeGuide", ""));
+        Assert.Equal("False", PlayerPrefs.GetString("startGuide", ""));
         Assert.DoesNotContain("GuideSprite", host.Look());
-        Assert.Equal("1", PlayerPrefs.GetString("WeaponLevel"));
+        Assert.Equal("1", PlayerPrefs.GetString("WeaponLevel", ""));
         Do(host, "wait 1");
         Assert.Equal("world1", host.Scene);
 
         host = Open(1, () => PlayerPrefs.SetString("startGuide", "True"));
         FollowGuide(host, 4);
-        Assert.Equal("True", PlayerPrefs.GetString("completeGuide"));
+        Assert.Equal("True", PlayerPrefs.GetString("completeGuide", ""));
         Assert.Empty(Debug.exceptions);
     }
 
@@ -258,7 +258,7 @@ public class MainSMenuTests
         Assert.DoesNotContain("LoginPanel", host.Look());
 
         Do(host, "click BtnOldFight");
-        Assert.Equal("nan", PlayerPrefs.GetString("herotype"));
+        Assert.Equal("nan", PlayerPrefs.GetString("herotype", ""));
         Assert.Equal("world1", host.Scene);
     }
 }

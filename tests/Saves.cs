@@ -29,7 +29,7 @@ static class Saves
     /// <summary>A saved equipment list ("WeaopnList", "ArmorList", "ShielList" or "SpiritList") as EquipCtr writes it.</summary>
     public static List<EquipInfo> SavedList(string list)
     {
-        return LitJson.JsonMapper.ToObject<EquipList>(PlayerPrefs.GetString(list)).equip_list;
+        return LitJson.JsonMapper.ToObject<EquipList>(PlayerPrefs.GetString(list, "")).equip_list;
     }
 
     /// <summary>Runs host commands, each of which must succeed (answer nothing).</summary>

@@ -44,7 +44,7 @@ public class WorldTests
         Assert.Contains("EneryLabel: \"19/20\"", host.Look());
         host.Execute("wait 0.6");
         Assert.Equal("Level", host.Scene);
-        Assert.Equal(19, PlayerPrefs.GetInt("EneryNum"));
+        Assert.Equal(19, PlayerPrefs.GetInt("EneryNum", 0));
         Assert.Equal(1, DataManager.LevelName);
         LitJson.JsonData monsters = LitJson.JsonMapper.ToObject(DataManager.LevelData)["monster"];
         Assert.Equal(3, monsters.Count);
@@ -60,7 +60,7 @@ public class WorldTests
         host.Execute("wait 1");
         Assert.Equal("world1", host.Scene);
         Assert.Contains("EneryBook/Top: \"体力不足\"", host.Look());
-        Assert.Equal(0, PlayerPrefs.GetInt("EneryNum"));
+        Assert.Equal(0, PlayerPrefs.GetInt("EneryNum", 0));
     }
 
     [Fact]
@@ -71,7 +71,7 @@ public class WorldTests
             PlayerPrefs.SetInt("EneryNum", 15);
             PlayerPrefs.SetString("LastPlay", Ago(45 * 60));
         });
-        Assert.Equal(17, PlayerPrefs.GetInt("EneryNum"));
+        Assert.Equal(17, PlayerPrefs.GetInt("EneryNum", 0));
         // 5 of the 20 minutes have gone (the saved time drops its fraction of a second, so maybe one more second).
         int left = DataManager.Seconds;
         Assert.InRange(left, 898, 899);
@@ -92,7 +92,7 @@ public class WorldTests
         PlayerPrefs.SetString("LastPlay", Ago(39 * 60 + 58));
         Engine.LoadScene("world1");
         host.Wait(2.5f);
-        Assert.Equal(20, PlayerPrefs.GetInt("EneryNum"));
+        Assert.Equal(20, PlayerPrefs.GetInt("EneryNum", 0));
         Assert.Contains("EneryCount: \"20/20\"", host.Look());
     }
 
@@ -107,7 +107,7 @@ public class WorldTests
         Assert.Equal("Level", host.Scene);
         Engine.LoadScene("world1");
         host.Frames(1);
-        Assert.Equal(19, PlayerPrefs.GetInt("EneryNum"));
+        Assert.Equal(19, PlayerPrefs.GetInt("EneryNum", 0));
     }
 
     [Fact]

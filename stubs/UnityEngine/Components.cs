@@ -151,7 +151,6 @@ namespace UnityEngine
         float clipTime;
 
         public void SetTrigger(string name) { if (clips.ContainsKey(name)) PlayClip(name); }
-        public void Play(string stateName) { PlayClip(stateName); }
         public void Play(int stateNameHash) { if (defaultState != null) PlayClip(defaultState); }
 
         void PlayClip(string name) { state = name; clipTime = 0; Fire(-1, 0); }

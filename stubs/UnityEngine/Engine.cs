@@ -214,8 +214,6 @@ namespace UnityEngine
             return receivers[(type, name)] = (m, ps.Length == 1 ? ps[0].ParameterType : null);
         }
 
-        internal static MethodInfo Method(Type type, string name) { return Receiver(type, name).method; }
-
         /// <summary>Calls a method by name as Unity's messages do; an IEnumerator result is started as a coroutine.</summary>
         internal static void Call(Component target, string name, object value)
         {

@@ -43,7 +43,6 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         public static int seed { set { rng = new System.Random(value); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 
     public static class Debug
@@ -78,13 +77,11 @@ namespace UnityEngine
             if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs, fileOptions));
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {
             JsonElement e;
             return Prefs.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : defaultValue;
         }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
             JsonElement e;
@@ -128,7 +125,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneAt(index)); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return Engine.RequestLoad(Engine.SceneAt(index)); }
         public static void Quit() { quitRequested = true; }
     }
 
