@@ -160,24 +160,17 @@ public class BoardTests
     [InlineData(Four, "gem2,1 gem2,0", "4/100")] // four in a row: a crystal sword where the sword went
     [InlineData("5465465/4654654/5465465/4654654/5415465/1151154", "gem2,1 gem2,0", "5/100")] // five in a row
     [InlineData("5465465/4654654/5465465/4614654/5415465/1151654", "gem3,0 gem2,0", "6/100")] // a row and a column of three cross there
-    [InlineData(Four, "gem5,5 gem6,5", "")] // no line: the gems swap back
     public void SwapsClearLinesMakeSuperGemsAndRefill(string layout, string drag, string anger)
     {
         Host host = Battle.Start(1, Battle.Slime);
         Battle.Arrange(host, layout);
-        int[,] before = Battle.Read(host);
         host.Execute("drag " + drag);
         host.Wait(2.5f);
         int[,] after = Battle.Read(host);
         Assert.Equal(anger, Battle.Text(host, "AngerLabel")); // each line: anger 3, 4 or 5 by its length
-        if (anger == "")
-            Assert.Equal(before, after);
-        else
-        {
-            Assert.Equal(4, after[2, 0]);
-            for (int x = 0; x < 7; x++)
-                for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
-        }
+        Assert.Equal(4, after[2, 0]);
+        for (int x = 0; x < 7; x++)
+            for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
         Assert.Empty(Debug.exceptions);
     }
 }

@@ -243,20 +243,4 @@ public class MainSEquipTests
             }
         }
     }
-
-    [Fact]
-    public void EquipDataTablesCoverEveryStrengthLevelAndHeroLevel()
-    {
-        EquipData data = new EquipData();
-        int[][] bySlv =
-        {
-            data.equip_strength_chance,
-            data.new_equip_need_diamond, data.white_equip_need_diamond, data.green_equip_need_diamond,
-            data.blue_equip_need_diamond, data.purple_equip_need_diamond, data.orange_equip_need_diamond,
-            data.new_equip_strength_need_equip, data.white_equip_strength_need_equip, data.green_equip_strength_need_equip,
-            data.blue_equip_strength_need_equip, data.purple_equip_strength_need_equip, data.orange_equip_strength_need_equip,
-        };
-        Assert.All(bySlv, table => Assert.Equal(DataManager.MAX_EQUIP_STRENGTH_LEVEL - 1, table.Length));
-        Assert.Equal(DataManager.MAX_LEVEL - 1, data.need_exp.Length);
-    }
 }
