@@ -151,7 +151,6 @@ public class BoardTests
 
         Assert.False(Battle.Pulsing());
         Assert.True(Battle.Within(host, 4, Battle.Pulsing)); // 3 s idle: the gems of a move pulse
-        Assert.Empty(Debug.exceptions);
     }
 
     // Rule tests on laid-out boards, rows top first, digits are kinds (1 sword, 4 crystal, 5 heart, 6 gold brick).
@@ -171,6 +170,5 @@ public class BoardTests
         Assert.Equal(4, after[2, 0]);
         for (int x = 0; x < 7; x++)
             for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
-        Assert.Empty(Debug.exceptions);
     }
 }

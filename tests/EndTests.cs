@@ -60,7 +60,6 @@ public class EndTests
         host.Frames(1);
         Assert.Contains("1-1-2/New(Clone)", host.Look());
         Assert.Contains("1-1-1/Star/star3", host.Look());
-        Assert.Empty(Debug.exceptions);
     }
 
     [Fact] // J27
@@ -96,8 +95,6 @@ public class EndTests
         host.Execute("click BtnYes"); // give up
         Assert.True(Battle.Within(host, 1, () => host.Scene == "world1"));
         Assert.Contains("FailLevel:level-2", Umeng.GA.Calls);
-
-        Assert.Empty(Debug.exceptions);
 
         host = Battle.Start(1, brute);
         Assert.True(Battle.Within(host, 10, () => host.Look().Contains("faildAnimation/BtnBianqiang")));

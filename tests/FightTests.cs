@@ -37,7 +37,6 @@ public class FightTests
         for (int i = 0; i < 10 && !host.Look().Contains("sucessPanel"); i++) Battle.Play(host, 1);
         Assert.Contains("sucessPanel", host.Look()); // the last is dead: victory
         Assert.Equal(50, DataManager.HaveExp);
-        Assert.Empty(Debug.exceptions);
     }
 
     const string Tough = "Slime-Green 1000 10 0 30 0 0 3 0 20 0"; // slow to attack
@@ -71,7 +70,6 @@ public class FightTests
         Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum", 0));
         host.Wait(0.5f);
         Assert.DoesNotContain("AngerBook/Body", host.Look());
-        Assert.Empty(Debug.exceptions);
     }
 
     static string Value(Host host, string bar)
@@ -106,7 +104,6 @@ public class FightTests
         host.Execute("click BtnExit");
         Assert.True(Battle.Within(host, 1, () => host.Scene == "world1"));
         Assert.Equal(1, Time.timeScale);
-        Assert.Empty(Debug.exceptions);
     }
 
     [Fact] // J25, and J22's end: a dead hero brings the defeat panel
@@ -128,7 +125,6 @@ public class FightTests
         Assert.Contains(AndroidJavaObject.calls, c => c[0] == "Pay" && c[1] == "PAY_CODE_CURE");
         Assert.True(Battle.Within(host, 4, () => host.Look().Contains("failedPanel")));
         Assert.Contains("HeroBoy: sprite Hero/HeroBoy playing die", host.Look());
-        Assert.Empty(Debug.exceptions);
     }
 
     [Fact] // the hero's damage: less his reduction (20 %), on the shield first, then on health
@@ -144,6 +140,5 @@ public class FightTests
         Battle.Arrange(host, "5465465/4654654/5465465/4654654/5465465/4654654");
         host.Execute("drag gem2,1 gem3,1"); // three hearts: +10 % of his health
         Assert.True(Battle.Within(host, 1.5f, () => Battle.Text(host, "HeroBloodLabel") == "490/500"));
-        Assert.Empty(Debug.exceptions);
     }
 }

@@ -65,6 +65,5 @@ public class GuideBattleTests
         Assert.Equal("MainS", host.Scene);
         Assert.True(Battle.Within(host, 2, () => host.Look("MainGuide").Contains("QipaoLabel: \"点击宝箱，看看宝箱里能开出什么宝贝吧\"")));
         Assert.Equal("False", PlayerPrefs.GetString("completeGuide", "False"));
-        Assert.Empty(Debug.exceptions);
     }
 }

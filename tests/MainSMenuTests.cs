@@ -139,7 +139,6 @@ public class MainSMenuTests
         Do(host, "wait 1");
         Assert.DoesNotContain("LoginBook/Body", host.Look());
         Assert.Equal(16, SavedDiamonds());
-        Assert.Empty(Debug.exceptions);
     }
 
     [Theory]
@@ -166,7 +165,6 @@ public class MainSMenuTests
         Do(host, "click HeroToggle", "wait 0.5", "click armor", "wait 0.3");
         Assert.Equal(seed == 1, host.Look().Contains("ArmorTable/110(Clone)/Icon: sprite eq25"));
         Assert.Equal(seed == 1 ? new[] { "0 True", "5 False" } : new[] { "0 True" }, SavedList("ArmorList").Select(e => e.EquipLevel + " " + e.Equiped));
-        Assert.Empty(Debug.exceptions);
     }
 
     static readonly string[] GuideTexts =
@@ -217,7 +215,6 @@ public class MainSMenuTests
         host = Open(1, () => PlayerPrefs.SetString("startGuide", "True"));
         FollowGuide(host, 4);
         Assert.Equal("True", PlayerPrefs.GetString("completeGuide", ""));
-        Assert.Empty(Debug.exceptions);
     }
 
     [Fact]

@@ -2,6 +2,14 @@ using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: NoGameExceptions]
+
+/// <summary>Fails a test during which a script threw: the engine, as Unity does, logs the exception and plays on.</summary>
+class NoGameExceptionsAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+{
+    public override void Before(System.Reflection.MethodInfo test) { Debug.exceptions.Clear(); }
+    public override void After(System.Reflection.MethodInfo test) { Assert.Empty(Debug.exceptions); }
+}
 
 static class TestSetup
 {

@@ -47,7 +47,7 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Func<GameObject> build) { assets[path] = BuildAsset(build); }
 
         /// <summary>Destroys the last run's objects (so components leave their registries, as on a scene change) and clears
-        /// every timer, pref, record and registration: a new run of the game.</summary>
+        /// every timer, pref, record and registration but the logged exceptions: a new run of the game.</summary>
         public static void Reset()
         {
             DestroyAll();
@@ -55,7 +55,7 @@ namespace UnityEngine
             scenes.Clear(); sceneOrder.Clear(); assets.Clear();
             pendingScene = null; pendingLoad = null; pendingAwake = null; sceneName = ""; frame = 0;
             Time.Reset(); Input.Reset(); PlayerPrefs.Reset(); Application.quitRequested = false;
-            AndroidJavaObject.calls.Clear(); AndroidJavaObject.sound = true; Debug.exceptions.Clear();
+            AndroidJavaObject.calls.Clear(); AndroidJavaObject.sound = true;
             SceneLoaded = null;
         }
 
