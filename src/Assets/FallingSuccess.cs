@@ -54,7 +54,8 @@ public class FallingSuccess : MonoBehaviour {
 	{
 		successAni.GetComponent<StartShowLabel> ().baoxiangNum = DataManager.HaveChest;
 		ChestLabel.text = "X" + DataManager.HaveChest.ToString ();
-		DataManager.GetChestNum(); DataManager.AddChestNum(DataManager.HaveChest);
+		DataManager.GetChestNum();
+		DataManager.AddChestNum(DataManager.HaveChest);
 		DataManager.HaveChest = 0;
 		BlackSpriteColor = BlackSpriteOut.GetComponent<SpriteRenderer> ().color;
 

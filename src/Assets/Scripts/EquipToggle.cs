@@ -235,7 +235,8 @@ public class EquipToggle : MonoBehaviour {
         {
             if (equipToggle[i].value && equipTable[i].GetComponent<EquipCtr>().equip_list.Count > 0)
             {
-                DataManager.GetGold(); DataManager.GetDiamond();
+                DataManager.GetGold();
+                DataManager.GetDiamond();
                 eqCtr = equipTable[i].GetComponent<EquipCtr>();
                 if (eqCtr.equip_list[DataManager.CheckedEquip[i]].SLV < 11)
                 {
@@ -629,7 +630,8 @@ public class EquipToggle : MonoBehaviour {
                 }
                 else
                 {
-                    DataManager.GetGold(); DataManager.AddGold(equipData.NeedGold(equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].EquipLevel, equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].SLV) / 5);
+                    DataManager.GetGold();
+                    DataManager.AddGold(equipData.NeedGold(equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].EquipLevel, equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].SLV) / 5);
                     equipTable[i].GetComponent<EquipCtr>().equip_list.RemoveAt(DataManager.CheckedEquip[i]);
                     equipTable[i].GetComponent<EquipCtr>().equip_list[equipTable[i].GetComponent<EquipCtr>().equip_list.Count - 1].Equiped = true;
                     equipTable[i].GetComponent<EquipCtr>().CreateEquip(equipTable[i].GetComponent<EquipCtr>().EQUIP_TYPE);
@@ -660,7 +662,8 @@ public class EquipToggle : MonoBehaviour {
         {
              if (equipToggle[i].value && equipTable[i].GetComponent<EquipCtr>().equip_list.Count > 1)
              {
-                 DataManager.GetGold(); DataManager.AddGold(equipData.NeedGold(equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].EquipLevel, equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].SLV) / 5);
+                 DataManager.GetGold();
+                 DataManager.AddGold(equipData.NeedGold(equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].EquipLevel, equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].SLV) / 5);
                  equipTable[i].GetComponent<EquipCtr>().equip_list.RemoveAt(DataManager.CheckedEquip[i]);
                  equipTable[i].GetComponent<EquipCtr>().equip_list[equipTable[i].GetComponent<EquipCtr>().equip_list.Count - 1].Equiped = true;
                  equipTable[i].GetComponent<EquipCtr>().CreateEquip(equipTable[i].GetComponent<EquipCtr>().EQUIP_TYPE);
@@ -678,7 +681,8 @@ public class EquipToggle : MonoBehaviour {
                  }
              }
         }
-        SaleBlack.SetActive(false); iTweenEvent.GetEvent(SaleSprite, "AboutOut").Play();
+        SaleBlack.SetActive(false);
+        iTweenEvent.GetEvent(SaleSprite, "AboutOut").Play();
     }
     void DeleteUsedEquip(int deleteNum, int deleteType,int deleteLevel)
     {

@@ -31,7 +31,11 @@ public class OpenChest : MonoBehaviour
         EventDelegate.Add(OpenOneChest.GetComponent<UIButton>().onClick, OneChest_Click);
         EventDelegate.Add(OpenTenChest.GetComponent<UIButton>().onClick, TenChest_Click);
         EventDelegate.Add(GetChestItem.GetComponent<UIButton>().onClick, GetChestItem_Click);
-        DataManager.GetChestNum(); DataManager.GetDiamond(); DataManager.GetGold(); DataManager.GetAngerNum(); DataManager.GetReLiveNum();
+        DataManager.GetChestNum();
+        DataManager.GetDiamond();
+        DataManager.GetGold();
+        DataManager.GetAngerNum();
+        DataManager.GetReLiveNum();
         totalChestNum = PlayerPrefs.GetInt("TotalChest", 0);
         anim = (Animator)GetComponent<Animator>();
         IsFirstChest = PlayerPrefs.GetInt("FirstChest", 0);

@@ -174,7 +174,8 @@ public class ShopBuy : MonoBehaviour
 		}
 		else if (this.ItemIcon.spriteName == "怒气药水")
 		{
-			DataManager.GetDiamond(); DataManager.GetAngerNum();
+			DataManager.GetDiamond();
+			DataManager.GetAngerNum();
 			if (DataManager.diamondNum >= num)
 			{
 				DataManager.AddAngerNum(num2);
@@ -200,7 +201,8 @@ public class ShopBuy : MonoBehaviour
 		}
 		else if (this.ItemIcon.spriteName == "十字架")
 		{
-			DataManager.GetDiamond(); DataManager.GetReLiveNum();
+			DataManager.GetDiamond();
+			DataManager.GetReLiveNum();
 			if (DataManager.diamondNum >= num)
 			{
 				DataManager.AddReLiveNum(num2);

@@ -131,7 +131,8 @@ public class SucessBuy : MonoBehaviour {
 				DataManager.PlayAndroidMethod("Pay","<PAYCODE_GIFT>");
 			}
 		}else if (EquipType == 5) {
-			DataManager.GetDiamond(); DataManager.GetAngerNum();
+			DataManager.GetDiamond();
+			DataManager.GetAngerNum();
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				DataManager.AddAngerNum(10);
@@ -145,7 +146,8 @@ public class SucessBuy : MonoBehaviour {
 				DataManager.PlayAndroidMethod("Pay","<PAYCODE_GIFT>");
 			}
 		}else if (EquipType == 6) {
-			DataManager.GetDiamond(); DataManager.GetReLiveNum();
+			DataManager.GetDiamond();
+			DataManager.GetReLiveNum();
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				DataManager.AddReLiveNum(6);
@@ -158,7 +160,8 @@ public class SucessBuy : MonoBehaviour {
 				DataManager.PlayAndroidMethod("Pay","<PAYCODE_GIFT>");
 			}
 		}else if (EquipType == 7) {
-			DataManager.GetDiamond(); DataManager.GetGold();
+			DataManager.GetDiamond();
+			DataManager.GetGold();
 			if (DataManager.diamondNum >= 150) {
 				DataManager.AddDiamond(-150);
 				DataManager.AddGold(60000);
