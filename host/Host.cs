@@ -141,25 +141,23 @@ public class Host
         return under.Length == 0 ? 0 : under.Max(u => u.depth);
     }
 
-    /// <summary>As NGUI, a press at the object's point goes to the highest collider there (none off screen): "covered by"
-    /// another, "not clickable" if the object is not there to take it, else "".</summary>
-    static string PressTarget(GameObject g, string path)
+    /// <summary>As NGUI, a press goes to the highest collider at the point: the one that covers the object there, or null.</summary>
+    static GameObject Cover(GameObject g, Vector3 world)
     {
-        Vector3 point = ScreenPoint(g);
-        if (point.x < 0 || point.y < 0 || point.x > Screen.width || point.y > Screen.height) return "not clickable " + path;
-        Vector3 world = CameraFor(g).ScreenToWorldPoint(point);
         GameObject top = Active().Where(o => Hit(o, world)).OrderBy(Depth).LastOrDefault();
-        if (top != null && Depth(top) > Depth(g)) return "covered by " + top.name;
-        return Hit(g, world) ? "" : "not clickable " + path;
+        return top != null && Depth(top) > Depth(g) ? top : null;
     }
 
     public string Click(string path)
     {
         GameObject g = Find(path);
         if (g == null) return "no active object " + path;
-        string refused = PressTarget(g, path);
-        if (refused != "") return refused;
-        Input.mousePosition = ScreenPoint(g);
+        Vector3 point = ScreenPoint(g), world = CameraFor(g).ScreenToWorldPoint(point);
+        if (point.x < 0 || point.y < 0 || point.x > Screen.width || point.y > Screen.height) return "not clickable " + path;
+        GameObject cover = Cover(g, world);
+        if (cover != null) return "covered by " + cover.name;
+        if (!Hit(g, world)) return "not clickable " + path;
+        Input.mousePosition = point;
         g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
         Input.ReleaseMouseButton(0);
@@ -176,8 +174,8 @@ public class Host
         if (a == null || b == null) return "no active object " + (a == null ? from : to);
         Vector3 start = ScreenPoint(a), end = ScreenPoint(b);
         Camera cam = CameraFor(a);
-        string refused = PressTarget(a, from);
-        if (refused.StartsWith("covered")) return refused;
+        GameObject cover = Cover(a, cam.ScreenToWorldPoint(start));
+        if (cover != null) return "covered by " + cover.name;
         Input.mousePosition = start;
         a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
