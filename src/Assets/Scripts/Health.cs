@@ -47,10 +47,10 @@ public class Health : MonoBehaviour {
 		healthText.text = nowHealth + "/" + maxHealth;
 	}
 
-    private void onBloodUpdate(int now)
+    private void onBloodUpdate(float now)
     {
         healthbar.value = now / maxHealth;
-        healthText.text = now + "/" + maxHealth;
+        healthText.text = (int)now + "/" + maxHealth;
     }
 
 	public void DamageMonster(float num) {

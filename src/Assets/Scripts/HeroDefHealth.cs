@@ -38,7 +38,7 @@ public class HeroDefHealth : MonoBehaviour {
 			"time", 0.4f,"ignoretimescale",true));
 	}
 
-	void onDefUpdate(int now){
+	void onDefUpdate(float now){
 		defBar.value = now/maxDefHealth;
 	}
 
