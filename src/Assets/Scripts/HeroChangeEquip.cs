@@ -193,6 +193,7 @@ public class HeroChangeEquip : MonoBehaviour
                 newSprtie = Sprite.Create((Resources.Load("Weapon/common/圣剑金光") as Texture2D)
                 , new Rect(0, 0, 70, 152)
                 , new Vector2(0.5f, 0.5f), 113.6f);
+                WeaponLight2.sprite = newSprtie;
                 WeaponLight2.gameObject.SetActive(true);
                 Light.SetActive(true);
 
@@ -720,6 +721,7 @@ public class HeroChangeEquip : MonoBehaviour
                 newSprtie = Sprite.Create((Resources.Load("Weapon/common/圣剑金光") as Texture2D)
                 , new Rect(0, 0, 70, 152)
                 , new Vector2(0.5f, 0.5f), 113.6f);
+                WeaponLight2.sprite = newSprtie;
                 WeaponLight2.gameObject.SetActive(true);
                 Light.SetActive(true);
 
