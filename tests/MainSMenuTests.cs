@@ -116,7 +116,7 @@ public class MainSMenuTests
         Host host = Open(1, () =>
         {
             PlayerPrefs.SetString("completeGuide", "True");
-            PlayerPrefs.SetString("lastLogin", DateTime.Now.AddDays(-1).ToString());
+            PlayerPrefs.SetString("lastLogin", DateTime.Today.AddSeconds(-1).ToString()); // yesterday, though less than a day ago
             PlayerPrefs.SetInt("loginTimes", 2);
             SaveDiamonds(10);
         });

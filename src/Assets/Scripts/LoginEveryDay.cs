@@ -99,7 +99,7 @@ public class LoginEveryDay : MonoBehaviour {
 		string last5 = PlayerPrefs.GetString("lastLogin", ServerTime.AddDays(-1).ToString());
 
 		System.DateTime l5d = System.DateTime.Parse(last5);
-		System.TimeSpan ts = ServerTime - l5d;
+		System.TimeSpan ts = ServerTime.Date - l5d.Date;
 
 		if (ts.Days == 1) 
 		{
