@@ -158,6 +158,7 @@ public class Host
         if (cover != null) return "covered by " + cover.name;
         if (!Hit(g, world)) return "not clickable " + path;
         Input.mousePosition = point;
+        Input.PressMouseButton(0);
         g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
         Input.ReleaseMouseButton(0);
@@ -177,6 +178,7 @@ public class Host
         GameObject cover = Cover(a, cam.ScreenToWorldPoint(start));
         if (cover != null) return "covered by " + cover.name;
         Input.mousePosition = start;
+        Input.PressMouseButton(0);
         a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         Frames(1);
         GameObject over = a;

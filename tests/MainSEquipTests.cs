@@ -52,6 +52,15 @@ public class MainSEquipTests
         Assert.Contains("BackGround/BlueSpirit", look);
         Assert.DoesNotContain("NewSpirit", look);
 
+        // a pointer that rests on the hero, then on the spirit, without a press sets nothing off
+        Camera cam = Host.Find(hero).GetComponent<MainSceneHeroClick>().cam;
+        Input.mousePosition = cam.WorldToScreenPoint(Host.Find(hero).transform.position);
+        host.Execute("wait 0.2");
+        Assert.DoesNotContain("sucess", host.Look(hero));
+        Input.mousePosition = cam.WorldToScreenPoint(Host.Find("BlueSpirit").transform.position);
+        host.Execute("wait 0.2");
+        Assert.Equal(new Vector3(90, 90, 1), Host.Find("BlueSpirit").transform.localScale);
+
         host.Execute("click " + hero);
         Assert.Contains(hero + ": playing sucess", host.Look(hero));
         host.Execute("wait 3.1");
@@ -67,6 +76,10 @@ public class MainSEquipTests
         host.Execute("wait 0.6");
         Assert.Equal(new Vector3(90, 90, 0), spirit.localScale);
         Assert.Equal(new Vector3(60, -180, 0), spirit.localPosition);
+
+        SaveSlot(1, (5, 1)); // the best weapon shows its golden light
+        Open(host);
+        Assert.Contains(hero + "/WeaponLight2: sprite Weapon/common/圣剑金光", host.Look());
     }
 
     [Fact]

@@ -26,16 +26,19 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly HashSet<int> buttonsUp = new HashSet<int>();
+        static readonly HashSet<int> buttonsHeld = new HashSet<int>();
         public static Vector3 mousePosition;
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
 
         // The host's side: what the player does this frame.
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
-        public static void ReleaseMouseButton(int button) { buttonsUp.Add(button); }
+        public static void PressMouseButton(int button) { buttonsHeld.Add(button); }
+        public static void ReleaseMouseButton(int button) { buttonsHeld.Remove(button); buttonsUp.Add(button); }
         internal static void EndFrame() { keysDown.Clear(); buttonsUp.Clear(); }
-        internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
+        internal static void Reset() { EndFrame(); buttonsHeld.Clear(); mousePosition = Vector3.zero; }
     }
 
     public static class Random

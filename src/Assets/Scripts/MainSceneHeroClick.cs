@@ -34,7 +34,7 @@ public class MainSceneHeroClick : MonoBehaviour {
 		touchPos.Set(cam.ScreenToWorldPoint(Input.mousePosition).x, cam.ScreenToWorldPoint(Input.mousePosition).y);
 		
 		//如果魔法师Idle状态的点击，则播放魔法师胜利的音效，同时播放胜利下的动画
-		if (collider2D.OverlapPoint(touchPos))
+		if (Input.GetMouseButton(0) && collider2D.OverlapPoint(touchPos))
 		{
 			if (isIdle && !clicked)
 			{

@@ -24,7 +24,7 @@ public class MainSceneSpiritClick : MonoBehaviour {
 	{
 		touchPos.Set (cam.ScreenToWorldPoint (Input.mousePosition).x, cam.ScreenToWorldPoint (Input.mousePosition).y);
 
-		if (collider2D.OverlapPoint (touchPos)) 
+		if (Input.GetMouseButton (0) && collider2D.OverlapPoint (touchPos)) 
 		{
 			if (isBig == false && isSmall == true) 
 			{
