@@ -156,8 +156,7 @@ public class ButtomTonggle : MonoBehaviour {
 			GameObject telllable = Resources.Load("Prefabs/TellLabel") as GameObject;
 			telllable.GetComponent<UILabel>().text = "暂未开放";
 			telllable.GetComponent<UILabel>().depth = 100;
-			NGUITools.AddChild(parent,telllable);
-			parent.transform.FindChild("TellLabel(Clone)").localPosition = new Vector3(0, -20);
+			NGUITools.AddChild(parent,telllable).transform.localPosition = new Vector3(0, -20);
 			toggle[4].value = true;
 			toggle[1].value = false;
 			break;

@@ -78,7 +78,7 @@ public class EquipToggle : MonoBehaviour {
         EventDelegate.Add(AboutBtnYes.GetComponent<UIButton>().onClick, AboutBtnYesClick);
         EventDelegate.Add(BtnSaleYes.GetComponent<UIButton>().onClick, BtnSaleYesClick);
         EventDelegate.Add(BtnCancleSale.GetComponent<UIButton>().onClick, BtnSaleCancle);
-        EquipName.text = equipData.GetEquipName(1,int.Parse(PlayerPrefs.GetString(equipTable[0].GetComponent<EquipCtr>().ToggleLevel,"0")))[0]+PlayerPrefs.GetString(equipTable[0].GetComponent<EquipCtr>().ToggleStrengthLevel,"1"); 
+        EquipName.text = equipData.GetEquipName(1,int.Parse(PlayerPrefs.GetString(equipTable[0].GetComponent<EquipCtr>().ToggleLevel,"0")))[0]+" +"+PlayerPrefs.GetString(equipTable[0].GetComponent<EquipCtr>().ToggleStrengthLevel,"1"); 
         SetStar(int.Parse(PlayerPrefs.GetString(equipTable[0].GetComponent<EquipCtr>().ToggleLevel,"0")));
         for (int i = 0; i < equipToggle.Length; i++)
         {
@@ -246,7 +246,7 @@ public class EquipToggle : MonoBehaviour {
                         if (DataManager.diamondNum >= NowNeedDiamond)
                         {
                             int NowStrengthChance = (int)(StrengthSlide.value * CanApproveChance) + (100 - CanApproveChance);
-                            int RandomNum = Random.Range(0, 101);
+                            int RandomNum = Random.Range(0, 100);
                             if (DataManager.goldNum >= equipData.NeedGold(equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].EquipLevel, equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].SLV))
                             {
                                 DataManager.AddGold(-equipData.NeedGold(equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].EquipLevel, equipTable[i].GetComponent<EquipCtr>().equip_list[DataManager.CheckedEquip[i]].SLV));

@@ -5,7 +5,7 @@ public class MyDiamond : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath("MyDiamondTo"), "Time" ,2f, "easyType" ,iTween.EaseType.linear));
+		iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath("MyDiamondTo"), "time" ,2f, "easetype" ,iTween.EaseType.linear, "oncomplete", "OnFinished"));
 	}
 	
 	// Update is called once per frame
