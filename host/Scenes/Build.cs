@@ -23,10 +23,10 @@ public static class Build
 
     public static GameObject Inactive(this GameObject go) { go.SetActive(false); return go; }
 
-    /// <summary>A sprite renderer showing a (blank) texture by its Resources path.</summary>
-    public static SpriteRenderer Sprite(GameObject go, string texture)
+    /// <summary>A sprite renderer showing a (blank) texture by its Resources path, of a size in pixels.</summary>
+    public static SpriteRenderer Sprite(GameObject go, string texture, float width = 100, float height = 100)
     {
-        return go.With<SpriteRenderer>(r => r.sprite = UnityEngine.Sprite.Create(new Texture2D { name = texture }, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f), 100));
+        return go.With<SpriteRenderer>(r => r.sprite = UnityEngine.Sprite.Create(new Texture2D { name = texture }, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f), 100));
     }
 
     /// <summary>A new object showing a texture with a sprite renderer (world units).</summary>

@@ -141,7 +141,8 @@ public static partial class Scenes
         ctrl.BtnBuy = Build.Button("BtnBuy", body, 0, 0);
         ctrl.BtnExit = Build.Button("BtnExit", body, 0, -100);
         body.With<BoxCollider>(c => c.size = new Vector3(2272, 2272, 1)); // a modal book: it covers the board, under its own buttons
-        foreach (GameObject g in new[] { body, ctrl.BtnResume.gameObject, ctrl.BtnBuy.gameObject, ctrl.BtnExit.gameObject }) g.With<UIWidget>(w => w.depth = 10);
+        body.With<UIWidget>(w => w.depth = 10);
+        foreach (GameObject g in new[] { ctrl.BtnResume.gameObject, ctrl.BtnBuy.gameObject, ctrl.BtnExit.gameObject }) g.With<UIWidget>(w => w.depth = 11);
 
         GameObject rage = Build.Button("BtnAnger", ui, -230, 20).gameObject;
         rage.With<BtnAnger>();

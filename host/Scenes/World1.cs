@@ -94,7 +94,7 @@ public static partial class Scenes
     static void WorldScroll()
     {
         GameObject top = Build.Node("BoardTop", null, 0, 4.5f);
-        Build.Sprite(top, "World/BoardTop").sprite.rect = new Rect(0, 0, 560, 600);
+        Build.Sprite(top, "World/BoardTop", 560, 600);
         top.With<BoardTop>(b => b.compleFallingTime = 2);
         Build.Shown("Paper1", top, "World/paper1").With<Paper1Falling>();
         GameObject paper2 = Build.Node("Paper2", top, 0, -7.4f);

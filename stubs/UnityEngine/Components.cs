@@ -19,7 +19,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Rect rect;
+        public Rect rect { get; private set; }
         public float pixelsPerUnit = 100;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
