@@ -171,4 +171,18 @@ public class BoardTests
         for (int x = 0; x < 7; x++)
             for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
     }
+
+    [Fact] // J21: with no move left the board is dealt again; the old gems beside a cell (pairs of 2 and of 3 by gem0,2) bar nothing
+    public void ABoardWithNoMoveLeftIsDealtAgain()
+    {
+        Host host = Battle.Start(4, Battle.Slime);
+        Battle.Arrange(host, "6456456/3645645/3564564/6226456/5335645/4224564");
+        host.Execute("drag gem6,5 gem6,4"); // no line: they swap back, and no move is found
+        System.Threading.Thread deal = new System.Threading.Thread(() => host.Wait(3)) { IsBackground = true };
+        deal.Start();
+        Assert.True(deal.Join(10000)); // the deal ends (it once re-rolled for ever)
+        int[,] board = Battle.Read(host);
+        for (int x = 0; x < 7; x++)
+            for (int y = 0; y < 6; y++) Assert.True(board[x, y] > 0 && board[x, y] <= 3 && Battle.Line(board, x, y) < 3);
+    }
 }

@@ -1857,6 +1857,7 @@ public class SanXiaoController : MonoBehaviour
                     mycandy[i, j].GetComponent<Candy>().hide();
                     PoolManager.Pools["sanxiaopool"].Despawn(mycandy[i, j].transform);
                 }
+                candyKind[i, j] = -1;
             }
         }
 
