@@ -141,4 +141,16 @@ public class FightTests
         host.Execute("drag gem2,1 gem3,1"); // three hearts: +10 % of his health
         Assert.True(Battle.Within(host, 1.5f, () => Battle.Text(host, "HeroBloodLabel") == "490/500"));
     }
+
+    [Fact] // J22: fog falling on gems while a line goes leaves those cells bare, and the next cast covers them
+    public void AHazardLandingOnACellThatIsClearedComesWithTheNextCast()
+    {
+        Host host = Battle.Start(1, "Slime-Green 5000 0 0 3 4 0 1 42 20 0"); // fog on every gem, every 3 s
+        Assert.True(Battle.Within(host, 3, () => host.Look().Contains("skillTuoweiBlue")));
+        host.Execute("drag " + Battle.Move(Battle.Read(host), 3));
+        Assert.True(Battle.Within(host, 2, () => Fogs(host) == 39));
+        Assert.True(Battle.Within(host, 4, () => Fogs(host) == 42));
+    }
+
+    static int Fogs(Host host) { return System.Text.RegularExpressions.Regex.Matches(host.Look(), "/fog: sprite").Count; }
 }

@@ -2016,6 +2016,7 @@ public class SanXiaoController : MonoBehaviour
                 if (preSkill[x, y].activeSelf)
                 {
                     PoolManager.Pools["sanxiaopool"].Despawn(preSkill[x, y].transform);
+                    preSkill[x, y] = null;
                 }
                 preSkillType[x, y] = CandySkill.none;
             }
