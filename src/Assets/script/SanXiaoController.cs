@@ -713,6 +713,7 @@ public class SanXiaoController : MonoBehaviour
         {
             candyismoving = false;
             lianxiaoCount = 0;
+            yield break;
         }
 
         //检测是否可以创建超级方块
