@@ -454,7 +454,7 @@ public class SanXiaoController : MonoBehaviour
             {
                 return true;
             }
-            else if (y + 1 < maxcolumn && candyKind[x, y + 1] == count)
+            else if (y + 1 < maxrow && candyKind[x, y + 1] == count)
             {
                 return true;
             }
