@@ -66,4 +66,20 @@ public class GuideBattleTests
         Assert.True(Battle.Within(host, 2, () => host.Look("MainGuide").Contains("QipaoLabel: \"点击宝箱，看看宝箱里能开出什么宝贝吧\"")));
         Assert.Equal("False", PlayerPrefs.GetString("completeGuide", "False"));
     }
+
+    // J28: the potion and rage buttons, free while the guide's sprite flies to the next step, neither skip nor end that step.
+    [Fact]
+    public void ThePotionAndRageButtonsLeaveTheOtherStepsAlone()
+    {
+        Host host = new Host(1);
+        host.Start();
+        Do(host, "click Title", "wait 4", "click Male", "click BtnYes", "wait 4.2", "click BtnFight", "wait 1");
+        Assert.True(Battle.Within(host, 8, () => Bubble(host).StartsWith(Texts[0])));
+        Do(host, "wait 0.3", Moves[0], "click AddAnger", "click BtnAnger", "wait 3"); // the potion fills the anger, the rage spends it
+        for (int i = 1; i <= 2; i++)
+        {
+            Assert.True(Battle.Within(host, 8, () => Bubble(host).StartsWith(Texts[i])), "step " + i);
+            Do(host, "wait 0.3", Moves[i]);
+        }
+    }
 }

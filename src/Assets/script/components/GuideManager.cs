@@ -482,7 +482,7 @@ public class GuideManager : MonoBehaviour {
 	}
 
 	void angerButtonListner(){
-		if (sanxiaoController.gamectrl.GetAngerNum () >= 100) {
+		if (spriteFlying==false && ((Vector4)(frameIfm [0])).w == 4 && sanxiaoController.gamectrl.GetAngerNum () >= 100) {
 			hideGuide();
 			angerButtom.GetComponent<UISprite>().depth-=9999;
 			angerLabel.GetComponent<UILabel>().depth-=9999;
@@ -496,7 +496,7 @@ public class GuideManager : MonoBehaviour {
 
 	void addAngerRefrect(){
 		DataManager.GetAngerNum ();
-		if (sanxiaoController.gamectrl.GetAngerNum () <= 100 && DataManager.AngerNum > 0) {
+		if (spriteFlying==false && ((Vector4)(frameIfm [0])).w == 5 && sanxiaoController.gamectrl.GetAngerNum () <= 100 && DataManager.AngerNum > 0) {
 			hideGuide();
 			addAngerButton.transform.GetChild(0).GetComponent<UISprite>().depth-=9999;
 		}
