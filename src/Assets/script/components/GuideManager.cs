@@ -491,6 +491,7 @@ public class GuideManager : MonoBehaviour {
 	void completeXiaochuGuide(){
 		if (successConfirm.GetComponent<UISprite> ().depth > 0) {
 			successConfirm.GetComponent<UISprite>().depth-=9999;
+			successButtomLabel.GetComponent<UILabel>().depth-=9999;
 		}
 	}
 
