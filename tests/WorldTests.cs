@@ -171,6 +171,18 @@ public class WorldTests
         Assert.DoesNotContain("Guide", host.Look());
     }
 
+    [Fact] // J20: a world-map guide given more buttons than bubble texts still starts
+    public void J20_TheLevelGuideStartsWithTwoButtons()
+    {
+        Host host = new Host(1);
+        PlayerPrefs.SetInt("MaxLevel", 2); // level 2 shows; a new save has not done the guide
+        host.Start();
+        Engine.LoadScene("world1");
+        Host.Find("XuanguanGuide").GetComponent<XuanguanGuide>().secondButton = new[] { Host.Find("1-1-1"), Host.Find("1-1-2") };
+        host.Execute("wait 1.2");
+        Assert.Contains("XuanguanGuide/Qipao/QipaoLabel: \"点击此处开始战斗\"", host.Look());
+    }
+
     [Fact]
     public void J29_TheIntroScrollUnrollsThePieceJumpsAndTheScrollRollsUp()
     {

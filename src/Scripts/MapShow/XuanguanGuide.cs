@@ -33,7 +33,7 @@ public class XuanguanGuide : MonoBehaviour {
 					if(((GameObject)guideButtonList[i]).GetComponent<UIButton>()!=null){
 						EventDelegate.Add(((GameObject)guideButtonList[i]).GetComponent<UIButton>().onClick,new EventDelegate.Callback(buttonListener));
 					}
-				guideIfm.Add((secondGuideIfm[i]).ToString());
+				guideIfm.Add((secondGuideIfm[Mathf.Min(i, secondGuideIfm.Count-1)]).ToString());
 			}
 			
 			qipaoOrigionScale=qipao.transform.localScale;
