@@ -50,14 +50,14 @@ public class GuideTests
         Assert.Contains(AndroidJavaObject.calls, c => c.SequenceEqual(new[] { "Sex", code }));
     }
 
-    // J3: a banned word (of two or of three letters) typed as the name is replaced; an ordinary name stays.
+    // J3: a banned word (of two or of three letters) typed as the name, or a name with a banned word of three in it, is replaced; an ordinary name stays.
     [Fact]
     public void J3_BannedNamesAreReplaced()
     {
         Host host = new Host(1);
         Engine.LoadScene("Guide");
         host.Frames(1);
-        foreach (string banned in new[] { "混蛋", "王八蛋" })
+        foreach (string banned in new[] { "混蛋", "王八蛋", "小王八蛋" })
         {
             host.Execute("type NameInput " + banned);
             Assert.Contains("NameInput: input \"包含敏感词汇\"", host.Look());

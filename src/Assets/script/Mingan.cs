@@ -15,7 +15,7 @@ public class Mingan : MonoBehaviour {
 		{
 			if(minganci[i]!=string.Empty)
 			{
-				if(minganci[i].Contains(intput.value))//敏感词汇表中的词汇包含该名字
+				if(intput.value.Contains(minganci[i]))//该名字包含敏感词汇表中的词汇
 				{
 					if(minganci[i].Length>=3&&intput.value.Length>=3)//如果该名字的长度大于等于3且敏感词汇表中对应的词汇长度大于等于3字算作敏感词汇
 					{
