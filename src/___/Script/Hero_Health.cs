@@ -56,9 +56,9 @@ public class HeroHealth : MonoBehaviour {
              "time", 0.4f,"ignoretimescale",true));
 	}
 
-	void onBloodUpdate(int now){
+	void onBloodUpdate(float now){
 		bloodBar.value = now/maxHealth;
-		bloodLab.text = now+ "/"+ maxHealth;
+		bloodLab.text = (int)now+ "/"+ maxHealth;
 	}
 
 	/**
