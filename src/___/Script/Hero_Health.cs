@@ -38,6 +38,7 @@ public class HeroHealth : MonoBehaviour {
 	private void UpdateHealth(){
 		int temp = 0;
 		if(nowHealth <= 0){
+			healthChangeNum += (int)nowHealth;
 			nowHealth = 0;
 		}
 
