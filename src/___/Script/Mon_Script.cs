@@ -150,7 +150,7 @@ public class Monster : MonoBehaviour {
 	 * */
 	public void OnHit(float atkNum){
 		gameCtrl.MonPZ((int)atkNum - def);
-		if(health.nowHealth <= atkNum){
+		if(health.nowHealth <= atkNum - def){
 			gameCtrl.stop = true;
 			health.DamageMonster( health.nowHealth);
 		}else{
