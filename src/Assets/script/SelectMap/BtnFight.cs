@@ -57,6 +57,10 @@ public class BtnFight : MonoBehaviour
 	
 	void OnPress (bool isPressed)
 	{
+		if (!isPressed) {
+			ps.emissionRate = 15;
+			return;
+		}
 		ps.emissionRate = 100;
 		tc.ResetToBeginning ();
 		tc.PlayForward ();
