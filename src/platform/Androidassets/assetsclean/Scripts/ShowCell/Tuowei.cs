@@ -35,6 +35,7 @@ public class Tuowei : MonoBehaviour {
 		heroMaxHealth=GameObject.FindGameObjectWithTag("chessBoard").GetComponent<SanXiaoController>().gamectrl.GetHeroMaxHealth();
 		this.count=count;
 		this.kind=kind;
+		piaozi=null;
 		transform.localScale=new Vector3(1.62f,1.62f,1.62f);
 		
 	}
