@@ -174,6 +174,7 @@ namespace UnityEngine
                 comp.go.components.Remove(comp);
                 return;
             }
+            if (comp == null && !(obj is GameObject)) { obj.destroyed = true; return; } // an asset, such as a material
             GameObject go = obj as GameObject ?? comp.go;
             if (go.activeInHierarchy) ActiveChanged(go, false);
             foreach (GameObject g in GameObject.Walk(go, true).ToList())

@@ -19,4 +19,8 @@ public class HideChessBoard : MonoBehaviour {
 	void Update () {
 	
 	}
+
+	void OnDestroy () {
+		Destroy (meterial);
+	}
 }
