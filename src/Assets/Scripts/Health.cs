@@ -32,6 +32,7 @@ public class Health : MonoBehaviour {
 		if (nowHealth <= 0) {
             GetComponent<Monster>().gameCtrl.CanAngerSkill = false;
 			gameObject.GetComponent<Monster>().MonDie();
+			healthChangeNum += (int)nowHealth;
 			nowHealth = 0;
 		}
 
