@@ -59,8 +59,7 @@ public class SpiritCtr : MonoBehaviour
 	/// </summary>
 	private void SexClick (GameObject go)
 	{
-		string _tempStr = go.name;
-		switch (_tempStr)
+		switch (go.name)
 		{
 			case "Male" :
 				if (sexType == 2) {
@@ -116,9 +115,9 @@ public class SpiritCtr : MonoBehaviour
 			DataManager.PlayAndroidMethod ("Sex", "008");
 		}
 		
-		string _tempstr = NameLab.text;
-		_tempstr = WWW.EscapeURL (_tempstr);
-		PlayerPrefs.SetString ("playername", _tempstr);
+		string playerName = NameLab.text;
+		playerName = WWW.EscapeURL (playerName);
+		PlayerPrefs.SetString ("playername", playerName);
 		yesSprite.SetActive (true);
 		StartCoroutine (StartDestroy ());
 	}
@@ -211,9 +210,9 @@ public class SpiritCtr : MonoBehaviour
 	/// <summary>
 	/// 消散特效
 	/// </summary>
-	private void onDestroyUpdate (float offsetY2)
+	private void onDestroyUpdate (float offsetY)
 	{
-		spiritPanel.GetComponent<UIPanel> ().clipOffset = new Vector2 (-32.1f, offsetY2);	
+		spiritPanel.GetComponent<UIPanel> ().clipOffset = new Vector2 (-32.1f, offsetY);	
 	}
 	
 	/// <summary>
