@@ -306,68 +306,68 @@ public class GuideManager : MonoBehaviour {
 
 	void changeFrame(){
 		if (frameIfm.Count > 0) {
-			Vector4 a = (Vector4)(frameIfm [0]);
-			if (a.w == 4) {
+			Vector4 frameInfo = (Vector4)(frameIfm [0]);
+			if (frameInfo.w == 4) {
 				mengban = mengbanList[0] as GameObject;
-				mengban.transform.position = new Vector3(a.x,a.y,0);
+				mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
 				frame = nuqiFram;
-				frame.transform.position = new Vector3(a.x, a.y, 0);
+				frame.transform.position = new Vector3(frameInfo.x, frameInfo.y, 0);
 			}
-			else if (a.w == 5) {
+			else if (frameInfo.w == 5) {
 				mengban = mengbanList[0] as GameObject;
-				mengban.transform.position = new Vector3(a.x,a.y,0);
+				mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
 				frame = addNuqiFram;
-				frame.transform.position = new Vector3(a.x, a.y, 0);
+				frame.transform.position = new Vector3(frameInfo.x, frameInfo.y, 0);
 			}
-			else if (a.w == 6) {
+			else if (frameInfo.w == 6) {
 				mengban = mengbanList[0] as GameObject;
-				mengban.transform.position = new Vector3(a.x,a.y,0);
+				mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
 				frame = successFram;
-				frame.transform.position = new Vector3(a.x, a.y, 0);
+				frame.transform.position = new Vector3(frameInfo.x, frameInfo.y, 0);
 			}
 
-			else if (a.w == 3) {
+			else if (frameInfo.w == 3) {
 				frame = zhuangtaiFrame;
-				frame.transform.position = new Vector3(a.x, a.y, 0);
+				frame.transform.position = new Vector3(frameInfo.x, frameInfo.y, 0);
 				frame.transform.rotation = new Quaternion (0, 0, 0, 1);
 				mengban = mengbanList[0] as GameObject;
-				mengban.transform.position = new Vector3(a.x,a.y,0);
-			} else if (a.z == 3) {
+				mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
+			} else if (frameInfo.z == 3) {
 				frame = sanxiaoFrame;
 				frame2 = singleFrame;
 				mengban = mengbanList[0] as GameObject;
-				frame.transform.position = new Vector3 (a.x, a.y, 0);
+				frame.transform.position = new Vector3 (frameInfo.x, frameInfo.y, 0);
 				frame2.transform.position = new Vector3 (((Vector3)(frameIfm2 [0])).x, ((Vector3)(frameIfm2 [0])).y, 0);
-				mengban.transform.position = new Vector3(a.x,a.y,0);
-				if (a.w == 2) {
+				mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
+				if (frameInfo.w == 2) {
 					frame.transform.rotation = new Quaternion (0, 0, 1, 1);
 				} else {
 					frame.transform.rotation = new Quaternion (0, 0, 0, 1);
 					
 				}
-			} else if (a.z == 4) {
+			} else if (frameInfo.z == 4) {
 				frame = sixiaoFrame;
 				frame2 = singleFrame;
 				mengban = mengbanList[0] as GameObject;
 				frame2.transform.position = new Vector3 (((Vector3)(frameIfm2 [0])).x, ((Vector3)(frameIfm2 [0])).y, 0);
-				if (a.w == 2) {	
-					frame.transform.position = new Vector3 (a.x, a.y, 0);
+				if (frameInfo.w == 2) {	
+					frame.transform.position = new Vector3 (frameInfo.x, frameInfo.y, 0);
 					frame.transform.rotation = new Quaternion (0, 0, 1, 1);
-					mengban.transform.position = new Vector3(a.x,a.y,0);
-				} else if (a.w == 1) {
-					frame.transform.position = new Vector3 (a.x, a.y, 0);
+					mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
+				} else if (frameInfo.w == 1) {
+					frame.transform.position = new Vector3 (frameInfo.x, frameInfo.y, 0);
 					frame.transform.rotation = new Quaternion (0, 0, 0, 1);
-					mengban.transform.position = new Vector3(a.x,a.y,0);
+					mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
 				}
 			}
-			else if (a.z==5) {
+			else if (frameInfo.z==5) {
 				frame = wuxiaoFrame;
 				mengban = mengbanList[0] as GameObject;
-				frame.transform.position = new Vector3(a.x, a.y, 0);
-				mengban.transform.position = new Vector3(a.x,a.y,0);
+				frame.transform.position = new Vector3(frameInfo.x, frameInfo.y, 0);
+				mengban.transform.position = new Vector3(frameInfo.x,frameInfo.y,0);
 				frame2 = singleFrame;
 				frame2.transform.position = new Vector3 (((Vector3)(frameIfm2 [0])).x, ((Vector3)(frameIfm2 [0])).y, 0);
-				if (a.w==2) {
+				if (frameInfo.w==2) {
 					frame.transform.rotation = new Quaternion(0, 0, 1, 1);
 				}else{
 					frame.transform.rotation = new Quaternion(0, 0, 0, 1);
@@ -381,18 +381,18 @@ public class GuideManager : MonoBehaviour {
 
 	void changePointAni(){
 		if (pointIfm.Count > 0) {
-			Vector3 a = (Vector3)(pointIfm [0]);
-			if (a.z == 1) {
+			Vector3 pointInfo = (Vector3)(pointIfm [0]);
+			if (pointInfo.z == 1) {
 				pointAni = pointUp;
-			} else if (a.z == 2) {
+			} else if (pointInfo.z == 2) {
 				pointAni = pointDown;
-			} else if (a.z == 3) {
+			} else if (pointInfo.z == 3) {
 				pointAni = pointLeft;
 			} else {
 				pointAni = pointRight;
 			}
 			
-			pointAni.transform.position = new Vector3 (a.x, a.y, 0);
+			pointAni.transform.position = new Vector3 (pointInfo.x, pointInfo.y, 0);
 		}
 	}
 
@@ -400,24 +400,24 @@ public class GuideManager : MonoBehaviour {
 		if (frameIfm.Count > 0) {
 			spriteFlying = true;
 			guideSprite.SetActive (true);
-			Vector4 a = (Vector4)(frameIfm [0]);
+			Vector4 frameInfo = (Vector4)(frameIfm [0]);
 			if(changeState){
 				anim.SetTrigger ("fly");
 			}
-			if (a.w == 2) {
+			if (frameInfo.w == 2) {
 				if(frameIfm.Count==8){
-				iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (a.x, a.y, 0) + new Vector3 (-0.1f, 0.4f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));			
+				iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (frameInfo.x, frameInfo.y, 0) + new Vector3 (-0.1f, 0.4f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));			
 				}else if(frameIfm.Count==10){
-					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (a.x, a.y, 0) + new Vector3 (-0.1f, 0.4f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));			
+					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (frameInfo.x, frameInfo.y, 0) + new Vector3 (-0.1f, 0.4f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));			
 				}else{
-					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (a.x, a.y, 0) + new Vector3 (0.1f, 0.4f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));
+					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (frameInfo.x, frameInfo.y, 0) + new Vector3 (0.1f, 0.4f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));
 				}
 				
 			} else {
 				if(frameIfm.Count==13||frameIfm.Count==12||frameIfm.Count==3){
-					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (a.x, a.y, 0) + new Vector3 (-0.1f, 0.1f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));
+					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (frameInfo.x, frameInfo.y, 0) + new Vector3 (-0.1f, 0.1f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));
 				}else{
-					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (a.x, a.y, 0) + new Vector3 (0.1f, 0.1f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));
+					iTween.MoveTo (guideSprite, iTween.Hash ("position", new Vector3 (frameInfo.x, frameInfo.y, 0) + new Vector3 (0.1f, 0.1f, 0),"time", (float)(moveTime [0]), "easetype", "Linear","oncomplete","completeEnter","oncompletetarget",this.gameObject));
 				}
 				
 			}
