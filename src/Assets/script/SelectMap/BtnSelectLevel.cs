@@ -15,8 +15,8 @@ public class BtnSelectLevel : MonoBehaviour
 	void Start ()
 	{
 		bookCtr = GameObject.FindGameObjectWithTag ("Book").GetComponent<BookCtr> ();
-		string[] ssl= gameObject.name.Split('-');
-		now_lv = int.Parse(ssl[2]);
+		string[] nameParts= gameObject.name.Split('-');
+		now_lv = int.Parse(nameParts[2]);
 
 		MaxLevel = PlayerPrefs.GetInt ("MaxLevel", 1);
 
@@ -82,8 +82,7 @@ public class BtnSelectLevel : MonoBehaviour
 
 
 			TextAsset ta = Resources.Load ("Data/convertcsv") as TextAsset;
-			string str = ta.text;
-			LitJson.JsonData jd = LitJson.JsonMapper.ToObject (str);
+			LitJson.JsonData jd = LitJson.JsonMapper.ToObject (ta.text);
 			LitJson.JsonData obj = new LitJson.JsonData ();
 	
 			obj ["background"] = jd[DataManager.LevelName] ["map"];
