@@ -93,8 +93,7 @@ public class BtnFight : MonoBehaviour
 			int maxlevel = PlayerPrefs.GetInt ("MaxLevel", 1);		
 			DataManager.LevelName = maxlevel - 1;
 			TextAsset ta = Resources.Load ("Data/convertcsv") as TextAsset;
-			string str = ta.text;
-			LitJson.JsonData jd = LitJson.JsonMapper.ToObject (str);
+			LitJson.JsonData jd = LitJson.JsonMapper.ToObject (ta.text);
 			LitJson.JsonData obj = new LitJson.JsonData ();
 	
 			obj ["background"] = jd [DataManager.LevelName] ["map"];
