@@ -28,8 +28,8 @@ public class GuideFrameFade : MonoBehaviour {
 		this.gameObject.GetComponent<UISprite> ().color = new Color(this.gameObject.GetComponent<UISprite> ().color.r,this.gameObject.GetComponent<UISprite> ().color.g,this.gameObject.GetComponent<UISprite> ().color.b,alphf);
 	}
 
-	void changeAlph(float num){
-		alphf = num;
+	void changeAlph(float alpha){
+		alphf = alpha;
 	}
 
 }
