@@ -96,10 +96,10 @@ public class LoginEveryDay : MonoBehaviour {
 		if (loginTimes > 5) {
 			loginTimes = 5;
 		}
-		string last5 = PlayerPrefs.GetString("lastLogin", ServerTime.AddDays(-1).ToString());
+		string lastLogin = PlayerPrefs.GetString("lastLogin", ServerTime.AddDays(-1).ToString());
 
-		System.DateTime l5d = System.DateTime.Parse(last5);
-		System.TimeSpan ts = ServerTime.Date - l5d.Date;
+		System.DateTime lastLoginDate = System.DateTime.Parse(lastLogin);
+		System.TimeSpan ts = ServerTime.Date - lastLoginDate.Date;
 
 		if (ts.Days == 1) 
 		{
