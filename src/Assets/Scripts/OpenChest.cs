@@ -37,7 +37,7 @@ public class OpenChest : MonoBehaviour
         DataManager.GetAngerNum();
         DataManager.GetReLiveNum();
         totalChestNum = PlayerPrefs.GetInt("TotalChest", 0);
-        anim = (Animator)GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         IsFirstChest = PlayerPrefs.GetInt("FirstChest", 0);
     }
 
@@ -611,7 +611,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[0].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[0].position;
         tuowei[0].transform.position = origion;
         if (IsFirstChest == 0)
@@ -645,7 +645,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[1].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[1].position;
         tuowei[1].transform.position = origion;
         AddItems(1);
@@ -655,7 +655,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[2].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[2].position;
         tuowei[2].transform.position = origion;
         AddItems(2);
@@ -665,7 +665,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[3].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[3].position;
         tuowei[3].transform.position = origion;
         AddItems(3);
@@ -675,7 +675,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[4].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[4].position;
         tuowei[4].transform.position = origion;
         AddItems(4);
@@ -685,7 +685,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[5].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[5].position;
         tuowei[5].transform.position = origion;
         AddItems(5);
@@ -695,7 +695,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[6].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[6].position;
         tuowei[6].transform.position = origion;
         AddItems(6);
@@ -705,7 +705,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[7].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[7].position;
         tuowei[7].transform.position = origion;
         AddItems(7);
@@ -715,7 +715,7 @@ public class OpenChest : MonoBehaviour
     {
         tuowei[8].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[8].position;
         tuowei[8].transform.position = origion;
         AddItems(8);
@@ -730,7 +730,7 @@ public class OpenChest : MonoBehaviour
         }
         tuowei[9].SetActive(false);
 
-        GameObject boxChange = ((Transform)PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp")).gameObject;
+        GameObject boxChange = PathologicalGames.PoolManager.Pools["baoxiang"].Spawn("baoxiangExp").gameObject;
         boxChange.transform.position = targetPos[9].position;
         tuowei[9].transform.position = origion;
         AddItems(9);
