@@ -178,35 +178,35 @@ public class OpenChest : MonoBehaviour
     }
     int[] GetRange(int ItemId)
     {
-        int[] arr = new int[2];
+        int[] range = new int[2];
         if (ItemId == 1)
         {
-            arr[0] = 0;
+            range[0] = 0;
         }
         else
         {
-            int num0 = 0;
+            int min = 0;
             for (int i = 0; i < chance.Length; i++)
             {
                 if (i < ItemId)
                 {
-                    num0 += chance[i];
+                    min += chance[i];
                 }
             }
-            arr[0] = num0;
+            range[0] = min;
         }
 
 
-        int num = 0;
+        int max = 0;
         for (int i = 0; i < chance.Length; i++)
         {
             if (i < ItemId + 1)
             {
-                num += chance[i];
+                max += chance[i];
             }
         }
-        arr[1] = num;
-        return arr;
+        range[1] = max;
+        return range;
     }
 
     void achiveFromBaoxiang(int num)
@@ -219,11 +219,11 @@ public class OpenChest : MonoBehaviour
     void AddItems(int ItemID)
     {
         Debug.Log("一共开了：+" + totalChestNum + "个宝箱");
-        int i = Random.Range(0, 1000);
+        int roll = Random.Range(0, 1000);
         items[ItemID].transform.FindChild("Bg").gameObject.SetActive(true);
         items[ItemID].transform.FindChild("Item").gameObject.SetActive(true);
         items[ItemID].transform.FindChild("Num").gameObject.SetActive(true);
-        if (ifAmount(i, GetRange(0)[0], GetRange(0)[1]))
+        if (ifAmount(roll, GetRange(0)[0], GetRange(0)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq10";
@@ -231,7 +231,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(1, 0);
             Debug.Log("新手武器");
         }
-        else if (ifAmount(i, GetRange(1)[0], GetRange(1)[1]))
+        else if (ifAmount(roll, GetRange(1)[0], GetRange(1)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq20";
@@ -239,7 +239,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(2, 0);
             Debug.Log("新手铠甲");
         }
-        else if (ifAmount(i, GetRange(2)[0], GetRange(2)[1]))
+        else if (ifAmount(roll, GetRange(2)[0], GetRange(2)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq30";
@@ -247,7 +247,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(3, 0);
             Debug.Log("新手盾牌");
         }
-        else if (ifAmount(i, GetRange(3)[0], GetRange(3)[1]))
+        else if (ifAmount(roll, GetRange(3)[0], GetRange(3)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq40";
@@ -255,7 +255,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(4, 0);
             Debug.Log("新手精灵");
         }
-        else if (ifAmount(i, GetRange(4)[0], GetRange(4)[1]))
+        else if (ifAmount(roll, GetRange(4)[0], GetRange(4)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq11";
@@ -263,7 +263,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(1, 1);
             Debug.Log("白色武器");
         }
-        else if (ifAmount(i, GetRange(5)[0], GetRange(5)[1]))
+        else if (ifAmount(roll, GetRange(5)[0], GetRange(5)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq21";
@@ -271,7 +271,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(2, 1);
             Debug.Log("白色铠甲");
         }
-        if (ifAmount(i, GetRange(6)[0], GetRange(6)[1]))
+        if (ifAmount(roll, GetRange(6)[0], GetRange(6)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq31";
@@ -279,7 +279,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(3, 1);
             Debug.Log("白色盾牌");
         }
-        else if (ifAmount(i, GetRange(7)[0], GetRange(7)[1]))
+        else if (ifAmount(roll, GetRange(7)[0], GetRange(7)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "白底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq41";
@@ -287,7 +287,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(4, 1);
             Debug.Log("白色精灵");
         }
-        else if (ifAmount(i, GetRange(8)[0], GetRange(8)[1]))
+        else if (ifAmount(roll, GetRange(8)[0], GetRange(8)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "绿底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq12";
@@ -295,7 +295,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(1, 2);
             Debug.Log("绿色武器");
         }
-        else if (ifAmount(i, GetRange(9)[0], GetRange(9)[1]))
+        else if (ifAmount(roll, GetRange(9)[0], GetRange(9)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "绿底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq22";
@@ -303,7 +303,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(2, 2);
             Debug.Log("绿色铠甲");
         }
-        else if (ifAmount(i, GetRange(10)[0], GetRange(10)[1]))
+        else if (ifAmount(roll, GetRange(10)[0], GetRange(10)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "绿底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq32";
@@ -311,7 +311,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(3, 2);
             Debug.Log("绿色盾牌");
         }
-        if (ifAmount(i, GetRange(11)[0], GetRange(11)[1]))
+        if (ifAmount(roll, GetRange(11)[0], GetRange(11)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "绿底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "eq42";
@@ -319,7 +319,7 @@ public class OpenChest : MonoBehaviour
             equipToggle.AddEquip(4, 2);
             Debug.Log("绿色精灵");
         }
-        else if (ifAmount(i, GetRange(12)[0], GetRange(12)[1]))
+        else if (ifAmount(roll, GetRange(12)[0], GetRange(12)[1]))
         {
             if (totalChestNum > 20)
             {
@@ -339,7 +339,7 @@ public class OpenChest : MonoBehaviour
             }
 
         }
-        else if (ifAmount(i, GetRange(13)[0], GetRange(13)[1]))
+        else if (ifAmount(roll, GetRange(13)[0], GetRange(13)[1]))
         {
             if (totalChestNum > 20)
             {
@@ -358,7 +358,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石3");
             }
         }
-        else if (ifAmount(i, GetRange(14)[0], GetRange(14)[1]))
+        else if (ifAmount(roll, GetRange(14)[0], GetRange(14)[1]))
         {
             if (totalChestNum > 20)
             {
@@ -377,7 +377,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石3");
             }
         }
-        else if (ifAmount(i, GetRange(15)[0], GetRange(15)[1]))
+        else if (ifAmount(roll, GetRange(15)[0], GetRange(15)[1]))
         {
             if (totalChestNum > 20)
             {
@@ -396,7 +396,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石3");
             }
         }
-        else if (ifAmount(i, GetRange(16)[0], GetRange(16)[1]))
+        else if (ifAmount(roll, GetRange(16)[0], GetRange(16)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -415,7 +415,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(17)[0], GetRange(17)[1]))
+        else if (ifAmount(roll, GetRange(17)[0], GetRange(17)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -434,7 +434,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(18)[0], GetRange(18)[1]))
+        else if (ifAmount(roll, GetRange(18)[0], GetRange(18)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -453,7 +453,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(19)[0], GetRange(19)[1]))
+        else if (ifAmount(roll, GetRange(19)[0], GetRange(19)[1]))
         {
 
             if (totalChestNum > 30)
@@ -473,7 +473,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(20)[0], GetRange(20)[1]))
+        else if (ifAmount(roll, GetRange(20)[0], GetRange(20)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -492,7 +492,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(21)[0], GetRange(21)[1]))
+        else if (ifAmount(roll, GetRange(21)[0], GetRange(21)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -511,7 +511,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(22)[0], GetRange(22)[1]))
+        else if (ifAmount(roll, GetRange(22)[0], GetRange(22)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -530,7 +530,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(23)[0], GetRange(23)[1]))
+        else if (ifAmount(roll, GetRange(23)[0], GetRange(23)[1]))
         {
             if (totalChestNum > 30)
             {
@@ -549,7 +549,7 @@ public class OpenChest : MonoBehaviour
                 Debug.Log("钻石5");
             }
         }
-        else if (ifAmount(i, GetRange(24)[0], GetRange(24)[1]))
+        else if (ifAmount(roll, GetRange(24)[0], GetRange(24)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "紫底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "怒气药水";
@@ -557,7 +557,7 @@ public class OpenChest : MonoBehaviour
             DataManager.AddAngerNum(1);
             Debug.Log("怒气药水");
         }
-        else if (ifAmount(i, GetRange(25)[0], GetRange(25)[1]))
+        else if (ifAmount(roll, GetRange(25)[0], GetRange(25)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "紫底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "十字架";
@@ -565,7 +565,7 @@ public class OpenChest : MonoBehaviour
             DataManager.AddReLiveNum(1);
             Debug.Log("十字架");
         }
-        else if (ifAmount(i, GetRange(26)[0], GetRange(26)[1]))
+        else if (ifAmount(roll, GetRange(26)[0], GetRange(26)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "蓝底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "金币图标";
@@ -573,7 +573,7 @@ public class OpenChest : MonoBehaviour
             DataManager.AddGold(1000);
             Debug.Log("金币1000");
         }
-        else if (ifAmount(i, GetRange(27)[0], GetRange(27)[1]))
+        else if (ifAmount(roll, GetRange(27)[0], GetRange(27)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "蓝底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "金币图标";
@@ -581,7 +581,7 @@ public class OpenChest : MonoBehaviour
             DataManager.AddGold(700);
             Debug.Log("金币700");
         }
-        else if (ifAmount(i, GetRange(28)[0], GetRange(28)[1]))
+        else if (ifAmount(roll, GetRange(28)[0], GetRange(28)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "蓝底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "金币图标";
@@ -589,7 +589,7 @@ public class OpenChest : MonoBehaviour
             DataManager.AddGold(400);
             Debug.Log("金币400");
         }
-        else if (ifAmount(i, GetRange(29)[0], GetRange(29)[1]))
+        else if (ifAmount(roll, GetRange(29)[0], GetRange(29)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "紫底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "水晶图标";
@@ -597,7 +597,7 @@ public class OpenChest : MonoBehaviour
             DataManager.AddDiamond(5);
             Debug.Log("钻石5");
         }
-        else if (ifAmount(i, GetRange(30)[0], GetRange(30)[1]))
+        else if (ifAmount(roll, GetRange(30)[0], GetRange(30)[1]))
         {
             items[ItemID].transform.FindChild("Bg").GetComponent<UISprite>().spriteName = "紫底";
             items[ItemID].transform.FindChild("Item").GetComponent<UISprite>().spriteName = "水晶图标";
