@@ -302,12 +302,12 @@ public class ShopBuy : MonoBehaviour
 	{
 		if (this.ItemIcon.spriteName != "VIP卡")
 		{
-			int num = int.Parse(this.ItemNum.text);
-			if (num - 1 >= 1)
+			int count = int.Parse(this.ItemNum.text);
+			if (count - 1 >= 1)
 			{
-				num--;
-				this.ItemNum.text = num.ToString();
-				this.CostNum.text = (num * this.NowPerPrice).ToString();
+				count--;
+				this.ItemNum.text = count.ToString();
+				this.CostNum.text = (count * this.NowPerPrice).ToString();
 			}
 		}
 	}
@@ -316,12 +316,12 @@ public class ShopBuy : MonoBehaviour
 	{
 		if (this.ItemIcon.spriteName != "VIP卡")
 		{
-			int num = int.Parse(this.ItemNum.text);
-			if (num + 1 <= 99)
+			int count = int.Parse(this.ItemNum.text);
+			if (count + 1 <= 99)
 			{
-				num++;
-				this.ItemNum.text = num.ToString();
-				this.CostNum.text = (num * this.NowPerPrice).ToString();
+				count++;
+				this.ItemNum.text = count.ToString();
+				this.CostNum.text = (count * this.NowPerPrice).ToString();
 			}
 		}
 	}
@@ -458,12 +458,12 @@ public class ShopBuy : MonoBehaviour
 			this.AddPressedTime += Time.fixedDeltaTime;
 			if (this.AddPressedTime > 1f)
 			{
-				int num = int.Parse(this.ItemNum.text);
-				if (num + 1 <= 99)
+				int count = int.Parse(this.ItemNum.text);
+				if (count + 1 <= 99)
 				{
-					num++;
-					this.ItemNum.text = num.ToString();
-					this.CostNum.text = (num * this.NowPerPrice).ToString();
+					count++;
+					this.ItemNum.text = count.ToString();
+					this.CostNum.text = (count * this.NowPerPrice).ToString();
 				}
 			}
 		}
@@ -476,12 +476,12 @@ public class ShopBuy : MonoBehaviour
 			this.MinPressedTime += Time.fixedDeltaTime;
 			if (this.MinPressedTime > 1f)
 			{
-				int num2 = int.Parse(this.ItemNum.text);
-				if (num2 - 1 >= 1)
+				int count = int.Parse(this.ItemNum.text);
+				if (count - 1 >= 1)
 				{
-					num2--;
-					this.ItemNum.text = num2.ToString();
-					this.CostNum.text = (num2 * this.NowPerPrice).ToString();
+					count--;
+					this.ItemNum.text = count.ToString();
+					this.CostNum.text = (count * this.NowPerPrice).ToString();
 				}
 			}
 		}
