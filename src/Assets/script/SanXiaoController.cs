@@ -421,51 +421,51 @@ public class SanXiaoController : MonoBehaviour
     /// </summary>
     /// <param name="x"></param>
     /// <param name="y"></param>
-    /// <param name="count"></param>
+    /// <param name="kind"></param>
     /// <returns></returns>
-    bool Check(int x, int y, int count)
+    bool Check(int x, int y, int kind)
     {
 
-        if (x - 1 >= 0 && candyKind[x - 1, y] == count)
+        if (x - 1 >= 0 && candyKind[x - 1, y] == kind)
         {
-            if (x - 2 >= 0 && candyKind[x - 2, y] == count)
+            if (x - 2 >= 0 && candyKind[x - 2, y] == kind)
             {
                 return true;
             }
-            else if (x + 1 < maxcolumn && candyKind[x + 1, y] == count)
+            else if (x + 1 < maxcolumn && candyKind[x + 1, y] == kind)
             {
                 return true;
             }
         }
-        if (x + 1 < maxcolumn && candyKind[x + 1, y] == count)
+        if (x + 1 < maxcolumn && candyKind[x + 1, y] == kind)
         {
-            if (x + 2 < maxcolumn && candyKind[x + 2, y] == count)
+            if (x + 2 < maxcolumn && candyKind[x + 2, y] == kind)
             {
                 return true;
             }
-            else if (x - 1 >= 0 && candyKind[x - 1, y] == count)
+            else if (x - 1 >= 0 && candyKind[x - 1, y] == kind)
             {
                 return true;
             }
         }
-        if (y - 1 >= 0 && candyKind[x, y - 1] == count)
+        if (y - 1 >= 0 && candyKind[x, y - 1] == kind)
         {
-            if (y - 2 >= 0 && candyKind[x, y - 2] == count)
+            if (y - 2 >= 0 && candyKind[x, y - 2] == kind)
             {
                 return true;
             }
-            else if (y + 1 < maxrow && candyKind[x, y + 1] == count)
+            else if (y + 1 < maxrow && candyKind[x, y + 1] == kind)
             {
                 return true;
             }
         }
-        if (y + 1 < maxrow && candyKind[x, y + 1] == count)
+        if (y + 1 < maxrow && candyKind[x, y + 1] == kind)
         {
-            if (y + 2 < maxrow && candyKind[x, y + 2] == count)
+            if (y + 2 < maxrow && candyKind[x, y + 2] == kind)
             {
                 return true;
             }
-            else if (y - 1 >= 0 && candyKind[x, y - 1] == count)
+            else if (y - 1 >= 0 && candyKind[x, y - 1] == kind)
             {
                 return true;
             }
