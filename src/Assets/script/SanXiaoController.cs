@@ -546,16 +546,16 @@ public class SanXiaoController : MonoBehaviour
             mycandy[indexX2, indexY2].GetComponent<Candy>().hide();
             PoolManager.Pools["sanxiaopool"].Despawn(mycandy[indexX2, indexY2].transform);
         }
-        int temp = candyKind[indexX1, indexY1];
+        int tempKind = candyKind[indexX1, indexY1];
         candyKind[indexX1, indexY1] = candyKind[indexX2, indexY2];
-        candyKind[indexX2, indexY2] = temp;
-        CandySkill temp2 = skilltype[indexX1, indexY1];
+        candyKind[indexX2, indexY2] = tempKind;
+        CandySkill tempSkill = skilltype[indexX1, indexY1];
         skilltype[indexX1, indexY1] = skilltype[indexX2, indexY2];
-        skilltype[indexX2, indexY2] = temp2;
+        skilltype[indexX2, indexY2] = tempSkill;
 
-        int temp3 = candyskillLife[indexX1, indexY1];
+        int tempSkillLife = candyskillLife[indexX1, indexY1];
         candyskillLife[indexX1, indexY1] = candyskillLife[indexX2, indexY2];
-        candyskillLife[indexX2, indexY2] = temp3;
+        candyskillLife[indexX2, indexY2] = tempSkillLife;
 
 
         mycandy[indexX1, indexY1] = PoolManager.Pools["sanxiaopool"].Spawn(candyPre[candyKind[indexX1, indexY1] - 1].name).gameObject;
