@@ -849,16 +849,16 @@ public class SanXiaoController : MonoBehaviour
         #endregion
         for (int i = 0; i < list.Count; i++)
         {
-            ArrayList list2 = list[i] as ArrayList;
-            sendSanxiaoIfm(list2);
-            addTuoWeiIfm(list2, firstcheck);
-            for (int j = 0; j < list2.Count; j++)
+            ArrayList dispelList = list[i] as ArrayList;
+            sendSanxiaoIfm(dispelList);
+            addTuoWeiIfm(dispelList, firstcheck);
+            for (int j = 0; j < dispelList.Count; j++)
             {
-                string position = list2[j].ToString().Split(':')[0];
+                string position = dispelList[j].ToString().Split(':')[0];
                 int x = int.Parse(position.Split(',')[0]);
                 int y = int.Parse(position.Split(',')[1]);
                 #region 设置消除特效
-                string superIfm2 = list2[j].ToString();
+                string superIfm2 = dispelList[j].ToString();
                 if (!creatSuperCandyList.Contains(superIfm2))
                 {
                     if (candyKind[x, y] > 3)
@@ -2057,14 +2057,14 @@ public class SanXiaoController : MonoBehaviour
         string numberString = string.Empty;
         for (int i = 0; i < list.Count; i++)
         {
-            ArrayList list2 = list[i] as ArrayList;
-            if (list2.Count == 4)
+            ArrayList dispelList = list[i] as ArrayList;
+            if (dispelList.Count == 4)
             {
                 if (firstcheck == true)
                 {
                     string s1 = positionToIndex(position1).x + "," + positionToIndex(position1).y + ":" + candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y];
                     string s2 = positionToIndex(position2).x + "," + positionToIndex(position2).y + ":" + candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y];
-                    if (list2.Contains(s1))
+                    if (dispelList.Contains(s1))
                     {
                         if (candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y] <= 3)
                         {
@@ -2072,7 +2072,7 @@ public class SanXiaoController : MonoBehaviour
                             candyCount = candyCount + 4 + "/";
                         }
                     }
-                    if (list2.Contains(s2))
+                    if (dispelList.Contains(s2))
                     {
                         if (candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y] <= 3)
                         {
@@ -2084,19 +2084,19 @@ public class SanXiaoController : MonoBehaviour
                 else
                 {
                     bool ifAllCreatFour = false;
-                    for (int j = 0; j < list2.Count; j++)
+                    for (int j = 0; j < dispelList.Count; j++)
                     {
                         for (int k = 0; k < list.Count; k++)
                         {
                             ArrayList ifm = list[k] as ArrayList;
-                            if (k != i && ifm.Contains(list2[j]))
+                            if (k != i && ifm.Contains(dispelList[j]))
                             {
-                                string position = list2[j].ToString().Split(':')[0];
+                                string position = dispelList[j].ToString().Split(':')[0];
                                 string positionx = position.Split(',')[0];
                                 string positiony = position.Split(',')[1];
                                 if (candyKind[int.Parse(positionx), int.Parse(positiony)] <= 3)
                                 {
-                                    numberString = numberString + list2[j] + "/";
+                                    numberString = numberString + dispelList[j] + "/";
                                     candyCount = candyCount + 4 + "/";
                                 }
                                 ifAllCreatFour = true;
@@ -2106,8 +2106,8 @@ public class SanXiaoController : MonoBehaviour
                     }
                     if (ifAllCreatFour == false)
                     {
-                        int ran = UnityEngine.Random.Range(0, list2.Count);
-                        string position = list2[ran].ToString().Split(':')[0];
+                        int ran = UnityEngine.Random.Range(0, dispelList.Count);
+                        string position = dispelList[ran].ToString().Split(':')[0];
                         string positionx = position.Split(',')[0];
                         string positiony = position.Split(',')[1];
                         if (candyKind[int.Parse(positionx), int.Parse(positiony)] <= 3)
@@ -2121,13 +2121,13 @@ public class SanXiaoController : MonoBehaviour
 
 
             }
-            else if (list2.Count >= 5)
+            else if (dispelList.Count >= 5)
             {
                 if (firstcheck == true)
                 {
                     string s1 = positionToIndex(position1).x + "," + positionToIndex(position1).y + ":" + candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y];
                     string s2 = positionToIndex(position2).x + "," + positionToIndex(position2).y + ":" + candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y];
-                    if (list2.Contains(s1))
+                    if (dispelList.Contains(s1))
                     {
                         if (candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y] <= 3)
                         {
@@ -2135,7 +2135,7 @@ public class SanXiaoController : MonoBehaviour
                             candyCount = candyCount + 5 + "/";
                         }
                     }
-                    if (list2.Contains(s2))
+                    if (dispelList.Contains(s2))
                     {
                         if (candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y] <= 3)
                         {
@@ -2147,19 +2147,19 @@ public class SanXiaoController : MonoBehaviour
                 else
                 {
                     bool ifAllCreatFive = false;
-                    for (int j = 0; j < list2.Count; j++)
+                    for (int j = 0; j < dispelList.Count; j++)
                     {
                         for (int k = 0; k < list.Count; k++)
                         {
                             ArrayList ifm = list[k] as ArrayList;
-                            if (k != i && ifm.Contains(list2[j]))
+                            if (k != i && ifm.Contains(dispelList[j]))
                             {
-                                string position = list2[j].ToString().Split(':')[0];
+                                string position = dispelList[j].ToString().Split(':')[0];
                                 string positionx = position.Split(',')[0];
                                 string positiony = position.Split(',')[1];
                                 if (candyKind[int.Parse(positionx), int.Parse(positiony)] <= 3)
                                 {
-                                    numberString = numberString + list2[j] + "/";
+                                    numberString = numberString + dispelList[j] + "/";
                                     candyCount = candyCount + 5 + "/";
                                 }
                                 ifAllCreatFive = true;
@@ -2169,8 +2169,8 @@ public class SanXiaoController : MonoBehaviour
                     }
                     if (ifAllCreatFive == false)
                     {
-                        int ran = UnityEngine.Random.Range(0, list2.Count);
-                        string position = list2[ran].ToString().Split(':')[0];
+                        int ran = UnityEngine.Random.Range(0, dispelList.Count);
+                        string position = dispelList[ran].ToString().Split(':')[0];
                         string positionx = position.Split(',')[0];
                         string positiony = position.Split(',')[1];
                         if (candyKind[int.Parse(positionx), int.Parse(positiony)] <= 3)
@@ -2184,19 +2184,19 @@ public class SanXiaoController : MonoBehaviour
             }
             else
             {
-                for (int j = 0; j < list2.Count; j++)
+                for (int j = 0; j < dispelList.Count; j++)
                 {
                     for (int k = 0; k < list.Count; k++)
                     {
                         ArrayList ifm = list[k] as ArrayList;
-                        if (k != i && ifm.Contains(list2[j]))
+                        if (k != i && ifm.Contains(dispelList[j]))
                         {
-                            string position = list2[j].ToString().Split(':')[0];
+                            string position = dispelList[j].ToString().Split(':')[0];
                             string positionx = position.Split(',')[0];
                             string positiony = position.Split(',')[1];
                             if (candyKind[int.Parse(positionx), int.Parse(positiony)] <= 3)
                             {
-                                numberString = numberString + list2[j] + "/";
+                                numberString = numberString + dispelList[j] + "/";
                                 candyCount = candyCount + 3 + "/";
                             }
                         }
@@ -2210,12 +2210,12 @@ public class SanXiaoController : MonoBehaviour
     /// <summary>
     /// 添加武器盒的佩戴效果
     /// </summary>
-    /// <param name="list2"></param>
+    /// <param name="dispelList"></param>
     /// <param name="firstcheck"></param>
-    void addTuoWeiIfm(ArrayList list2, bool firstcheck)
+    void addTuoWeiIfm(ArrayList dispelList, bool firstcheck)
     {
         int tuoweicount;
-        switch (list2.Count)
+        switch (dispelList.Count)
         {
             case 3:
                 tuoweicount = 1;
@@ -2228,13 +2228,13 @@ public class SanXiaoController : MonoBehaviour
                 break;
         }
         bool ifadd = false;
-        for (int j = 0; j < list2.Count; j++)
+        for (int j = 0; j < dispelList.Count; j++)
         {
-            string position = list2[j].ToString();
+            string position = dispelList[j].ToString();
             int x = int.Parse(position.Split(':')[0].Split(',')[0]);
             int y = int.Parse(position.Split(':')[0].Split(',')[1]);
             int kind = int.Parse(position.Split(':')[1]);
-            Vector4 candyifm = new Vector4(x, y, kind, list2.Count);
+            Vector4 candyifm = new Vector4(x, y, kind, dispelList.Count);
             if (tuoweiEffectPos.Contains(candyifm))
             {
                 ifadd = true;
@@ -2242,11 +2242,11 @@ public class SanXiaoController : MonoBehaviour
         }
         if (!ifadd)
         {
-            string position = list2[list2.Count / 2].ToString();
+            string position = dispelList[dispelList.Count / 2].ToString();
             int x = int.Parse(position.Split(':')[0].Split(',')[0]);
             int y = int.Parse(position.Split(':')[0].Split(',')[1]);
             int kind = int.Parse(position.Split(':')[1]);
-            Vector4 candyifm = new Vector4(x, y, kind, list2.Count);
+            Vector4 candyifm = new Vector4(x, y, kind, dispelList.Count);
             tuoweiEffectPos.Add(candyifm);
             tuoweiCount.Add(tuoweicount);
         }
@@ -2299,11 +2299,11 @@ public class SanXiaoController : MonoBehaviour
     /// <summary>
     /// 发送三消的信息
     /// </summary>
-    /// <param name="list2"></param>
-    void sendSanxiaoIfm(ArrayList list2)
+    /// <param name="dispelList"></param>
+    void sendSanxiaoIfm(ArrayList dispelList)
     {
-        int candyType = int.Parse(list2[0].ToString().Split(':')[1]);
-        if (list2.Count == 4)
+        int candyType = int.Parse(dispelList[0].ToString().Split(':')[1]);
+        if (dispelList.Count == 4)
         {
             Camera.main.GetComponent<GameCtrl>().AddAnger(4);
             if (candyType == 1)
@@ -2331,7 +2331,7 @@ public class SanXiaoController : MonoBehaviour
                 Camera.main.GetComponent<GameCtrl>().AddGold(4, 1);
             }
         }
-        else if (list2.Count >= 5)
+        else if (dispelList.Count >= 5)
         {
             Camera.main.GetComponent<GameCtrl>().AddAnger(5);
             if (candyType == 1)
