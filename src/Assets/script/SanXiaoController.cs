@@ -2062,21 +2062,21 @@ public class SanXiaoController : MonoBehaviour
             {
                 if (firstcheck == true)
                 {
-                    string s1 = positionToIndex(position1).x + "," + positionToIndex(position1).y + ":" + candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y];
-                    string s2 = positionToIndex(position2).x + "," + positionToIndex(position2).y + ":" + candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y];
-                    if (dispelList.Contains(s1))
+                    string candy1 = positionToIndex(position1).x + "," + positionToIndex(position1).y + ":" + candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y];
+                    string candy2 = positionToIndex(position2).x + "," + positionToIndex(position2).y + ":" + candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y];
+                    if (dispelList.Contains(candy1))
                     {
                         if (candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y] <= 3)
                         {
-                            numberString = numberString + s1 + "/";
+                            numberString = numberString + candy1 + "/";
                             candyCount = candyCount + 4 + "/";
                         }
                     }
-                    if (dispelList.Contains(s2))
+                    if (dispelList.Contains(candy2))
                     {
                         if (candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y] <= 3)
                         {
-                            numberString = numberString + s2 + "/";
+                            numberString = numberString + candy2 + "/";
                             candyCount = candyCount + 4 + "/";
                         }
                     }
@@ -2125,21 +2125,21 @@ public class SanXiaoController : MonoBehaviour
             {
                 if (firstcheck == true)
                 {
-                    string s1 = positionToIndex(position1).x + "," + positionToIndex(position1).y + ":" + candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y];
-                    string s2 = positionToIndex(position2).x + "," + positionToIndex(position2).y + ":" + candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y];
-                    if (dispelList.Contains(s1))
+                    string candy1 = positionToIndex(position1).x + "," + positionToIndex(position1).y + ":" + candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y];
+                    string candy2 = positionToIndex(position2).x + "," + positionToIndex(position2).y + ":" + candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y];
+                    if (dispelList.Contains(candy1))
                     {
                         if (candyKind[(int)positionToIndex(position1).x, (int)positionToIndex(position1).y] <= 3)
                         {
-                            numberString = numberString + s1 + "/";
+                            numberString = numberString + candy1 + "/";
                             candyCount = candyCount + 5 + "/";
                         }
                     }
-                    if (dispelList.Contains(s2))
+                    if (dispelList.Contains(candy2))
                     {
                         if (candyKind[(int)positionToIndex(position2).x, (int)positionToIndex(position2).y] <= 3)
                         {
-                            numberString = numberString + s2 + "/";
+                            numberString = numberString + candy2 + "/";
                             candyCount = candyCount + 5 + "/";
                         }
                     }
