@@ -1932,14 +1932,14 @@ public class SanXiaoController : MonoBehaviour
     /// </summary>
     void remindCanDis()
     {
-        string[] ss = firstStep.Split('|');
+        string[] remindCandies = firstStep.Split('|');
         remindCD -= Time.deltaTime;
         if (remindCD <= 0)
         {
-            for (int i = 0; i < ss.Length; i++)
+            for (int i = 0; i < remindCandies.Length; i++)
             {
-                int xx = int.Parse(ss[i].Split(',')[0]);
-                int yy = int.Parse(ss[i].Split(',')[1]);
+                int xx = int.Parse(remindCandies[i].Split(',')[0]);
+                int yy = int.Parse(remindCandies[i].Split(',')[1]);
                 if (mycandy[xx, yy] != null)
                 {
                     mycandy[xx, yy].GetComponent<Candy>().remindTween(1f, "onupdateRemind", this.gameObject);
