@@ -2520,12 +2520,12 @@ public class SanXiaoController : MonoBehaviour
                 alreadyCandyIndex.RemoveAt(indexP);
                 preSkillTypeIndex = new Vector3(targetIndex.x, targetIndex.y, type);
             }
-            ArrayList arrayList = new ArrayList();
-            arrayList.Add(preSkillTypeIndex);
-            arrayList.Add(skillTuowei);
+            ArrayList completeParams = new ArrayList();
+            completeParams.Add(preSkillTypeIndex);
+            completeParams.Add(skillTuowei);
             Vector3[] path=tuoweiPath(skillTuowei.transform.position, arrayToLocation((int)targetIndex.x, (int)targetIndex.y),skillTuowei);
 
-            iTween.MoveTo(skillTuowei, iTween.Hash("path", path, "time", 0.4f, "easetype", "Linear", "oncomplete", "addHavaSkill", "oncompletetarget", this.gameObject, "oncompleteparams", arrayList));
+            iTween.MoveTo(skillTuowei, iTween.Hash("path", path, "time", 0.4f, "easetype", "Linear", "oncomplete", "addHavaSkill", "oncompletetarget", this.gameObject, "oncompleteparams", completeParams));
         }
 
     }
