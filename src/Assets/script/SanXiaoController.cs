@@ -777,7 +777,7 @@ public class SanXiaoController : MonoBehaviour
                     mycandy[creatX, creatY].GetComponent<Candy>().show(creatX, creatY, creatKind + 3, slotWidth, slotHeight, gamectrl.GetHeroDefPer(), gamectrl.GetHeroHealthPer());
                     mycandy[creatX, creatY].transform.position = arrayToLocation(creatX, creatY);
                     candyKind[creatX, creatY] = creatKind + 3;
-                    notMoveSuercandyList.Add(new Vector3((float)creatX, (float)creatY, 0));
+                    notMoveSuercandyList.Add(new Vector3(creatX, creatY, 0));
 
                     //获得超级武器盒的个数
                     int count = int.Parse(candyCountList[i].ToString());
@@ -858,8 +858,7 @@ public class SanXiaoController : MonoBehaviour
                 int x = int.Parse(position.Split(',')[0]);
                 int y = int.Parse(position.Split(',')[1]);
                 #region 设置消除特效
-                string superIfm2 = dispelList[j].ToString();
-                if (!creatSuperCandyList.Contains(superIfm2))
+                if (!creatSuperCandyList.Contains(dispelList[j].ToString()))
                 {
                     if (candyKind[x, y] > 3)
                     {
