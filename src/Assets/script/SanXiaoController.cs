@@ -106,7 +106,7 @@ public class SanXiaoController : MonoBehaviour
         candyskillLife = new int[maxcolumn, maxrow * 2];
         preSkillType = new CandySkill[maxcolumn, maxrow];
 
-        slotWidth = (float)Screen.width / Screen.height * Camera.main.orthographicSize * 2 * 0.984375f / 7 / 5;
+        slotWidth = (float)Screen.width / Screen.height * Camera.main.orthographicSize * 2 * 0.984375f / maxcolumn / 5;
         slotHeight = slotWidth * 87.5f / 90;
 
         mouseonclick = false;
