@@ -17,7 +17,7 @@ public class RecoveryEnery : MonoBehaviour {
 			dt = DateTime.Parse(lastTime);
 		}
 		TimeSpan ts = DateTime.Now - dt;
-		int addNum = (int)(ts.TotalMinutes / 20);
+		int addNum = (int)(ts.TotalMinutes / DataManager.RecovryTime);
 		if (addNum > 0 && thisEneryNum < 20) {
 			thisEneryNum += addNum;
 			if (thisEneryNum > 20) {
@@ -27,7 +27,7 @@ public class RecoveryEnery : MonoBehaviour {
 			PlayerPrefs.SetString("LastPlay",DateTime.Now.ToString());
 			PlayerPrefs.SetInt("EneryNum",thisEneryNum);
 		}
-		DataManager.Seconds = (20 * 60) - (((int)(ts.TotalMinutes - addNum * 20) * 60) + ts.Seconds);
+		DataManager.Seconds = (DataManager.RecovryTime * 60) - (((int)(ts.TotalMinutes - addNum * DataManager.RecovryTime) * 60) + ts.Seconds);
 		InvokeRepeating ("SetLabTime",0f,1.0f);
 	}
 	
@@ -50,7 +50,7 @@ public class RecoveryEnery : MonoBehaviour {
 			dt = DateTime.Parse(lastTime);
 		}
 		TimeSpan ts = DateTime.Now - dt;
-		int addNum = (int)(ts.TotalMinutes / 20);
+		int addNum = (int)(ts.TotalMinutes / DataManager.RecovryTime);
 		
 		if (addNum > 0 && thisEneryNum < 20) {
 			thisEneryNum += addNum;
@@ -61,7 +61,7 @@ public class RecoveryEnery : MonoBehaviour {
 			PlayerPrefs.SetString("LastPlay",DateTime.Now.ToString());
 			PlayerPrefs.SetInt("EneryNum",thisEneryNum);
 		}
-		DataManager.Seconds = (20 * 60) - (((int)(ts.TotalMinutes - addNum * 20) * 60) + ts.Seconds);
+		DataManager.Seconds = (DataManager.RecovryTime * 60) - (((int)(ts.TotalMinutes - addNum * DataManager.RecovryTime) * 60) + ts.Seconds);
 	}
 
 	/**
@@ -72,7 +72,7 @@ public class RecoveryEnery : MonoBehaviour {
         int min = (int)(DataManager.Seconds / 60f);
         int sec = (int)(DataManager.Seconds - 60 * min);
         if (min == 0 && sec == 0) {
-            DataManager.Seconds = 20 * 60;
+            DataManager.Seconds = DataManager.RecovryTime * 60;
             int thisEnergyNum = PlayerPrefs.GetInt("EneryNum", 20);
             if (thisEnergyNum < 20) {
                 thisEnergyNum++;
