@@ -70,7 +70,7 @@ public class RecoveryEnery : MonoBehaviour {
     void SetLabTime() {
         DataManager.Seconds--;
         int min = (int)(DataManager.Seconds / 60f);
-        int sec = (int)(DataManager.Seconds - 60 * min);
+        int sec = DataManager.Seconds - 60 * min;
         if (min == 0 && sec == 0) {
             DataManager.Seconds = DataManager.RecovryTime * 60;
             int thisEnergyNum = PlayerPrefs.GetInt("EneryNum", 20);
