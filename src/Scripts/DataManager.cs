@@ -145,12 +145,12 @@ public static class DataManager {
 	/// <returns><c>true</c>, if android bool was gotten, <c>false</c> otherwise.</returns>
 	/// <param name="param">Parameter.</param>
 	public static bool GetAndroidBool(string param){
-		bool jsonString=false;
+		bool result=false;
 		if (jo!=null) {
 			return jo.Call<bool>(param);	
 		}
 	
-		return jsonString;
+		return result;
 	
 	}
     /// <summary>
