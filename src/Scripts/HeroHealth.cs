@@ -36,21 +36,21 @@ public class HeroHealth : MonoBehaviour {
 	 *更新血量和血条长短  
 	 * */
 	private void UpdateHealth(){
-		int temp = 0;
+		int from = 0;
 		if(nowHealth <= 0){
 			healthChangeNum += (int)nowHealth;
 			nowHealth = 0;
 		}
 
 		if(nowHealth > maxHealth){
-			temp =(int)nowHealth +healthChangeNum;
+			from =(int)nowHealth +healthChangeNum;
 			nowHealth = maxHealth;
 		}else{
-			temp = (int)nowHealth +healthChangeNum;
+			from = (int)nowHealth +healthChangeNum;
 		}
 
 		iTween.ValueTo(gameObject, iTween.Hash(
-			"from", temp,
+			"from", from,
 			"to", nowHealth,
 			"easetype", iTween.EaseType.linear,
 			"onupdate", "onBloodUpdate",
