@@ -44,9 +44,9 @@ public class Tuowei : MonoBehaviour {
 	/// </summary>
 	/// <param name="targetPos">Target position.</param>
 	public void MoveTo(Vector3 targetPos){
-		float numLeng=UnityEngine.Random.Range(10,30);
+		float offset=UnityEngine.Random.Range(10,30);
 		int[] lateralArray={-1,1};
-		int num=lateralArray[UnityEngine.Random.Range(0,2)];
+		int side=lateralArray[UnityEngine.Random.Range(0,2)];
 		float moveX=(targetPos-transform.position).x;
 		float moveY=(targetPos-transform.position).y;
 		Vector3[] path= new Vector3[3];
@@ -54,13 +54,13 @@ public class Tuowei : MonoBehaviour {
 		Vector3  bound=UICamera.currentCamera.ScreenToWorldPoint(new Vector3(0,0,1));
 		
 		Vector3  endPoint=UICamera.currentCamera.ScreenToWorldPoint(new Vector3(Screen.width,0,1));
-		if (transform.position.x+moveX/2+(num*(numLeng/100))<=bound.x||transform.position.x+moveX/2+(num*(numLeng/100))>=endPoint.x) {
+		if (transform.position.x+moveX/2+(side*(offset/100))<=bound.x||transform.position.x+moveX/2+(side*(offset/100))>=endPoint.x) {
 			
-			path[1]=new Vector3(transform.position.x+moveX/2-(num*(numLeng/100)),transform.position.y+moveY/2);
+			path[1]=new Vector3(transform.position.x+moveX/2-(side*(offset/100)),transform.position.y+moveY/2);
 
 		}else{
 			
-			path[1]=new Vector3(transform.position.x+moveX/2+(num*(numLeng/100)),transform.position.y+moveY/2);
+			path[1]=new Vector3(transform.position.x+moveX/2+(side*(offset/100)),transform.position.y+moveY/2);
 
 		
 		}
