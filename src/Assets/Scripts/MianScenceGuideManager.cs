@@ -35,8 +35,8 @@ public class MianScenceGuideManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         //计算适配比
-        float height = 1136 * Screen.width / Screen.height;
-        float scale = height / 640;
+        float width = 1136 * Screen.width / Screen.height;
+        float scale = width / 640;
 
         frameScale = new ArrayList();
 
@@ -124,15 +124,15 @@ public class MianScenceGuideManager : MonoBehaviour {
                 spriteOffeset.RemoveAt(0);
 
                 //按钮
-                GameObject[] temp = secondButton;
+                GameObject[] allButtons = secondButton;
                 secondButton = new GameObject[7];
-                secondButton[0] = temp[4];
-                secondButton[1] = temp[5];
-                secondButton[2] = temp[6];
-                secondButton[3] = temp[7];
-                secondButton[4] = temp[8];
-                secondButton[5] = temp[9];
-                secondButton[6] = temp[10];
+                secondButton[0] = allButtons[4];
+                secondButton[1] = allButtons[5];
+                secondButton[2] = allButtons[6];
+                secondButton[3] = allButtons[7];
+                secondButton[4] = allButtons[8];
+                secondButton[5] = allButtons[9];
+                secondButton[6] = allButtons[10];
 
                 
             }
@@ -306,14 +306,14 @@ public class MianScenceGuideManager : MonoBehaviour {
         //==================添加了头像之后，当前指导到Heroton 的时候如果还指导英雄的工资卡，那么就现进行定位到英雄的工资卡（气泡在下一个指导移动时才会隐藏，所以这里没关气泡）
         if (button.name == "HeroToggle" )
         {
-            GameObject temp = guideButtonList[1] as GameObject;
+            GameObject itemList = guideButtonList[1] as GameObject;
             bool isHaveNew = false;
-            for (int i = 0;i < temp.transform.childCount ; i++ )
+            for (int i = 0;i < itemList.transform.childCount ; i++ )
             {
-                if (temp.transform.GetChild(i).name != "0(Clone)")
+                if (itemList.transform.GetChild(i).name != "0(Clone)")
                 {
                     isHaveNew = true;                                           //头像列表中有新的英雄
-                    guideButtonList[1] = temp.transform.GetChild(i).gameObject;
+                    guideButtonList[1] = itemList.transform.GetChild(i).gameObject;
                     EventDelegate.Add(((GameObject)guideButtonList[1]).GetComponent<UIButton>().onClick, this.buttonListener);
                     break;
                 }
@@ -321,7 +321,7 @@ public class MianScenceGuideManager : MonoBehaviour {
             }
             if (!isHaveNew)                                         //没有，按0
             {
-                guideButtonList[1] = temp.transform.FindChild("0(Clone)").gameObject;
+                guideButtonList[1] = itemList.transform.FindChild("0(Clone)").gameObject;
                 EventDelegate.Add(((GameObject)guideButtonList[1]).GetComponent<UIButton>().onClick, this.buttonListener);
             }
         }
