@@ -8,16 +8,16 @@ public class AngerBar : MonoBehaviour {
 	// ** 怒气条属性 **
 	public float nowAnger;// 当前怒气的值
 	public float maxAnger;// 最大怒气值
-	private UISlider anger;// 怒气条的UISlider
-	private UILabel angerNum;// 显示怒气数值的label
+	private UISlider angerSlider;// 怒气条的UISlider
+	private UILabel angerLab;// 显示怒气数值的label
 
 	// ** 系统方法 **
 	void Awake () {
-		anger = GameObject.FindGameObjectWithTag("AngerBar").GetComponent<UISlider>();
-		angerNum =anger.transform.FindChild("AngerLabel").GetComponent<UILabel>();
+		angerSlider = GameObject.FindGameObjectWithTag("AngerBar").GetComponent<UISlider>();
+		angerLab =angerSlider.transform.FindChild("AngerLabel").GetComponent<UILabel>();
 	}
 	void Start () {
-		anger.value = 0;
+		angerSlider.value = 0;
 	}
 	void Update () {
 	
@@ -45,7 +45,7 @@ public class AngerBar : MonoBehaviour {
 		if(nowAnger<0){
 			nowAnger = 0;
 		}
-		anger.value = nowAnger/maxAnger;
-		angerNum.text = nowAnger +"/"+ maxAnger;
+		angerSlider.value = nowAnger/maxAnger;
+		angerLab.text = nowAnger +"/"+ maxAnger;
 	}
 }
