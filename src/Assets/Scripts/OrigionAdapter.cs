@@ -4,8 +4,8 @@ public class OrigionAdapter : MonoBehaviour
 {
 		void Start ()
 		{
-			float width = -(Camera.main.orthographicSize * ((float)Screen.width / (float)Screen.height)) * (0.16875f / 0.2f);
-			float height = 0.076171875f * ((float)Screen.width / (float)Screen.height) * Camera.main.orthographicSize * 2;
+			float width = -(Camera.main.orthographicSize * ((float)Screen.width / Screen.height)) * (0.16875f / 0.2f);
+			float height = 0.076171875f * ((float)Screen.width / Screen.height) * Camera.main.orthographicSize * 2;
 			transform.position = new Vector3(width, -Camera.main.orthographicSize + height, 0);
 		}
 		
