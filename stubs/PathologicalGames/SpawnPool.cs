@@ -51,9 +51,9 @@ namespace PathologicalGames
         // Deactivates the instance and keeps it, under the pool, for the next Spawn of its prefab.
         public void Despawn(Transform inst)
         {
-            string name = prefabOf[inst];
-            if (!despawned.TryGetValue(name, out List<Transform> free))
-                despawned[name] = free = new List<Transform>();
+            string prefabName = prefabOf[inst];
+            if (!despawned.TryGetValue(prefabName, out List<Transform> free))
+                despawned[prefabName] = free = new List<Transform>();
             if (free.Contains(inst))
                 return;
             inst.gameObject.SetActive(false);
