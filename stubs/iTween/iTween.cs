@@ -67,9 +67,9 @@ public class iTween : MonoBehaviour
         if (args["time"] != null) t.time = Convert.ToSingle(args["time"]);
         t.local = args["islocal"] is bool && (bool)args["islocal"];
         t.realTime = args["ignoretimescale"] is bool && (bool)args["ignoretimescale"];
-        object e1 = args["easetype"];
-        if (e1 is EaseType) t.ease = (EaseType)e1;
-        else if (e1 is string) Enum.TryParse((string)e1, true, out t.ease);
+        object easeType = args["easetype"];
+        if (easeType is EaseType) t.ease = (EaseType)easeType;
+        else if (easeType is string) Enum.TryParse((string)easeType, true, out t.ease);
     }
 
     static string Group(string kind)
