@@ -129,40 +129,40 @@ public class iTween : MonoBehaviour
                 if (args["path"] != null)
                 {
                     object[] given = ToArray(args["path"]);
-                    Vector3 first = V(given[0]);
+                    Vector3 first = ToVector3(given[0]);
                     int skip = first == a ? 1 : 0;
                     path = new Vector3[given.Length + 1 - skip];
                     path[0] = a;
-                    for (int i = skip; i < given.Length; i++) path[i + 1 - skip] = V(given[i]);
+                    for (int i = skip; i < given.Length; i++) path[i + 1 - skip] = ToVector3(given[i]);
                 }
                 else
                 {
-                    path = new Vector3[] { a, Xyz(args["position"] != null ? V(args["position"]) : a) };
+                    path = new Vector3[] { a, Xyz(args["position"] != null ? ToVector3(args["position"]) : a) };
                 }
                 break;
             case "ScaleTo":
                 a = transform.localScale;
-                b = Xyz(args["scale"] != null ? V(args["scale"]) : a);
+                b = Xyz(args["scale"] != null ? ToVector3(args["scale"]) : a);
                 break;
             case "ScaleFrom":
                 b = transform.localScale;
-                a = Xyz(args["scale"] != null ? V(args["scale"]) : b);
+                a = Xyz(args["scale"] != null ? ToVector3(args["scale"]) : b);
                 transform.localScale = a;
                 break;
             case "RotateTo":
                 a = Euler;
-                b = Xyz(args["rotation"] != null ? V(args["rotation"]) : a);
+                b = Xyz(args["rotation"] != null ? ToVector3(args["rotation"]) : a);
                 b = a + new Vector3(Turn(a.x, b.x), Turn(a.y, b.y), Turn(a.z, b.z));
                 break;
             case "RotateAdd":
                 a = Euler;
-                b = a + Xyz(args["amount"] != null ? V(args["amount"]) : Vector3.zero);
+                b = a + Xyz(args["amount"] != null ? ToVector3(args["amount"]) : Vector3.zero);
                 break;
             case "ShakeRotation":
             case "PunchScale":
             case "PunchPosition":
                 a = kind == "ShakeRotation" ? Euler : kind == "PunchScale" ? transform.localScale : Pos;
-                b = Xyz(args["amount"] != null ? V(args["amount"]) : Vector3.zero);
+                b = Xyz(args["amount"] != null ? ToVector3(args["amount"]) : Vector3.zero);
                 break;
         }
     }
@@ -245,7 +245,7 @@ public class iTween : MonoBehaviour
         return v;
     }
 
-    static Vector3 V(object o)
+    static Vector3 ToVector3(object o)
     {
         if (o is Transform) return ((Transform)o).position;
         if (o is Vector2) return (Vector2)o;
