@@ -60,15 +60,15 @@ namespace UnityEngine
     {
         static Dictionary<string, JsonElement> prefs;
         static readonly JsonSerializerOptions fileOptions = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-        static string File { get { return Environment.GetEnvironmentVariable("GAME_PREFS"); } }
+        static string PrefsFile { get { return Environment.GetEnvironmentVariable("GAME_PREFS"); } }
 
         static Dictionary<string, JsonElement> Prefs
         {
             get
             {
                 if (prefs == null)
-                    prefs = !string.IsNullOrEmpty(File) && System.IO.File.Exists(File)
-                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(System.IO.File.ReadAllText(File))
+                    prefs = !string.IsNullOrEmpty(PrefsFile) && System.IO.File.Exists(PrefsFile)
+                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(System.IO.File.ReadAllText(PrefsFile))
                         : new Dictionary<string, JsonElement>();
                 return prefs;
             }
@@ -77,7 +77,7 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             Prefs[key ?? ""] = JsonSerializer.SerializeToElement(value); // the engine passes a null key on as an empty one
-            if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs, fileOptions));
+            if (!string.IsNullOrEmpty(PrefsFile)) System.IO.File.WriteAllText(PrefsFile, JsonSerializer.Serialize(prefs, fileOptions));
         }
 
         public static int GetInt(string key, int defaultValue)
