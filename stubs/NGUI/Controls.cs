@@ -56,7 +56,7 @@ public class UIButton : MonoBehaviour
 // A check box; toggles sharing a non-zero group act as tabs: turning one on turns the other enabled ones off.
 public class UIToggle : MonoBehaviour
 {
-    static readonly List<UIToggle> list = new List<UIToggle>();
+    static readonly List<UIToggle> enabledToggles = new List<UIToggle>();
 
     public int group;
     bool mValue;
@@ -69,13 +69,13 @@ public class UIToggle : MonoBehaviour
             if (mValue == value) return;
             mValue = value;
             if (value && group != 0)
-                foreach (UIToggle t in list.ToArray())
+                foreach (UIToggle t in enabledToggles.ToArray())
                     if (t != this && t && t.group == group) t.value = false;
         }
     }
 
-    void OnEnable() { list.Add(this); }
-    void OnDisable() { list.Remove(this); }
+    void OnEnable() { enabledToggles.Add(this); }
+    void OnDisable() { enabledToggles.Remove(this); }
 
     // A grouped toggle only turns on; a lone one flips.
     void OnClick() { if (enabled) value = group != 0 || !value; }
