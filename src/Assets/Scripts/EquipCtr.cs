@@ -16,7 +16,7 @@ public class EquipList{
 	public List<EquipInfo> equip_list;
 }
 
-public class CComparer : IComparer<EquipInfo>
+public class EquipLevelComparer : IComparer<EquipInfo>
 {
 	public int Compare(EquipInfo left, EquipInfo right)
 	{
