@@ -66,41 +66,41 @@ public class EquipCtr : MonoBehaviour {
 
 	void ReloadEquipData()
 	{
-		string EquipData = PlayerPrefs.GetString(DataName, GetDefaultEquipJson());
+		string equipJson = PlayerPrefs.GetString(DataName, GetDefaultEquipJson());
 
-		m_EquipList = LitJson.JsonMapper.ToObject<EquipList>(EquipData);
+		m_EquipList = LitJson.JsonMapper.ToObject<EquipList>(equipJson);
 
 		equip_list = m_EquipList.equip_list;
 		
 	}
 
 	public bool HasEnoughStrengthEquip(int EquipType , int NeedNum , int EquipLevel, int EquipSLV){
-		int num = 0;
+		int spareNum = 0;
 		for(int i = 0;i<equip_list.Count;i++){
 			if(equip_list[i].EquipLevel == EquipLevel 
 			   && equip_list[i].EquipType == EquipType 
 			   && !equip_list[i].Equiped )
 			{
-				num++;	
+				spareNum++;	
 			}
 		}
-		if(num >= NeedNum){
+		if(spareNum >= NeedNum){
 			return true;
 		}
 		return false;
 	}
 
 	public int HasStrengthEquipNum(int EquipType , int NeedNum , int EquipLevel, int EquipSLV){
-		int num = 0;
+		int spareNum = 0;
 		for(int i = 0;i<equip_list.Count;i++){
 			if(equip_list[i].EquipLevel == EquipLevel 
 			   && equip_list[i].EquipType == EquipType 
 			   && !equip_list[i].Equiped )
 			{
-				num++;	
+				spareNum++;	
 			}
 		}
-		return num;
+		return spareNum;
 	}
 
 	public void CreateEquip(int EquipType){
