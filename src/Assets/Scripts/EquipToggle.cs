@@ -187,7 +187,7 @@ public class EquipToggle : MonoBehaviour {
     }
     void sliderChange()
     {
-        if ((nowSelectEquipSLV + 1) < 11)
+        if ((nowSelectEquipSLV + 1) < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
         {
             int NowStrengthChance = (int)(StrengthSlide.value * CanApproveChance) + (100 - CanApproveChance);
             SucessChance.text = NowStrengthChance + "%";
@@ -238,7 +238,7 @@ public class EquipToggle : MonoBehaviour {
                 DataManager.GetGold();
                 DataManager.GetDiamond();
                 eqCtr = equipTable[i].GetComponent<EquipCtr>();
-                if (eqCtr.equip_list[DataManager.CheckedEquip[i]].SLV < 11)
+                if (eqCtr.equip_list[DataManager.CheckedEquip[i]].SLV < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
                 {
                     if (eqCtr.HasEnoughStrengthEquip(eqCtr.equip_list[DataManager.CheckedEquip[i]].EquipType, nowNeedEquipNum, nowSelectEquipLevel, nowSelectEquipSLV))
                     {
@@ -479,7 +479,7 @@ public class EquipToggle : MonoBehaviour {
                     StrengthPanelTop.FindChild("NextNum").GetComponent<UILabel>().text = "攻击";
                     nowSelectEquipType = i + 1;
                     SetStrengthStar(DataManager.nowWeapon.EquipLevel);
-                    if (DataManager.nowWeapon.SLV < 11)
+                    if (DataManager.nowWeapon.SLV < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
                     {
                         SucessChance.text = equipData.equip_strength_chance[DataManager.nowWeapon.SLV-1]+"%";
                         CanApproveChance = 100 - equipData.equip_strength_chance[DataManager.nowWeapon.SLV-1];
@@ -516,7 +516,7 @@ public class EquipToggle : MonoBehaviour {
                     StrengthPanelTop.FindChild("NextNum").GetComponent<UILabel>().text = "血量";
                     nowSelectEquipType = i + 1;
                     SetStrengthStar(DataManager.nowArmor.EquipLevel);
-                    if (DataManager.nowArmor.SLV < 11)
+                    if (DataManager.nowArmor.SLV < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
                     {
                         SucessChance.text = equipData.equip_strength_chance[DataManager.nowArmor.SLV-1] + "%";
                         CanApproveChance = 100 - equipData.equip_strength_chance[DataManager.nowArmor.SLV-1];
@@ -554,7 +554,7 @@ public class EquipToggle : MonoBehaviour {
                     StrengthPanelTop.FindChild("NextNum").GetComponent<UILabel>().text = "护盾";
                     nowSelectEquipType = i + 1;
                     SetStrengthStar(DataManager.nowShiel.EquipLevel);
-                    if (DataManager.nowShiel.SLV < 11)
+                    if (DataManager.nowShiel.SLV < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
                     {
                         SucessChance.text = equipData.equip_strength_chance[DataManager.nowShiel.SLV-1] + "%";
                         CanApproveChance = 100 - equipData.equip_strength_chance[DataManager.nowShiel.SLV-1];
@@ -591,7 +591,7 @@ public class EquipToggle : MonoBehaviour {
                     StrengthPanelTop.FindChild("NextNum").GetComponent<UILabel>().text = "减伤";
                     nowSelectEquipType = i + 1;
                     SetStrengthStar(DataManager.nowSpirit.EquipLevel);
-                    if (DataManager.nowSpirit.SLV < 11)
+                    if (DataManager.nowSpirit.SLV < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
                     {
                         SucessChance.text = equipData.equip_strength_chance[DataManager.nowSpirit.SLV-1] + "%";
                         CanApproveChance = 100 - equipData.equip_strength_chance[DataManager.nowSpirit.SLV-1];
@@ -791,7 +791,7 @@ public class EquipToggle : MonoBehaviour {
 	}
     public void SetNeedEquipNum()
     {
-        if((nowSelectEquipSLV+1) < 11)
+        if((nowSelectEquipSLV+1) < DataManager.MAX_EQUIP_STRENGTH_LEVEL)
         {
             if (nowSelectEquipLevel == 0)
             {
