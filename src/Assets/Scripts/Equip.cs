@@ -75,13 +75,13 @@ public class Equip : MonoBehaviour {
 				SetToggle("白底");
 				this.gameObject.name = "0";
 			}else{
-				string num;
+				string slvOrder;
 				if(11 - SLV < 10){
-					num = "0" + (11 - SLV).ToString();
+					slvOrder = "0" + (11 - SLV).ToString();
 				}else{
-					num = (11 - SLV).ToString();
+					slvOrder = (11 - SLV).ToString();
 				}
-				name = (6 - this.EquipLevel).ToString() + num;
+				name = (6 - this.EquipLevel).ToString() + slvOrder;
 			}
 		}else if(EquipLevel == DataManager.EQUIP_GREEN){
 			transform.FindChild("Level").GetComponent<UISprite>().spriteName = "绿底";
@@ -91,13 +91,13 @@ public class Equip : MonoBehaviour {
 				SetToggle("绿底");
 				this.gameObject.name = "0";
 			}else{
-				string num;
+				string slvOrder;
 				if(11 - SLV < 10){
-					num = "0" + (11 - SLV).ToString();
+					slvOrder = "0" + (11 - SLV).ToString();
 				}else{
-					num = (11 - SLV).ToString();
+					slvOrder = (11 - SLV).ToString();
 				}
-				name = (6 - this.EquipLevel).ToString() + num;
+				name = (6 - this.EquipLevel).ToString() + slvOrder;
 			}
 		}else if(EquipLevel == DataManager.EQUIP_BLUE){
 			transform.FindChild("Level").GetComponent<UISprite>().spriteName = "蓝底";
@@ -107,13 +107,13 @@ public class Equip : MonoBehaviour {
 				SetToggle("蓝底");
 				this.gameObject.name = "0";
 			}else{
-				string num;
+				string slvOrder;
 				if(11 - SLV < 10){
-					num = "0" + (11 - SLV).ToString();
+					slvOrder = "0" + (11 - SLV).ToString();
 				}else{
-					num = (11 - SLV).ToString();
+					slvOrder = (11 - SLV).ToString();
 				}
-				name = (6 - this.EquipLevel).ToString() + num;
+				name = (6 - this.EquipLevel).ToString() + slvOrder;
 			}
 		}else if(EquipLevel == DataManager.EQUIP_PURPLE){
 			transform.FindChild("Level").GetComponent<UISprite>().spriteName = "紫底";
@@ -123,13 +123,13 @@ public class Equip : MonoBehaviour {
 				SetToggle("紫底");
 				this.gameObject.name = "0";
 			}else{
-				string num;
+				string slvOrder;
 				if(11 - SLV < 10){
-					num = "0" + (11 - SLV).ToString();
+					slvOrder = "0" + (11 - SLV).ToString();
 				}else{
-					num = (11 - SLV).ToString();
+					slvOrder = (11 - SLV).ToString();
 				}
-				name = (6 - this.EquipLevel).ToString() + num;
+				name = (6 - this.EquipLevel).ToString() + slvOrder;
 			}
 		}else if(EquipLevel == DataManager.EQUIP_ORANGE){
 			transform.FindChild("Level").GetComponent<UISprite>().spriteName = "橙底";
@@ -139,33 +139,33 @@ public class Equip : MonoBehaviour {
 				SetToggle("橙底");
 				this.gameObject.name = "0";
 			}else{
-				string num;
+				string slvOrder;
 				if(11 - SLV < 10){
-					num = "0" + (11 - SLV).ToString();
+					slvOrder = "0" + (11 - SLV).ToString();
 				}else{
-					num = (11 - SLV).ToString();
+					slvOrder = (11 - SLV).ToString();
 				}
-				name = (6 - this.EquipLevel).ToString() + num;
+				name = (6 - this.EquipLevel).ToString() + slvOrder;
 			}
 		}
 	}
 
-	void SetToggle(string name){
+	void SetToggle(string spriteName){
 		if(EquipType == 1){
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").FindChild("Background").GetComponent<UISprite>().spriteName = name;
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").GetComponent<UIButton>().normalSprite = name;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
 		}else if(EquipType == 2){
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").FindChild("Background").GetComponent<UISprite>().spriteName = name;
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").GetComponent<UIButton>().normalSprite = name;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
 		}else if(EquipType == 3){
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").FindChild("Background").GetComponent<UISprite>().spriteName = name;
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").GetComponent<UIButton>().normalSprite = name;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
 		}else if(EquipType == 4){
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").FindChild("Background").GetComponent<UISprite>().spriteName = name;
-			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").GetComponent<UIButton>().normalSprite = name;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
+			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
 		}
 
