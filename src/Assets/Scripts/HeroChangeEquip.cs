@@ -64,8 +64,8 @@ public class HeroChangeEquip : MonoBehaviour
         {
             if (spiritPos != null)
             {
-                GameObject hg = Resources.Load("Prefabs/NewSpirit") as GameObject;
-                GameObject go = Instantiate(hg, spiritPos.position, spiritPos.rotation) as GameObject;
+                GameObject spiritPrefab = Resources.Load("Prefabs/NewSpirit") as GameObject;
+                GameObject go = Instantiate(spiritPrefab, spiritPos.position, spiritPos.rotation) as GameObject;
                 go.transform.localScale = new Vector3(0.8351435f, 0.8351435f, 0.8351435f);
                 go.transform.parent = this.transform;
 
@@ -75,8 +75,8 @@ public class HeroChangeEquip : MonoBehaviour
         {
             if (spiritPos != null)
             {
-                GameObject hg = Resources.Load("Prefabs/WhiteSpirit") as GameObject;
-                GameObject go = Instantiate(hg, spiritPos.position, spiritPos.rotation) as GameObject;
+                GameObject spiritPrefab = Resources.Load("Prefabs/WhiteSpirit") as GameObject;
+                GameObject go = Instantiate(spiritPrefab, spiritPos.position, spiritPos.rotation) as GameObject;
                 go.transform.localScale = new Vector3(0.8351435f, 0.8351435f, 0.8351435f);
                 go.transform.parent = this.transform;
             }
@@ -85,8 +85,8 @@ public class HeroChangeEquip : MonoBehaviour
         {
             if (spiritPos != null)
             {
-                GameObject hg = Resources.Load("Prefabs/GreenSpirit") as GameObject;
-                GameObject go = Instantiate(hg, spiritPos.position, spiritPos.rotation) as GameObject;
+                GameObject spiritPrefab = Resources.Load("Prefabs/GreenSpirit") as GameObject;
+                GameObject go = Instantiate(spiritPrefab, spiritPos.position, spiritPos.rotation) as GameObject;
                 go.transform.localScale = new Vector3(0.8351435f, 0.8351435f, 0.8351435f);
                 go.transform.parent = this.transform;
             }
@@ -95,8 +95,8 @@ public class HeroChangeEquip : MonoBehaviour
         {
             if (spiritPos != null)
             {
-                GameObject hg = Resources.Load("Prefabs/BlueSpirit") as GameObject;
-                GameObject go = Instantiate(hg, spiritPos.position, spiritPos.rotation) as GameObject;
+                GameObject spiritPrefab = Resources.Load("Prefabs/BlueSpirit") as GameObject;
+                GameObject go = Instantiate(spiritPrefab, spiritPos.position, spiritPos.rotation) as GameObject;
                 go.transform.localScale = new Vector3(0.8351435f, 0.8351435f, 0.8351435f);
                 go.transform.parent = this.transform;
             }
@@ -105,8 +105,8 @@ public class HeroChangeEquip : MonoBehaviour
         {
             if (spiritPos != null)
             {
-                GameObject hg = Resources.Load("Prefabs/PurpleSpirit") as GameObject;
-                GameObject go = Instantiate(hg, spiritPos.position, spiritPos.rotation) as GameObject;
+                GameObject spiritPrefab = Resources.Load("Prefabs/PurpleSpirit") as GameObject;
+                GameObject go = Instantiate(spiritPrefab, spiritPos.position, spiritPos.rotation) as GameObject;
                 go.transform.localScale = new Vector3(0.8351435f, 0.8351435f, 0.8351435f);
                 go.transform.parent = this.transform;
             }
@@ -115,8 +115,8 @@ public class HeroChangeEquip : MonoBehaviour
         {
             if (spiritPos != null)
             {
-                GameObject hg = Resources.Load("Prefabs/OrangeSpirit") as GameObject;
-                GameObject go = Instantiate(hg, spiritPos.position, spiritPos.rotation) as GameObject;
+                GameObject spiritPrefab = Resources.Load("Prefabs/OrangeSpirit") as GameObject;
+                GameObject go = Instantiate(spiritPrefab, spiritPos.position, spiritPos.rotation) as GameObject;
                 go.transform.localScale = new Vector3(0.8351435f, 0.8351435f, 0.8351435f);
                 go.transform.parent = this.transform;
             }
