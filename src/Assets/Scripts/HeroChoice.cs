@@ -12,14 +12,14 @@ public class HeroChoice : MonoBehaviour {
 	void Awake () 
 	{
 		// read the hero's sex
-		int i = PlayerPrefs.GetInt("playersex", 1);
+		int playerSex = PlayerPrefs.GetInt("playersex", 1);
 
-		if (i == 1)
+		if (playerSex == 1)
 		{
 			Boy.SetActive(true);
 			changeEquip = Boy.GetComponent<HeroChangeEquip>();
 		}
-		else if (i == 2)
+		else if (playerSex == 2)
 		{
 			Girl.SetActive(true);
 			changeEquip = Girl.GetComponent<HeroChangeEquip>();
