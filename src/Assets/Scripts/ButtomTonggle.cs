@@ -186,12 +186,12 @@ public class ButtomTonggle : MonoBehaviour {
 		}
 	}
 	
-	void showSprite(int k,string name){
+	void showSprite(int spriteIndex,string spriteName){
 		bool isChange = false;
-		buttomSprite[k].GetComponent<ButtonSpriteCtr>().isShow = true;
+		buttomSprite[spriteIndex].GetComponent<ButtonSpriteCtr>().isShow = true;
 
 		for (int i = 0; i < buttomSprite.Length; i++) {
-			if(buttomSprite[i].name != name && buttomSprite[i].GetComponent<ButtonSpriteCtr>().isShow){
+			if(buttomSprite[i].name != spriteName && buttomSprite[i].GetComponent<ButtonSpriteCtr>().isShow){
 				isChange = true;
 				buttomSprite[i].GetComponent<TweenPosition>().enabled = false;
 				if(btnClose.GetComponent<ButtonSpriteCtr>().isShow){
@@ -211,33 +211,33 @@ public class ButtomTonggle : MonoBehaviour {
 					btnClose.GetComponent<ButtonSpriteCtr>().isShow = false;
 				}
 				iTweenEvent.GetEvent(buttomSprite[i], "SpriteBack").Play();
-				StartCoroutine(change(buttomSprite[i],buttomSprite[k],k));
+				StartCoroutine(change(buttomSprite[i],buttomSprite[spriteIndex],spriteIndex));
 			}
 		}
 		if(!isChange){
-			StartCoroutine(BtnCloseOut(0.1f,k));
-			buttomSprite[k].GetComponent<ButtonSpriteCtr>().isShow = true;
-			buttomSprite[k].GetComponent<TweenPosition>().ResetToBeginning();
-			buttomSprite[k].GetComponent<TweenPosition>().PlayForward();
+			StartCoroutine(BtnCloseOut(0.1f,spriteIndex));
+			buttomSprite[spriteIndex].GetComponent<ButtonSpriteCtr>().isShow = true;
+			buttomSprite[spriteIndex].GetComponent<TweenPosition>().ResetToBeginning();
+			buttomSprite[spriteIndex].GetComponent<TweenPosition>().PlayForward();
 		}
 	}
 
-	IEnumerator BtnCloseOut(float time,int k ){
+	IEnumerator BtnCloseOut(float time,int spriteIndex ){
 		yield return new WaitForSeconds(time);
 		btnClose.transform.localEulerAngles = new Vector3(0,0,-17.36f);
-		if(k == 0){
+		if(spriteIndex == 0){
 			btnClose.transform.position = iTweenPath.GetPath("PathIN2")[0];
 			iTween.MoveTo (btnClose,iTween.Hash(
 				"path",closePathIN2));
-		}else if(k == 1){
+		}else if(spriteIndex == 1){
 			btnClose.transform.position = iTweenPath.GetPath("PathIN0")[0];
 			iTween.MoveTo (btnClose,iTween.Hash(
 				"path",closePathIN0));
-		}else if(k == 2){
+		}else if(spriteIndex == 2){
 			btnClose.transform.position = iTweenPath.GetPath("PathIN1")[0];
 			iTween.MoveTo (btnClose,iTween.Hash(
 				"path",closePathIN1));
-		}else if(k == 3){
+		}else if(spriteIndex == 3){
 			btnClose.transform.position = iTweenPath.GetPath("PathIN1")[0];
 			iTween.MoveTo (btnClose,iTween.Hash(
 				"path",closePathIN1));
@@ -245,14 +245,14 @@ public class ButtomTonggle : MonoBehaviour {
 		btnClose.GetComponent<ButtonSpriteCtr>().isShow = true;
 		iTweenEvent.GetEvent(btnClose, "BtnCloseRotate").Play();
 	}
-	IEnumerator change(GameObject obj,GameObject obj1,int k){
-		obj.GetComponent<ButtonSpriteCtr>().isShow = false;
-		obj1.GetComponent<ButtonSpriteCtr>().isShow = true;
+	IEnumerator change(GameObject oldSprite,GameObject newSprite,int spriteIndex){
+		oldSprite.GetComponent<ButtonSpriteCtr>().isShow = false;
+		newSprite.GetComponent<ButtonSpriteCtr>().isShow = true;
 		yield return new WaitForSeconds(0.5f);
-		StartCoroutine(BtnCloseOut(0.1f,k));
-		obj1.GetComponent<TweenPosition>().ResetToBeginning();
-		obj1.transform.localPosition = new Vector3(0, -1054, 0);
-		obj1.GetComponent<TweenPosition>().PlayForward();
+		StartCoroutine(BtnCloseOut(0.1f,spriteIndex));
+		newSprite.GetComponent<TweenPosition>().ResetToBeginning();
+		newSprite.transform.localPosition = new Vector3(0, -1054, 0);
+		newSprite.GetComponent<TweenPosition>().PlayForward();
 	}
 
 	void Bianqiang(){
