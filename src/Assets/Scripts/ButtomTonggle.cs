@@ -42,41 +42,41 @@ public class ButtomTonggle : MonoBehaviour {
 
 		float W = Screen.width;
 		float H = Screen.height;
-		float p = H / W;
+		float aspect = H / W;
 		float standard = 16.0f / 9.0f;//1.77777
 
 		for (int i = 0; i < closeOut0.Length; i++) {
-			closeOut0[i].y += 0.2f * (1 - p / standard);
+			closeOut0[i].y += 0.2f * (1 - aspect / standard);
 		}
 		for (int i = 0; i < closeOut1.Length; i++) {
-			closeOut1[i].y += 0.2f * (1 - p / standard);
+			closeOut1[i].y += 0.2f * (1 - aspect / standard);
 		}
 		for (int i = 0; i < closeOut2.Length; i++) {
-			closeOut2[i].y += 0.3f * (1 - p / standard);
+			closeOut2[i].y += 0.3f * (1 - aspect / standard);
 		}
 		for (int i = 0; i < closePathIN0.Length; i++) {
-			closePathIN0[i].y += 0.2f * (1 - p / standard);
+			closePathIN0[i].y += 0.2f * (1 - aspect / standard);
 			if(i == 3)
 			{
-				closePathIN0[i].x -= 0.4f * (1 - p / standard);
+				closePathIN0[i].x -= 0.4f * (1 - aspect / standard);
 			}
 		}
 		for (int i = 0; i < closePathIN1.Length; i++) {
-			closePathIN1[i].y += 1.2f * (1 - p / standard);
+			closePathIN1[i].y += 1.2f * (1 - aspect / standard);
 			if(i == 3)
 			{
-				closePathIN1[i].x -= 0.4f * (1 - p / standard);
+				closePathIN1[i].x -= 0.4f * (1 - aspect / standard);
 			}
 		}
 		for (int i = 0; i < closePathIN2.Length; i++) {
-			closePathIN2[i].y += 2.2f * (1 - p / standard);
+			closePathIN2[i].y += 2.2f * (1 - aspect / standard);
 			if(i == 3)
 			{
-				closePathIN2[i].x -= 0.4f * (1 - p / standard);
+				closePathIN2[i].x -= 0.4f * (1 - aspect / standard);
 			}
 		}
 
-		float down_spec = -568 - 1136 * (1 - p / standard);
+		float down_spec = -568 - 1136 * (1 - aspect / standard);
 		buttomSprite[1].GetComponent<TweenPosition>().to = new Vector3(0.0f, down_spec, 0.0f);
 
 		Bianqiang ();
