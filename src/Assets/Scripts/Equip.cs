@@ -44,19 +44,19 @@ public class Equip : MonoBehaviour {
 		this.Equiped = Equiped;
 		if(Equiped){
 			transform.FindChild("Checked").gameObject.SetActive(true);
-			if(EquipType == 1){
+			if(EquipType == DataManager.EQUIP_WEAPON){
 				DataManager.nowWeapon.EquipType = EquipType;
 				DataManager.nowWeapon.EquipLevel = EquipLevel;
 				DataManager.nowWeapon.SLV = SLV;
-			}else if(EquipType == 2){
+			}else if(EquipType == DataManager.EQUIP_ARMOR){
 				DataManager.nowArmor.EquipType = EquipType;
 				DataManager.nowArmor.EquipLevel = EquipLevel;
 				DataManager.nowArmor.SLV = SLV;
-			}else if(EquipType == 3){
+			}else if(EquipType == DataManager.EQUIP_SHIELD){
 				DataManager.nowShiel.EquipType = EquipType;
 				DataManager.nowShiel.EquipLevel = EquipLevel;
 				DataManager.nowShiel.SLV = SLV;
-			}else if(EquipType == 4){
+			}else if(EquipType == DataManager.EQUIP_SPIRIT){
 				DataManager.nowSpirit.EquipType = EquipType;
 				DataManager.nowSpirit.EquipLevel = EquipLevel;
 				DataManager.nowSpirit.SLV = SLV;
@@ -151,19 +151,19 @@ public class Equip : MonoBehaviour {
 	}
 
 	void SetToggle(string spriteName){
-		if(EquipType == 1){
+		if(EquipType == DataManager.EQUIP_WEAPON){
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("weapon").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
-		}else if(EquipType == 2){
+		}else if(EquipType == DataManager.EQUIP_ARMOR){
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("armor").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
-		}else if(EquipType == 3){
+		}else if(EquipType == DataManager.EQUIP_SHIELD){
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("shield").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();
-		}else if(EquipType == 4){
+		}else if(EquipType == DataManager.EQUIP_SPIRIT){
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").GetComponent<UIButton>().normalSprite = spriteName;
 			GameObject.FindGameObjectWithTag("EquipToggle").transform.FindChild("spirit").FindChild("Icon").GetComponent<UISprite>().spriteName = "eq" + EquipType.ToString() + EquipLevel.ToString();

@@ -112,13 +112,13 @@ public class EquipCtr : MonoBehaviour {
 		equip_list = equip_list.OrderBy(i => i.EquipLevel).ThenBy(i => i.SLV).ToList();
 		foreach(EquipInfo item in equip_list){
 			if(item.Equiped){
-				if(item.EquipType == 1){
+				if(item.EquipType == DataManager.EQUIP_WEAPON){
 					DataManager.CheckedEquip[0] = equip_list.IndexOf(item);
-				}else if(item.EquipType == 2){
+				}else if(item.EquipType == DataManager.EQUIP_ARMOR){
 					DataManager.CheckedEquip[1] = equip_list.IndexOf(item);
-				}else if(item.EquipType == 3){
+				}else if(item.EquipType == DataManager.EQUIP_SHIELD){
 					DataManager.CheckedEquip[2] = equip_list.IndexOf(item);
-				}else if(item.EquipType == 4){
+				}else if(item.EquipType == DataManager.EQUIP_SPIRIT){
 					DataManager.CheckedEquip[3] = equip_list.IndexOf(item);
 				}
 			}
@@ -141,28 +141,28 @@ public class EquipCtr : MonoBehaviour {
 		List<EquipInfo> new_equip_data = new List<EquipInfo>();
 		if(DataName.Equals("WeaopnList")){
 			EquipInfo new_equip_0 = new EquipInfo();
-			new_equip_0.EquipType = 1;
+			new_equip_0.EquipType = DataManager.EQUIP_WEAPON;
 			new_equip_0.EquipLevel = 0;
 			new_equip_0.SLV = 1;
 			new_equip_0.Equiped = true;
 			new_equip_data.Add(new_equip_0);
 		}else if(DataName.Equals("ArmorList")){
 			EquipInfo new_equip_0 = new EquipInfo();
-			new_equip_0.EquipType = 2;
+			new_equip_0.EquipType = DataManager.EQUIP_ARMOR;
 			new_equip_0.EquipLevel = 0;
 			new_equip_0.SLV = 1;
 			new_equip_0.Equiped = true;
 			new_equip_data.Add(new_equip_0);
 		}else if(DataName.Equals("ShielList")){
 			EquipInfo new_equip_0 = new EquipInfo();
-			new_equip_0.EquipType = 3;
+			new_equip_0.EquipType = DataManager.EQUIP_SHIELD;
 			new_equip_0.EquipLevel = 0;
 			new_equip_0.SLV = 1;
 			new_equip_0.Equiped = true;
 			new_equip_data.Add(new_equip_0);
 		}else if(DataName.Equals("SpiritList")){
 			EquipInfo new_equip_0 = new EquipInfo();
-			new_equip_0.EquipType = 4;
+			new_equip_0.EquipType = DataManager.EQUIP_SPIRIT;
 			new_equip_0.EquipLevel = 0;
 			new_equip_0.SLV = 1;
 			new_equip_0.Equiped = true;
