@@ -25,7 +25,7 @@ public class MainSMenuTests
     [Fact]
     public void J9_TheShopSellsEachGoodForItsPriceAndAsksToPayWhenShort()
     {
-        Host host = Open(1, () => { SaveDiamonds(500); SavePotions(1); SaveCrosses(1); });
+        Host host = Open(1, () => { SaveDiamonds(500); SavePotions(1); SaveCrosses(1); DataManager.GetChestNum(); });
         Do(host, "click WeekToggle", "wait 0.5", "click BuyAnger", "wait 0.3");
         Assert.Contains("BuyPanel/Top/ItemNameLabel: \"怒气药水\"", host.Look());
         Do(host, "click BtnAddNum", "click BtnAddNum");
