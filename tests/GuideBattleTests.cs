@@ -31,7 +31,7 @@ public class GuideBattleTests
     // it does not ask for is refused. The monster dies, its chest starts the main tutorial, and the victory panel's way
     // back (the last step's frame) leads to MainS, where the main tutorial's second stage (the chest) begins.
     [Fact]
-    public void J28_TheBattleTutorialLeadsItsStepsAndItsChestStartsTheMainTutorial()
+    public void TheBattleTutorialLeadsItsStepsAndItsChestStartsTheMainTutorial()
     {
         Host host = new Host(1);
         host.Start();

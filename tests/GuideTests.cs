@@ -18,7 +18,7 @@ public class GuideTests
     [Theory]
     [InlineData("Female ", 2, "008")]
     [InlineData("Male", 1, "007")]
-    public void J2_TheChosenHeroIsSavedAndTheMainSceneLoads(string toggle, int sex, string code)
+    public void TheChosenHeroIsSavedAndTheMainSceneLoads(string toggle, int sex, string code)
     {
         Host host = new Host(3);
         host.Start();
@@ -52,7 +52,7 @@ public class GuideTests
 
     // J3: a banned word (of two or of three letters) typed as the name, or a name with a banned word of three in it, is replaced; an ordinary name stays.
     [Fact]
-    public void J3_BannedNamesAreReplaced()
+    public void BannedNamesAreReplaced()
     {
         Host host = new Host(1);
         Engine.LoadScene("Guide");

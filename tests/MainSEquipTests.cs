@@ -36,7 +36,7 @@ public class MainSEquipTests
     [Theory]
     [InlineData(1, "Boy", "Girl", "nan/green/精灵之风男身体")]
     [InlineData(2, "Girl", "Boy", "nv/green/精灵之风女身体")]
-    public void J4_TheHeroWearsTheSavedEquipmentAndReactsToTaps(int sex, string hero, string other, string body)
+    public void TheHeroWearsTheSavedEquipmentAndReactsToTaps(int sex, string hero, string other, string body)
     {
         Host host = NewHost();
         PlayerPrefs.SetInt("playersex", sex);
@@ -83,7 +83,7 @@ public class MainSEquipTests
     }
 
     [Fact]
-    public void J5_EachTabOpensItsPanelAndClosesIt()
+    public void EachTabOpensItsPanelAndClosesIt()
     {
         Host host = NewHost();
         Open(host);
@@ -116,7 +116,7 @@ public class MainSEquipTests
     }
 
     [Fact]
-    public void J6_ClickingAnItemWearsItSavesItAndRedrawsTheHero()
+    public void ClickingAnItemWearsItSavesItAndRedrawsTheHero()
     {
         Host host = NewHost();
         SaveSlot(1, (1, 1), (3, 1), (2, 2));
@@ -152,7 +152,7 @@ public class MainSEquipTests
     }
 
     [Fact]
-    public void J7_StrengthenRollsAndTakesGoldDiamondsAndMaterials()
+    public void StrengthenRollsAndTakesGoldDiamondsAndMaterials()
     {
         Host host = NewHost(1); // the first roll is 25 of 0..100: a 60 % strengthen fails
         SaveSlot(1, (3, 5), (3, 1), (3, 1));
@@ -196,7 +196,7 @@ public class MainSEquipTests
     [InlineData(3, 0, 100, false, "金币不足")]
     [InlineData(3, 5000, 0, true, "钻石不足")]
     [InlineData(11, 5000, 100, false, "已经最高级")]
-    public void J7_StrengthenIsRefusedWhenSomethingIsMissing(int slv, int gold, int diamonds, bool slide, string message)
+    public void StrengthenIsRefusedWhenSomethingIsMissing(int slv, int gold, int diamonds, bool slide, string message)
     {
         Host host = NewHost();
         SaveSlot(1, (3, slv));
@@ -215,7 +215,7 @@ public class MainSEquipTests
     }
 
     [Fact]
-    public void J8_SellingPaysAFifthOfTheCostAndWearsTheBestItemLeft()
+    public void SellingPaysAFifthOfTheCostAndWearsTheBestItemLeft()
     {
         Host host = NewHost();
         SaveSlot(1, (1, 1), (2, 2), (3, 1));

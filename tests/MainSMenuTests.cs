@@ -23,7 +23,7 @@ public class MainSMenuTests
     static List<string[]> Pays() { return AndroidJavaObject.calls.Where(c => c[0] == "Pay").ToList(); }
 
     [Fact]
-    public void J9_TheShopSellsEachGoodForItsPriceAndAsksToPayWhenShort()
+    public void TheShopSellsEachGoodForItsPriceAndAsksToPayWhenShort()
     {
         Host host = Open(1, () => { SaveDiamonds(500); SavePotions(1); SaveCrosses(1); DataManager.GetChestNum(); });
         Do(host, "click WeekToggle", "wait 0.5", "click BuyAnger", "wait 0.3");
@@ -62,7 +62,7 @@ public class MainSMenuTests
     }
 
     [Fact]
-    public void J10_ChestsOpenOneOrTenWithTheirRewardsShownAndSaved()
+    public void ChestsOpenOneOrTenWithTheirRewardsShownAndSaved()
     {
         Host host = Open(1, () => { SaveChests(1); SaveDiamonds(50); SaveGold(500); });
         Do(host, "click BtnChest");
@@ -111,7 +111,7 @@ public class MainSMenuTests
     }
 
     [Fact]
-    public void J11_ADayAfterTheLastClaimTheBookShowsTheStreakAndAClaimPaysTwiceTheDay()
+    public void ADayAfterTheLastClaimTheBookShowsTheStreakAndAClaimPaysTwiceTheDay()
     {
         Host host = Open(1, () =>
         {
@@ -144,7 +144,7 @@ public class MainSMenuTests
     [Theory]
     [InlineData(1, "圣铠")]
     [InlineData(2, "金币礼包")]
-    public void J12_TheGiftBookSellsThePackItOffersFor150Diamonds(int seed, string pack)
+    public void TheGiftBookSellsThePackItOffersFor150Diamonds(int seed, string pack)
     {
         Host host = Open(seed, () => { SaveDiamonds(200); SaveGold(500); });
         Do(host, "click BtnGift", "wait 0.3");
@@ -195,7 +195,7 @@ public class MainSMenuTests
     }
 
     [Fact]
-    public void J13_TheMainTutorialPointsAtFightThenWalksThroughChestEquipmentAndStrengthen()
+    public void TheMainTutorialPointsAtFightThenWalksThroughChestEquipmentAndStrengthen()
     {
         Host host = Open(1, () => { });
         Do(host, "wait 1.2");
@@ -218,7 +218,7 @@ public class MainSMenuTests
     }
 
     [Fact]
-    public void J14_FightLoadsTheTutorialFightWithTheLevelDataOrTheWorldMap()
+    public void FightLoadsTheTutorialFightWithTheLevelDataOrTheWorldMap()
     {
         Host host = Open(1, () => PlayerPrefs.SetInt("MaxLevel", 2));
         Do(host, "click BtnFight", "wait 0.2");
@@ -239,7 +239,7 @@ public class MainSMenuTests
     }
 
     [Fact]
-    public void J15_TheOldMainScreenOpensAndClosesItsPanelsAndFightsWithTheHeroUnderTheCheckPoint()
+    public void TheOldMainScreenOpensAndClosesItsPanelsAndFightsWithTheHeroUnderTheCheckPoint()
     {
         Host host = Open(1, () => { });
         foreach (string panel in new[] { "Lucky", "Sign" })

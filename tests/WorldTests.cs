@@ -21,7 +21,7 @@ public class WorldTests
     static string Ago(int seconds) { return DateTime.Now.AddSeconds(-seconds).ToString(); }
 
     [Fact]
-    public void J16_LevelsUpToMaxLevelShowAndTappingOneSpendsEnergyAndLoadsIt()
+    public void LevelsUpToMaxLevelShowAndTappingOneSpendsEnergyAndLoadsIt()
     {
         Host host = World(() =>
         {
@@ -64,7 +64,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J17_EnergyComesBackEveryTwentyMinutesUpToTwenty()
+    public void EnergyComesBackEveryTwentyMinutesUpToTwenty()
     {
         Host host = World(() =>
         {
@@ -111,7 +111,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J18_GoldIsBoughtWithDiamondsAndDiamondButtonsAskToPay()
+    public void GoldIsBoughtWithDiamondsAndDiamondButtonsAskToPay()
     {
         Host host = World(() =>
         {
@@ -136,7 +136,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J19_VipOpensItsBookAndBackGoesToTheMainScene()
+    public void VipOpensItsBookAndBackGoesToTheMainScene()
     {
         Host host = World(() => { });
         Assert.DoesNotContain("VIPBook/Body", host.Look());
@@ -148,7 +148,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J20_TheWorldGuidesPointAtTheHighestLevelUntilTheGuideIsDone()
+    public void TheWorldGuidesPointAtTheHighestLevelUntilTheGuideIsDone()
     {
         Host host = World(() => PlayerPrefs.SetString("completeGuide", "False"));
         host.Execute("wait 1.2");
@@ -172,7 +172,7 @@ public class WorldTests
     }
 
     [Fact] // J20: a world-map guide given more buttons than bubble texts still starts
-    public void J20_TheLevelGuideStartsWithTwoButtons()
+    public void TheLevelGuideStartsWithTwoButtons()
     {
         Host host = new Host(1);
         PlayerPrefs.SetInt("MaxLevel", 2); // level 2 shows; a new save has not done the guide
@@ -184,7 +184,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J29_TheIntroScrollUnrollsThePieceJumpsAndTheScrollRollsUp()
+    public void TheIntroScrollUnrollsThePieceJumpsAndTheScrollRollsUp()
     {
         Host host = World(() => { });
         Assert.Contains("BoardTop/Paper1: sprite World/paper1", host.Look());
