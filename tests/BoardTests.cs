@@ -130,7 +130,7 @@ static class Battle
 
 public class BoardTests
 {
-    [Fact] // J21
+    [Fact]
     public void TheBoardFillsSwapsBackClearsRefillsMakesSuperGemsAndHints()
     {
         Host host = Battle.Start(1, Battle.Slime);
@@ -172,7 +172,7 @@ public class BoardTests
             for (int y = 0; y < 6; y++) Assert.True(after[x, y] > 0 && Battle.Line(after, x, y) < 3); // refilled, nothing left to clear
     }
 
-    [Fact] // J21: with no move left the board is dealt again; the old gems beside a cell (pairs of 2 and of 3 by gem0,2) bar nothing
+    [Fact] // with no move left the board is dealt again; the old gems beside a cell (pairs of 2 and of 3 by gem0,2) bar nothing
     public void ABoardWithNoMoveLeftIsDealtAgain()
     {
         Host host = Battle.Start(4, Battle.Slime);

@@ -14,7 +14,7 @@ public class EndTests
         Assert.Contains(panel, host.Look());
     }
 
-    [Fact] // J26
+    [Fact]
     public void VictoryCountsAndSavesTheRewardsUnlocksTheNextLevelAndOffersAGift()
     {
         const string slime = "Slime-Green 60 10 0 30 0 0 3 0 20 100", wood = "Wood-Yellow 60 10 0 30 0 0 3 0 30 100"; // slow to attack; a chest each
@@ -62,7 +62,7 @@ public class EndTests
         Assert.Contains("1-1-1/Star/star3", host.Look());
     }
 
-    [Fact] // J27
+    [Fact]
     public void DefeatRevivesWithACrossOrDiamondsGivesUpOrGoesToGetStronger()
     {
         const string brute = "Slime-Green 1000 600 0 3 0 0 3 0 20 0"; // hits for 480: two blows kill

@@ -8,7 +8,7 @@ public class FightTests
     const string Slime = "Slime-Green 60 30 0 2 3 10 2 2 20 100";
     const string Wood = "Wood-Yellow 60 40 0 5 0 0 3 0 30 0";
 
-    [Fact] // J22
+    [Fact]
     public void LinesFeedTheHeroWhoBeatsTwoMonstersOneAfterTheOther()
     {
         Host host = Battle.Start(1, Slime, Wood);
@@ -41,7 +41,7 @@ public class FightTests
 
     const string Tough = "Slime-Green 1000 10 0 30 0 0 3 0 20 0"; // slow to attack
 
-    [Fact] // J23
+    [Fact]
     public void FullAngerPlaysTheRageAttackAndPotionsOrDiamondsFillIt()
     {
         Host host = Battle.Start(1, Tough);
@@ -77,7 +77,7 @@ public class FightTests
         return System.Text.RegularExpressions.Regex.Match(host.Look(), "/" + bar + ": value ([0-9.]+)").Groups[1].Value;
     }
 
-    [Fact] // J24
+    [Fact]
     public void PauseStopsTheMonsterSellsABeadAndExitsToTheMap()
     {
         Host host = Battle.Start(1, "Slime-Green 1000 10 0 3 0 0 3 0 20 0");
@@ -106,7 +106,7 @@ public class FightTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    [Fact] // J25, and J22's end: a dead hero brings the defeat panel
+    [Fact] // at its end, a dead hero brings the defeat panel
     public void NearDeathTenDiamondsHealFullyElseAPayRequest()
     {
         Host host = Battle.Start(1, "Slime-Green 1000 600 0 3 0 0 3 0 20 0"); // hits for 600 less 20 %: 480
@@ -142,7 +142,7 @@ public class FightTests
         Assert.True(Battle.Within(host, 1.5f, () => Battle.Text(host, "HeroBloodLabel") == "490/500"));
     }
 
-    [Fact] // J22: fog falling on gems while a line goes leaves those cells bare, and the next cast covers them
+    [Fact] // fog falling on gems while a line goes leaves those cells bare, and the next cast covers them
     public void AHazardLandingOnACellThatIsClearedComesWithTheNextCast()
     {
         Host host = Battle.Start(1, "Slime-Green 5000 0 0 3 4 0 1 42 20 0"); // fog on every gem, every 3 s

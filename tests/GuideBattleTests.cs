@@ -27,7 +27,7 @@ public class GuideBattleTests
 
     static string Bubble(Host host) { return Battle.Text(host, "GuideLabel") ?? ""; }
 
-    // J28: a new player's first fight is the tutorial. Each of its 20 steps waits for its swap, confirm or button; a swap
+    // A new player's first fight is the tutorial. Each of its 20 steps waits for its swap, confirm or button; a swap
     // it does not ask for is refused. The monster dies, its chest starts the main tutorial, and the victory panel's way
     // back (the last step's frame) leads to MainS, where the main tutorial's second stage (the chest) begins.
     [Fact]
@@ -67,7 +67,7 @@ public class GuideBattleTests
         Assert.Equal("False", PlayerPrefs.GetString("completeGuide", "False"));
     }
 
-    // J28: the potion and rage buttons, free while the guide's sprite flies to the next step, neither skip nor end that step.
+    // The potion and rage buttons, free while the guide's sprite flies to the next step, neither skip nor end that step.
     [Fact]
     public void ThePotionAndRageButtonsLeaveTheOtherStepsAlone()
     {

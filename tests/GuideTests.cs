@@ -14,7 +14,7 @@ public class GuideTests
         return line.Substring(line.IndexOf('"') + 1).TrimEnd('\n', '"');
     }
 
-    // J2: a new save goes from the title to hero creation; the chosen sex and name are saved and MainS loads.
+    // A new save goes from the title to hero creation; the chosen sex and name are saved and MainS loads.
     [Theory]
     [InlineData("Female ", 2, "008")]
     [InlineData("Male", 1, "007")]
@@ -50,7 +50,7 @@ public class GuideTests
         Assert.Contains(AndroidJavaObject.calls, c => c.SequenceEqual(new[] { "Sex", code }));
     }
 
-    // J3: a banned word (of two or of three letters) typed as the name, or a name with a banned word of three in it, is replaced; an ordinary name stays.
+    // A banned word (of two or of three letters) typed as the name, or a name with a banned word of three in it, is replaced; an ordinary name stays.
     [Fact]
     public void BannedNamesAreReplaced()
     {

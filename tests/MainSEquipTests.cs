@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Saves;
 
-// The main scene's hero, tab bar and equipment panel (J4–J8), played through the host.
+// The main scene's hero, tab bar and equipment panel, played through the host.
 public class MainSEquipTests
 {
     static readonly string[] Lists = { "WeaopnList", "ArmorList", "ShielList", "SpiritList" };

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Saves;
 
-// The main scene's shop, chests, daily login, gift, tutorial, fight button and old main screen (J9–J15), played through the host.
+// The main scene's shop, chests, daily login, gift, tutorial, fight button and old main screen, played through the host.
 public class MainSMenuTests
 {
     /// <summary>A new run: the title (which opens the Android bridge), then the main scene.</summary>

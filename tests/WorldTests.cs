@@ -171,7 +171,7 @@ public class WorldTests
         Assert.DoesNotContain("Guide", host.Look());
     }
 
-    [Fact] // J20: a world-map guide given more buttons than bubble texts still starts
+    [Fact] // a world-map guide given more buttons than bubble texts still starts
     public void TheLevelGuideStartsWithTwoButtons()
     {
         Host host = new Host(1);
