@@ -146,7 +146,7 @@ public static partial class Scenes
 
         GameObject rage = Build.Button("BtnAnger", ui, -230, 20).gameObject;
         rage.With<BtnAnger>();
-        rage.With<UISprite>(s => s.spriteName = "BtnAnger"); // GuideZhandou raises the rage button's and the potion icon's (child 0) sprites (issue 9)
+        rage.With<UISprite>(s => s.spriteName = "BtnAnger"); // GuideZhandou raises the rage button's and the potion icon's (child 0) sprites
         ctrl.fireNuqi = Build.Pic("fireNuqi", rage, "fireNuqi").Inactive();
         GameObject flash = ctrl.tanyishan = Build.Node("tanyishan", rage).Inactive();
         flash.With<ShanDespear>(s => { s.fireAni = ctrl.fireNuqi; s.gameController = ctrl; });

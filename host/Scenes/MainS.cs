@@ -1,7 +1,7 @@
-// The MainS scene: the hero and spirit, the tab bar with its panels, and the equipment panel (J4–J8); the shop, chests,
-// daily login, gift, main tutorial, fight button and old main screen (J9–J15).
+// The MainS scene: the hero and spirit, the tab bar with its panels, and the equipment panel; the shop, chests,
+// daily login, gift, main tutorial, fight button and old main screen.
 // Layout in UI pixels under the UI root; the hero's and spirit's colliders sit where no button is, as their clicks test
-// the pointer's position. Each part is one section of MainS(); later parts add their own sections.
+// the pointer's position.
 using UnityEngine;
 
 public static partial class Scenes
@@ -14,7 +14,7 @@ public static partial class Scenes
         Camera cam = root.GetComponentInChildren<Camera>();
         root.With<MainSceneScript>(m => m.uiRoot = root.GetComponent<UIRoot>());
 
-        // ---- Main screen buttons (shells, filled by the shop/chest/gift part) ----
+        // ---- Main screen buttons (shells: the chest panel and the books below wire them) ----
         GameObject vip = Build.Button("BtnVIP", root, 240, 450).gameObject;
         GameObject chest = Build.Button("BtnChest", root, 240, 330).gameObject;
         GameObject gift = Build.Button("BtnGift", root, 240, 210).gameObject;
