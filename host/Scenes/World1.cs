@@ -40,11 +40,11 @@ public static partial class Scenes
         Build.Button("BtnBack", ui, -250, -500).gameObject.With<BtnBack>();
 
         // Both guides point at level 1's button: the highest level of a player still in the guide.
-        GameObject[] w = WorldGuideParts(ui, "WorldGuide", -300);
-        w[0].transform.parent.gameObject.With<WorldGuideManger>(g => { g.remindButton = buttons[0]; g.guideSprite = w[0]; g.frame = w[1]; g.qipao = w[2]; g.qipaoLabel = w[3]; });
-        GameObject[] x = WorldGuideParts(ui, "XuanguanGuide", 300);
-        Build.Clips(x[0].With<Animator>(), "idle", Build.Clip(1f, true), "fly", Build.Clip(1f, true));
-        x[0].transform.parent.gameObject.With<XuanguanGuide>(g => { g.secondButton = new[] { buttons[0].gameObject }; g.remindFrame = x[1].GetComponent<UISprite>(); g.guideSprite = x[0]; g.qipao = x[2]; g.qipaoLabel = x[3]; });
+        GameObject[] worldParts = WorldGuideParts(ui, "WorldGuide", -300);
+        worldParts[0].transform.parent.gameObject.With<WorldGuideManger>(g => { g.remindButton = buttons[0]; g.guideSprite = worldParts[0]; g.frame = worldParts[1]; g.qipao = worldParts[2]; g.qipaoLabel = worldParts[3]; });
+        GameObject[] xuanguanParts = WorldGuideParts(ui, "XuanguanGuide", 300);
+        Build.Clips(xuanguanParts[0].With<Animator>(), "idle", Build.Clip(1f, true), "fly", Build.Clip(1f, true));
+        xuanguanParts[0].transform.parent.gameObject.With<XuanguanGuide>(g => { g.secondButton = new[] { buttons[0].gameObject }; g.remindFrame = xuanguanParts[1].GetComponent<UISprite>(); g.guideSprite = xuanguanParts[0]; g.qipao = xuanguanParts[2]; g.qipaoLabel = xuanguanParts[3]; });
     }
 
     // A guide's sprite, its frame (faded out) and its bubble (hidden) with the bubble's label.
