@@ -64,20 +64,20 @@ public static partial class Scenes
         pool.With<GemNames>();
         Build.Node("tuoweiPool", ui).With<SpawnPool>(p => { p.poolName = "tuoweiPool"; p.prefabs = PoolPrefabs(tuoweiPool, TuoweiPrefab); });
 
-        GameObject go = Build.Node("ChessBoard", ui);
-        go.tag = "chessBoard";
-        go.With<AudioSource>();
-        Build.Node("SkillSound", go).With<AudioSource>();
-        GameObject remind = Build.Node("remindPaperBk", go, 0, -300).Inactive();
+        GameObject chessBoard = Build.Node("ChessBoard", ui);
+        chessBoard.tag = "chessBoard";
+        chessBoard.With<AudioSource>();
+        Build.Node("SkillSound", chessBoard).With<AudioSource>();
+        GameObject remind = Build.Node("remindPaperBk", chessBoard, 0, -300).Inactive();
         GameObject recreat = Build.Label("recreatRemind", remind, "没有可以消除的了，重新排列").gameObject;
         recreat.With<RemindFade>();
-        SanXiaoController board = go.With<SanXiaoController>(s =>
+        SanXiaoController board = chessBoard.With<SanXiaoController>(s =>
         {
             s.soundCommend = new AudioClip[7];
             s.candyPre = gems.prefabs.Take(gemNames.Length).Select(t => t.gameObject).ToArray();
             s.maxcolumn = 7;
             s.maxrow = 6;
-            s.origionPoint = Build.Node("origionPoint", go, -270, -515).transform;
+            s.origionPoint = Build.Node("origionPoint", chessBoard, -270, -515).transform;
             s.SwapSpeed = 0.2f;
             s.FallingSpeed = 0.3f;
             s.gongjidazhaoPro = s.fangyudazhaoPro = s.jinbidazhaoPro = 0.03f;
@@ -307,7 +307,7 @@ public static partial class Scenes
             g.With<Candy>(c => c.type = (CandyType)kind);
             g.With<UISprite>(s => s.spriteName = n);
             g.With<BoxCollider>(c => c.size = new Vector3(98, 95, 1));
-            if (kind == 2 || kind == 5) Build.Node("slider", g).With<UISlider>();
+            if (kind == (int)CandyType.dun || kind == (int)CandyType.xue) Build.Node("slider", g).With<UISlider>();
         }
         else if (n == "compose") g.With<AudioSource>();
         else if (n == "ice" || n == "fog" || n == "fire" || n == "du") g.With<UISprite>(s => s.spriteName = n);
