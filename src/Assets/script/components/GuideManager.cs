@@ -105,7 +105,7 @@ public class GuideManager : MonoBehaviour {
 		EventDelegate.Add (angerButtom.onClick, angerButtonListner);
 		EventDelegate.Add (successConfirm.transform.parent.GetComponent<UIButton> ().onClick, completeXiaochuGuide);
 		EventDelegate.Add (addAngerButton.GetComponent<UIButton> ().onClick, addAngerRefrect);
-		slotWidth = (float)(Screen.width) / (float)(Screen.height) * Camera.main.orthographicSize * 2 * 0.984375f / 7 / 5;
+		slotWidth = (float)Screen.width / Screen.height * Camera.main.orthographicSize * 2 * 0.984375f / 7 / 5;
 		slotHeight = slotWidth * 87.5f / 90.0f;
 		//1
 		frameIfm = new ArrayList ();
