@@ -106,7 +106,7 @@ public class FightTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    [Fact] // at its end, a dead hero brings the defeat panel
+    [Fact] // and, once the hero dies, the defeat panel comes
     public void NearDeathTenDiamondsHealFullyElseAPayRequest()
     {
         Host host = Battle.Start(1, "Slime-Green 1000 600 0 3 0 0 3 0 20 0"); // hits for 600 less 20 %: 480
