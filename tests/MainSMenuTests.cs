@@ -25,7 +25,7 @@ public class MainSMenuTests
     [Fact]
     public void TheShopSellsEachGoodForItsPriceAndAsksToPayWhenShort()
     {
-        Host host = Open(1, () => { SaveDiamonds(500); SavePotions(1); SaveCrosses(1); DataManager.GetChestNum(); });
+        Host host = Open(1, () => { SaveDiamonds(500); SavePotions(1); SaveCrosses(1); SaveChests(2); });
         Do(host, "click WeekToggle", "wait 0.5", "click BuyAnger", "wait 0.3");
         Assert.Contains("BuyPanel/Top/ItemNameLabel: \"怒气药水\"", host.Look());
         Do(host, "click BtnAddNum", "click BtnAddNum");
@@ -40,7 +40,7 @@ public class MainSMenuTests
         Do(host, "click BuyChest", "wait 0.3", "click BtnAddNum", "click BtnAddNum", "click BtnAddNum", "click BtnAddNum", "click BtnMinusNum");
         Assert.Contains("BuyPanel/Body/ItemNum: \"4\"", host.Look());
         Do(host, "click BtnBuyItems", "wait 0.3");
-        Assert.Equal(4, SavedChests());
+        Assert.Equal(6, SavedChests());
         Do(host, "click BuyVIP", "wait 0.3");
         Assert.DoesNotContain("BtnAddNum", host.Look());
         Do(host, "click BtnBuyItems", "wait 0.3");

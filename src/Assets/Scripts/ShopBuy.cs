@@ -229,6 +229,7 @@ public class ShopBuy : MonoBehaviour
 		else if (this.ItemIcon.spriteName == "宝箱")
 		{
 			DataManager.GetDiamond();
+			DataManager.GetChestNum();
 			if (DataManager.diamondNum >= num)
 			{
 				DataManager.AddChestNum(num2);
